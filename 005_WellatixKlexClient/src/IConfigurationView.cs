@@ -1,0 +1,11 @@
+namespace Wellatix.Klex.Client
+{
+	using System;
+
+	public interface IConfigurationView
+	{
+		ILanguageMenu LanguageMenu { get; }
+
+        event EventHandler SaveClicked;
+	}
+}

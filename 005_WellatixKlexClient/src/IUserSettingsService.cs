@@ -1,0 +1,8 @@
+namespace Wellatix.Klex.Client
+{
+    public interface IUserSettingsService
+    {
+        IUserSettings Get();
+        void Save(IUserSettings changedSettings);
+    }
+}

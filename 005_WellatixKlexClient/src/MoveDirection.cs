@@ -1,0 +1,8 @@
+namespace Wellatix.Klex.Client
+{
+	public enum MoveDirection
+	{
+		Up,
+		Down
+	}
+}

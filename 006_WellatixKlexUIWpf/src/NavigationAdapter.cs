@@ -1,0 +1,68 @@
+using System;
+using System.Windows.Controls;
+using System.Collections.ObjectModel;
+using nweb = Wellatix.Klex.Client;
+using System.Collections.Generic;
+
+namespace Wellatix.Klex.UI.Wpf
+{
+    /// <summary>
+    /// Backs the navigation control with an observable collection, so items added, removed or
+    /// cleared here show up in the control at once.
+    /// </summary>
+    class NavigationAdapter : nweb.INavigationView
+    {
+        private ObservableCollection<nweb.INavigationItem> navigationItems;
+
+        public NavigationAdapter(ItemsControl navigationControl)
+        {
+            this.navigationItems = new ObservableCollection<nweb.INavigationItem>();
+            // Replaces the control's items source, so items must go through this adapter rather
+            // than the control itself.
+            navigationControl.ItemsSource = this.navigationItems;
+        }
+
+        protected void OnItemAdded()
+        {
+            if (this.ItemAdded != null)
+            {
+                this.ItemAdded(this, EventArgs.Empty);
+            }
+        }
+
+        protected void OnItemRemoved()
+        {
+            if (this.ItemRemoved != null)
+            {
+                this.ItemRemoved(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Removing an item that is not present does nothing.
+        /// </summary>
+        public void RemoveItem(nweb.INavigationItem item)
+        {
+            this.navigationItems.Remove(item);
+        }
+
+        public void AddItem(nweb.INavigationItem item)
+        {
+            this.navigationItems.Add(item);
+        }
+
+        public nweb.INavigationItem CreateItem()
+        {
+            return new NavigationItem();
+        }
+
+        public void ClearItems()
+        {
+            this.navigationItems.Clear();
+        }
+
+        public event EventHandler ItemAdded;
+
+        public event EventHandler ItemRemoved;
+    }
+}
