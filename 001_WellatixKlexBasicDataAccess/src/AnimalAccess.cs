@@ -57,7 +57,7 @@ namespace Wellatix.Klex.BasicDataAccess
             }
             else
             {
-                animal.Status = AnimalStatus.AnimalPresent;
+                animal.Status = AnimalStatus.Valid;
             }
         }
 

@@ -34,9 +34,11 @@ namespace Wellatix.Klex.Entities
 	    public Guid StandardId { get; set; }
 	}
 
-	public class AgeClassName
+	/// <summary>
+	/// A caption whose text is the name, so the reports read it as any other caption.
+	/// </summary>
+	public class AgeClassName : Caption
 	{
-		public string Name { get; set; }
-		public string LanguageId { get; set; }
+		public string Name { get { return Text; } set { Text = value; } }
 	}
 }

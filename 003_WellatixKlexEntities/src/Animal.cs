@@ -85,7 +85,7 @@ namespace Wellatix.Klex.Entities
 		/// </summary>
 		public IRating GetCalculatedRating(RatingType ratingType)
 		{
-			if (judgement == null || status != AnimalStatus.Ok) return null;
+			if (judgement == null || status != AnimalStatus.Valid) return null;
 
 			var registration = Box.Registration;
 			// A relative rating is the judgement minus the colour's reference rating, e.g. 95
@@ -93,7 +93,7 @@ namespace Wellatix.Klex.Entities
 			// throws.
 			if (ratingType == RatingType.Relative && registration.Node.Standard.HasColorLevel)
 			{
-				if (Box.Registration.Unit.Standard.RatingMode != RatingMode.NumericPoints)
+				if (Box.Registration.Unit.Standard.RatingMode != RatingMode.Numeric)
 					throw new Exception(Logger.LogError(
 						"Eine relative Bewertung kann für ein Tier nicht berechnet werden, wenn Begriffe für die Bewertung verwendet werden. Box: {0}",
 						Box.Number));
@@ -176,10 +176,10 @@ namespace Wellatix.Klex.Entities
 			{
 				// Prüfe auf gültige Punktzahl
 				var standard = Box.Registration.Unit.Standard;
-				if (standard.RatingMode != RatingMode.NumericPoints) return;
+				if (standard.RatingMode != RatingMode.Numeric) return;
 				if (!standard.RatingMin.HasValue) return;
 				if (!standard.RatingMax.HasValue) return;
-				if (status != AnimalStatus.Ok) return;
+				if (status != AnimalStatus.Valid) return;
 				if (judgement == null) return;
 
 				if (judgement.Value > standard.RatingMax.Value ||

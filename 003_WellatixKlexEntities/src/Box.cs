@@ -93,7 +93,7 @@ namespace Wellatix.Klex.Entities
                 foreach (Animal animal in Animals)
                 {
                     // Animal is not rated yet and must be to have the box marked as rated
-                    if (animal.Status == AnimalStatus.Accepted && animal.Judgement == null)
+                    if (animal.Status == AnimalStatus.Valid && animal.Judgement == null)
                     {
                         return false;
                     }

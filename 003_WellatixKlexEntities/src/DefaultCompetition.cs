@@ -4,7 +4,6 @@ namespace Wellatix.Klex.Entities
 	using System.Collections.Generic;
 	using System.Collections.Specialized;
 	using System.Linq;
-	using Wellatix.Common.EnterpriseLibraryExtensions.ValidationAttributes;
 
 	/// <summary>
 	/// A competition for exhibition registrations.

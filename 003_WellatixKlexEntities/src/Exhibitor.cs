@@ -2,7 +2,6 @@ namespace Wellatix.Klex.Entities
 {
 	using System;
 	using Common;
-	using Wellatix.Common.EnterpriseLibraryExtensions.ValidationAttributes;
 
 	/// <summary>
 	/// Entity for exhibitors.

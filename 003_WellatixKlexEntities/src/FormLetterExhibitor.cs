@@ -201,7 +201,7 @@ namespace Wellatix.Klex.Entities
             {
                 foreach (var voucher in this.formLetter.Vouchers)
                 {
-                    if (voucher.VoucherOrderType == VoucherOrderType.VoucherOrderTypeClaims)
+                    if (voucher.VoucherOrderType == VoucherOrderType.VoucherOrderTypeNone)
                     {
                         return true;
                     }

@@ -24,7 +24,7 @@ public class RegistrationRating : IComparable
 			}).ToArray();
 
 		// Getting animals without a counted rating
-		var ratedAnimals = animalsWithRatings.Where(i => i.Animal.Status != AnimalStatus.Ok || i.CalculatedRating == null);
+		var ratedAnimals = animalsWithRatings.Where(i => i.Animal.Status != AnimalStatus.Valid || i.CalculatedRating == null);
 
 		// With strike results allowed, one weakest eligible animal may be left out of the total;
 		// ordering by rating, then box number, then id makes the choice repeatable on ties.
@@ -100,7 +100,7 @@ public class RegistrationRating : IComparable
 	{
 		if (Rating == null) return null;
 
-		if (Competition.Standard.RatingMode == RatingMode.NumericPoints)
+		if (Competition.Standard.RatingMode == RatingMode.Numeric)
 			return new NumericRating(Rating.Value, "F2");
 
 		// A verbal has to be returned from the verbals given in the competition; to be found explicitly.

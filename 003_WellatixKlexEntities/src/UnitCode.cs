@@ -1,6 +1,5 @@
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.PolymorphicValidation;
 
 namespace Wellatix.Klex.Entities
 {

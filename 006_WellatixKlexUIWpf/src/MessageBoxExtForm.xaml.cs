@@ -51,15 +51,15 @@ namespace Wellatix.Klex.UI.Wpf
 				case MessageBoxButtonsExt.YesNo:
 					btnNo.Visibility = Visibility.Visible;
 					break;
-				case MessageBoxButtonsExt.YesNoYesToAll:
+				case MessageBoxButtonsExt.YesYesForAllNo:
 					btnNo.Visibility = Visibility.Visible;
 					btnYesForAll.Visibility = Visibility.Visible;
 					break;
-				case MessageBoxButtonsExt.YesNoNoToAll:
+				case MessageBoxButtonsExt.YesNoNoForAll:
 					btnNo.Visibility = Visibility.Visible;
 					btnNoForAll.Visibility = Visibility.Visible;
 					break;
-				case MessageBoxButtonsExt.YesNoYesToAllNoToAll:
+				case MessageBoxButtonsExt.YesYesForAllNoNoForAll:
 					btnNo.Visibility = Visibility.Visible;
 					btnYesForAll.Visibility = Visibility.Visible;
 					btnNoForAll.Visibility = Visibility.Visible;
@@ -68,18 +68,18 @@ namespace Wellatix.Klex.UI.Wpf
 					btnNo.Visibility = Visibility.Visible;
 					btnCancel.Visibility = Visibility.Visible;
 					break;
-				case MessageBoxButtonsExt.YesNoCancelYesToAll:
+				case MessageBoxButtonsExt.YesYesForAllNoCancel:
 					btnNo.Visibility = Visibility.Visible;
 					btnYesForAll.Visibility = Visibility.Visible;
 					btnCancel.Visibility = Visibility.Visible;
 					break;
-				case MessageBoxButtonsExt.YesNoCancelNoToAll:
+				case MessageBoxButtonsExt.YesNoNoForAllCancel:
 					btnNo.Visibility = Visibility.Visible;
 					btnNoForAll.Visibility = Visibility.Visible;
 					btnCancel.Visibility = Visibility.Visible;
 					break;
 				// Shows every optional button.
-				case MessageBoxButtonsExt.YesNoCancelNoYesToAll:
+				case MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel:
 					btnNo.Visibility = Visibility.Visible;
 					btnYesForAll.Visibility = Visibility.Visible;
 					btnNoForAll.Visibility = Visibility.Visible;

@@ -213,7 +213,7 @@ namespace Wellatix.Klex.UI.Wpf
         private bool IsRated(Animal animal)
         {
             return (animal.Judgement != null) &&
-                   (animal.Status == AnimalStatus.Ok || animal.Status == AnimalStatus.Inspection);
+                   animal.Status == AnimalStatus.Valid;
         }
 
         /// <summary>
@@ -228,13 +228,13 @@ namespace Wellatix.Klex.UI.Wpf
             row["IsRegisteredAnimal"] = 1;
 
             // Late animals count as registered but not as present.
-            if (animal.Status != AnimalStatus.Late)
+            if (animal.Status != AnimalStatus.NotPresent)
             {
                 row["PresentAnimalId"] = animal.Id;
                 row["IsPresentAnimal"] = 1;
             }
 
-            // An animal is rated only when it has a judgement and its status is Ok or Inspection.
+            // An animal is rated only when it has a judgement and its status is Valid.
             if (this.IsRated(animal))
             {
                 row["RatedAnimalId"] = animal.Id;

@@ -1,9 +1,5 @@
 namespace Wellatix.Klex.Entities.Exhibitions
 {
-    using Wellatix.CseUtils;
-    using Wellatix.CseUtils.Tenants;
-    using CaptionGen;
-    using Common.Specifications.Notification;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -65,11 +65,11 @@ namespace Wellatix.Klex.Entities.Exhibitions
 	    private string headerTitle;
 
         /// <summary>
-        /// Negated NotNull plus the And composition let null pass, but a non-null value must be at
+        /// Negated NotNull plus the Or composition let null pass, but a non-null value must be at
         /// most 100 characters.
         /// </summary>
         [Editable]
-        [ValidatorComposition(CompositionType.And)]
+        [ValidatorComposition(CompositionType.Or)]
         [NotNullValidator(Negated = true)]
         [StringLengthValidator(100)]
         public string HeaderTitle
@@ -106,7 +106,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 	    private string cityDate;
 
         [Editable]
-        [ValidatorComposition(CompositionType.And)]
+        [ValidatorComposition(CompositionType.Or)]
         [NotNullValidator(Negated = true)]
         [StringLengthValidator(100)]
         public string CityDate
@@ -124,7 +124,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 	    private string subject;
 
         [Editable]
-        [ValidatorComposition(CompositionType.And)]
+        [ValidatorComposition(CompositionType.Or)]
         [NotNullValidator(Negated = true)]
         [StringLengthValidator(100)]
         public string Subject

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Wellatix.Klex.Entities.Extensions;
-using Wellatix.Klex.Entities.Animals;
 using System.Data;
-using Wellatix.Klex.Entities.Breeds;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 
 
@@ -52,7 +49,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 											  orderby atc.Animal.Status, atc.Rating descending
 											  select atc).Take(animalsToUseCount)
 						let ratedAnimalsToCount = from atc in animalsToCount
-												  where atc.Animal.Status == AnimalStatus.WithoutJudgement && atc.Rating != null
+												  where atc.Animal.Status == AnimalStatus.Valid && atc.Rating != null
 												  select atc
 						where !(exhibitorCount < competition.MinBreederCount)
 							&& !(animalsWithRequiredStatusCount < competition.MinRatedAnimalCount)
@@ -182,7 +179,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 		{
 			// An animal marked WithoutJudgement but lacking a judgement counts as NotRated, so
 			// AnimalStatusToCount decides whether it is counted.
-			if (animal.Status == AnimalStatus.WithoutJudgement && animal.Judgement == null)
+			if (animal.Status == AnimalStatus.Valid && animal.Judgement == null)
 			{
 				return AnimalStatus.NotRated;
 			}

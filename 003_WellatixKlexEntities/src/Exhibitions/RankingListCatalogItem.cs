@@ -27,7 +27,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
         /// Null passes, otherwise the title is limited to 200 characters.
         /// </summary>
         [Editable]
-        [ValidatorComposition(CompositionType.And)]
+        [ValidatorComposition(CompositionType.Or)]
         [NotNullValidator(Negated = true)]
         [StringLengthValidator(200)]
         public string Title

@@ -282,8 +282,8 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                     standardItem.Items.Add(competitionItem);
                     // National and Continuous competitions get no node children, so only the
                     // competition itself can be selected for them.
-                    if (competition.RankingLevel != RankingLevel.National &&
-                        competition.RankingLevel != RankingLevel.Continuous)
+                    if (competition.RankingLevel != RankingLevel.Standard &&
+                        competition.RankingLevel != RankingLevel.Category)
                     {
                         foreach (Node node in standardItems.Key.Nodes)
                         {
@@ -303,7 +303,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
         {
             TreeViewItem nodeItem = new TreeViewItem();
             nodeItem.Header = node;
-            if (node.Children != null && competition.RankingLevel != RankingLevel.Individual)
+            if (node.Children != null && competition.RankingLevel != RankingLevel.BreedSize)
             {
                 if (!(competition.RankingLevel == RankingLevel.Breed && node.Level == NodeLevel.Breed))
                 {
@@ -427,7 +427,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 
         private void SetRatingInputControlsVisibilities()
         {
-            if (this.Entity.Competition == null || this.Competition.Standard.RatingMode == RatingMode.Points)
+            if (this.Entity.Competition == null || this.Competition.Standard.RatingMode == RatingMode.Numeric)
             {
                 this.certainRatingTextBox.Visibility = Visibility.Visible;
                 this.certainRatingVerbalComboBox.Visibility = Visibility.Collapsed;
@@ -489,13 +489,13 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             // ratingMode is read from the competition selected before this change. Comparing it
             // after Entity.Competition is reassigned lets the input controls switch only when the
             // rating mode changes.
-            RatingMode ratingMode = RatingMode.Points;
+            RatingMode ratingMode = RatingMode.Numeric;
             // The age class and gender filters stay disabled unless the entity allows them for the
             // new selection.
             this.ageClassAndGenderGroupBox.IsEnabled = false;
-            if (this.Entity.Competition != null && this.Competition.Standard.RatingMode == RatingMode.Verbal)
+            if (this.Entity.Competition != null && this.Competition.Standard.RatingMode == RatingMode.Verbals)
             {
-                ratingMode = RatingMode.Verbal;
+                ratingMode = RatingMode.Verbals;
             }
             if (item == null || item.Header is AnimalStandard)
             {
@@ -571,7 +571,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                 this.SetRatingValueToRankingListDefinition();
                 if (this.Entity.Competition != null)
                 {
-                    if (this.Competition.Standard.RatingMode == RatingMode.Points)
+                    if (this.Competition.Standard.RatingMode == RatingMode.Numeric)
                     {
                         // The rating input for the competition's mode gets focus so the value can
                         // be typed right after choosing the condition.
@@ -600,7 +600,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
         {
             if (this.Entity != null && this.Entity.RatingCondition != null && this.Entity.Competition != null)
             {
-                if (this.Competition.Standard.RatingMode == RatingMode.Points)
+                if (this.Competition.Standard.RatingMode == RatingMode.Numeric)
                 {
                     double certainRating;
                     // The text is parsed with the current culture. Text that does not parse leaves

@@ -265,7 +265,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
                 this.rankingGrid.ItemsSource = SelectedCompetition.RegistrationCompetitions.Cast<DefaultRegistrationCompetition>();
                 // The rating column is right-aligned for the Local rating mode and left-aligned
                 // for every other mode.
-                if (this.SelectedCompetition.Standard.RatingMode == RatingMode.Local)
+                if (this.SelectedCompetition.Standard.RatingMode == RatingMode.Numeric)
                 {
                     absoluteRatingColumn.TextAlignment = TextAlignment.Right;
                 }
@@ -281,24 +281,24 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
                 this.rankingGrid.GroupDescriptors.Clear();
                 var unitGroupDescriptor = new GroupDescriptor { Member = "Registration.Unit" };
                 this.rankingGrid.GroupDescriptors.Add(unitGroupDescriptor);
-                if (this.SelectedCompetition.RankingLevel != RankingLevel.UnitClass)
+                if (this.SelectedCompetition.RankingLevel != RankingLevel.Standard)
                 {
                     switch (this.SelectedCompetition.RankingLevel)
                     {
-                        case RankingLevel.UnitClassCategory:
+                        case RankingLevel.Color:
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.Node" });
                             break;
-                        case RankingLevel.UnitClassCategoryRace:
+                        case RankingLevel.Breed:
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.Breed" });
                             break;
-                        case RankingLevel.UnitClassGroup:
+                        case RankingLevel.BreedSize:
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.BreedSize" });
                             break;
-                        case RankingLevel.UnitClassGroupSubGroup:
+                        case RankingLevel.AgeClass:
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.Node" });
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.AgeClass" });
                             break;
-                        case RankingLevel.UnitClassGroupSubGroupSex:
+                        case RankingLevel.Gender:
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.Node" });
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.AgeClass" });
                             this.rankingGrid.GroupDescriptors.Add(new GroupDescriptor { Member = "Registration.FirstAnimalGender" });
@@ -327,7 +327,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
             // At most one RelativeRating column can exist, because a new one is only inserted when
             // none is found. SingleOrDefault throws if it ever finds two.
             var relativeRatingColumn = this.rankingGrid.Columns.SingleOrDefault(c => c.UniqueName == "RelativeRating");
-            if (this.SelectedCompetition.RatingType == RatingType.Dual)
+            if (this.SelectedCompetition.RatingType == RatingType.Relative)
             {
                 var index = this.rankingGrid.Columns.IndexOf(this.absoluteRatingColumn);
                 if (relativeRatingColumn == null)

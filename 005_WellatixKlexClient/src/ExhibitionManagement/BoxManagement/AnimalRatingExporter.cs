@@ -69,7 +69,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                 {
                     xmlTextWriter.WriteAttributeString("rating", animalRating);
                 }
-                else if(animal.Box.Registration.Node.Standard.RatingMode == RatingMode.Verbal)
+                else if(animal.Box.Registration.Node.Standard.RatingMode == RatingMode.Verbals)
                 {
                     var verbalId = "";
                     // An empty verbalId means no rating, which the importer then leaves unset.

@@ -65,7 +65,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                             {
                                 var confirmationMessage = Translator.Instance.Captions["ratingImportConfirmation"];
                                 confirmationMessage = string.Format(confirmationMessage, boxNumber);
-                                var result = shell.ShowConfirmationWithCancelExt(confirmationMessage, MessageBoxButtonsExt.YesYesAllNoNoneCancel);
+                                var result = shell.ShowConfirmationWithCancelExt(confirmationMessage, MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel);
 
                                 // "No" skips this animal and counts it as an error; "Yes" and
                                 // "None" fall through and import it.
@@ -74,11 +74,11 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                     doImport = false;
                                     numberOfErrors++;
                                 }
-                                else if (result == MessageBoxResultExt.YesAll)
+                                else if (result == MessageBoxResultExt.YesForAll)
                                 {
                                     overwriteRating = true;
                                 }
-                                else if (result == MessageBoxResultExt.None)
+                                else if (result == MessageBoxResultExt.NoForAll)
                                 {
                                     // nothing to do
                                 }
@@ -141,7 +141,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
 
                                 // A rating is only read for competitive animals; for any other
                                 // status the rating is cleared below.
-                                if (animalStatus.Equals(AnimalStatus.Competitive))
+                                if (animalStatus.Equals(AnimalStatus.Valid))
                                 {
                                     if (animal.Box.Registration.Node.Standard.RatingMode.Equals(RatingMode.Numeric))
                                     {
@@ -182,7 +182,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                                 boxNumber));
                                         }
                                     }
-                                    else if (animal.Box.Registration.Node.Standard.RatingMode.Equals(RatingMode.Verbal))
+                                    else if (animal.Box.Registration.Node.Standard.RatingMode.Equals(RatingMode.Verbals))
                                     {
                                         if (item.Attributes["verbalId"] != null)
                                         {
@@ -240,7 +240,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                             animal.Judgement = null;
                                         }
                                     }
-                                    if (animal.Box.Registration.Node.Standard.RatingMode.Equals(RatingMode.Verbal))
+                                    if (animal.Box.Registration.Node.Standard.RatingMode.Equals(RatingMode.Verbals))
                                     {
                                         animal.Judgement = verbal;
                                     }

@@ -101,8 +101,8 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 			{
 				// Animals not entered in the selected competition are left unchanged but are still
 				// saved.
-				var animalCompetition = a.Competitions.FirstOrDefault(ac => ac.Competition.Equals(view.SelectedCompetition));
-				if (animalCompetition != null) animalCompetition.IsBreedChampion = true;
+				var animalCompetition = a.AnimalCompetitions.FirstOrDefault(ac => ac.Competition.Equals(view.SelectedCompetition));
+				if (animalCompetition != null) animalCompetition.IsSwissChampion = true;
 			});
 			animalAccess.Update(animals);
 		}
@@ -112,8 +112,8 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 			var animals = e.Data.ToList();
 			animals.ForEach(a =>
 			{
-				var animalCompetition = a.Competitions.FirstOrDefault(ac => ac.Competition.Equals(view.SelectedCompetition));
-				if(animalCompetition != null) animalCompetition.IsBreedChampion = false;
+				var animalCompetition = a.AnimalCompetitions.FirstOrDefault(ac => ac.Competition.Equals(view.SelectedCompetition));
+				if(animalCompetition != null) animalCompetition.IsSwissChampion = false;
 			});
 			animalAccess.Update(animals);
 		}

@@ -46,7 +46,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
                 voucher.VoucherOrderType = editView.VoucherVoucherOrderType;
                 // A count is only kept for catalog-number vouchers; every other order type is
                 // stored with a count of 0.
-                if (voucher.VoucherOrderType == VoucherOrderType.CatalogNumber)
+                if (voucher.VoucherOrderType == VoucherOrderType.VoucherOrderTypeNone)
                 {
                     voucher.Count = editView.VoucherObjectCount;
                 }

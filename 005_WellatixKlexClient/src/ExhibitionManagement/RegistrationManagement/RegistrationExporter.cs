@@ -63,7 +63,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
             stream.Write(separator);
             // Colour is written only for colour-level nodes or mixed entries; otherwise the field
             // stays empty but its separator is still written.
-            if (registration.Node.Level == NodeLevel.Colour)
+            if (registration.Node.Level == NodeLevel.Color)
             {
                 this.WriteItem(stream, registration.Node.Name, false);
             }

@@ -135,7 +135,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             // Size and subgroup names are filled only when the standard has that level and the
             // breed has such an ancestor.
             if(standard.HasBreedSizeLevel) {
-                var breedSize = source.GetAncestorNodeByLevel(NodeLevel.Size);
+                var breedSize = source.GetAncestorNodeByLevel(NodeLevel.BreedSize);
                 if(breedSize != null)
                     viewModel.BreedSizeName = breedSize.Name;
             }
@@ -175,7 +175,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
                 viewModel.SubGroupName = subGroup.Name;
             }
             if(source.Box.Registration.Breed.Standard.HasBreedSizeLevel) {
-                var breedSize = source.Box.Registration.Node.GetAncestorNodeByLevel(NodeLevel.Size);
+                var breedSize = source.Box.Registration.Node.GetAncestorNodeByLevel(NodeLevel.BreedSize);
                 viewModel.BreedSizeName = breedSize.Name;
             }
             return viewModel;
@@ -193,7 +193,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.Gender = source.Registration.AnimalGenders;
             // Shows the first animal status other than Open, or the enum default when every animal
             // is Open or there are none.
-            viewModel.Status = source.Registration.Boxes.SelectMany(b => b.Animals).Select(a => a.Status).FirstOrDefault(s => s != AnimalStatus.Open);
+            viewModel.Status = source.Registration.Boxes.SelectMany(b => b.Animals).Select(a => a.Status).FirstOrDefault(s => s != AnimalStatus.Valid);
             viewModel.Individual = source.Registration.Exhibitor.Individual;
             viewModel.CalculatedRating = source.Rating?.Value;
             viewModel.Breed = source.Registration.Breed;
@@ -207,7 +207,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
                 viewModel.SubGroupName = subGroup.Name;
             }
             if (source.Registration.Breed.Standard.HasBreedSizeLevel) {
-                var breedSize = source.Registration.Node.GetAncestorNodeByLevel(NodeLevel.Size);
+                var breedSize = source.Registration.Node.GetAncestorNodeByLevel(NodeLevel.BreedSize);
                 viewModel.BreedSizeName = breedSize.Name;
             }
             return viewModel;

@@ -59,7 +59,7 @@ namespace Wellatix.Klex.Reports
         /// </summary>
         public static object GetRatingText(AnimalStatus status, IRating rating)
         {
-            return status == AnimalStatus.Present ? (object)rating : Translator.Instance.Captions[status.ToString()];
+            return status == AnimalStatus.Valid ? (object)rating : Translator.Instance.Captions[status.ToString()];
         }
 
         #region link to parameters

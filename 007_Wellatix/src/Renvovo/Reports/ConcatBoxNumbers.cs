@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Telerik.Reporting.Expressions;
-using Wellatix.Renvovo.Entities;
+using Wellatix.Klex.Entities;
 
 namespace Wellatix.Renvovo.Reports
 {

@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Wellatix.Renvovo.Common;
-using Wellatix.Renvovo.Entities;
+using Wellatix.Klex.Common;
+using Wellatix.Klex.Entities;
 using Telerik.Reporting.Processing;
 
 namespace Wellatix.Renvovo.Reports

@@ -3,8 +3,8 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data;
 using System.Collections.Generic;
-using Wellatix.Renvovo.Common;
-using Wellatix.Renvovo.Entities;
+using Wellatix.Klex.Common;
+using Wellatix.Klex.Entities;
 using Wellatix.Renvovo.DataAccess;
 
 namespace Wellatix.Renvovo.BasicDataAccess

@@ -118,21 +118,21 @@ namespace Wellatix.Klex.Reports.Catalog
                 bool displayStrikeout = false;
                 switch (animal.Status)
                 {
-                    case AnimalStatus.None:
+                    case AnimalStatus.Valid:
                         // Only the animal the rating calculation strikes out is marked, and only
                         // when it has a judgement.
                         displayStrikeout = animal.Judgement != null && animal.Equals(rating.StrikedAnimal);
                         text = ratingText;
                         break;
-                    case AnimalStatus.NotAccepted:
-                    case AnimalStatus.Absent:
-                    case AnimalStatus.Dead:
-                    case AnimalStatus.Ignored:
+                    case AnimalStatus.IncorrectClass:
+                    case AnimalStatus.NotPresent:
+                    case AnimalStatus.NotRated:
+                    case AnimalStatus.IncorrectDelivery:
                         // Animals in these states show a translated caption in place of a rating,
                         // looked up by the status name.
                         text = Captions[animal.Status.ToString()];
                         break;
-                    case AnimalStatus.NoRatingsForSking:
+                    case AnimalStatus.ZeroZero:
                         text = ratingText;
                         displayStrikeout = true;
                         break;

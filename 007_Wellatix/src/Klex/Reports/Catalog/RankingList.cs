@@ -863,7 +863,7 @@ namespace Wellatix.Klex.Reports.Catalog
                     {
                         return breedLabel + ", " + mixedLabelList;
                     }
-                    else if (registration.Node.Level == NodeLevel.VarietyColor && !registration.Node.IsDummyColor)
+                    else if (registration.Node.Level == NodeLevel.Color && !registration.Node.IsDummyColor)
                     {
                         return breedLabel + ", " + GetLabel(languageIdList, registration.Node.NameCaptions);
                     }
@@ -890,7 +890,7 @@ namespace Wellatix.Klex.Reports.Catalog
                 {
                     return mixedLabelList;
                 }
-                else if (registration.Node.Level == NodeLevel.VarietyColor && !registration.Node.IsDummyColor)
+                else if (registration.Node.Level == NodeLevel.Color && !registration.Node.IsDummyColor)
                 {
                     return GetLabel(languageIdList, registration.Node.NameCaptions);
                 }

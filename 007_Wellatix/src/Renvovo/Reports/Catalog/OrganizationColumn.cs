@@ -1,8 +1,8 @@
 namespace Wellatix.Renvovo.Reports.Catalog
 {
     using System.Text;
-    using Wellatix.Renvovo.Entities;
-    using Wellatix.Renvovo.Entities.Exhibitions;
+    using Wellatix.Klex.Entities;
+    using Wellatix.Klex.Entities.Exhibitions;
     using Telerik.Reporting;
     using Telerik.Reporting.Drawing;
 

@@ -1,6 +1,6 @@
 namespace Wellatix.Renvovo.Reports.Catalog
 {
-    using Wellatix.Renvovo.Entities.Exhibitions;
+    using Wellatix.Klex.Entities.Exhibitions;
 
     using Telerik.Reporting;
     using Telerik.Reporting.Drawing;

@@ -1,7 +1,7 @@
 #region Using directives
 
-using Wellatix.Renvovo.Entities.Exhibitions;
-using Wellatix.Renvovo.Entities;
+using Wellatix.Klex.Entities.Exhibitions;
+using Wellatix.Klex.Entities;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using System;

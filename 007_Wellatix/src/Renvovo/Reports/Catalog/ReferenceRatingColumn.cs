@@ -1,6 +1,6 @@
 #region Using directives
 
-using Wellatix.Renvovo.Entities.Exhibitions;
+using Wellatix.Klex.Entities.Exhibitions;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Wellatix.Renvovo.Common;
+using Wellatix.Klex.Common;
 using Newtonsoft.Json;
 
 namespace Wellatix.Renvovo.Client.RenvovoWeb
