@@ -1,10 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Wellatix.Klex.DataAccess;
 using Wellatix.Klex.Entities;
-using Wellatix.Klex.Entities.Extensions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace Wellatix.Klex.BasicDataAccess
@@ -43,8 +43,27 @@ namespace Wellatix.Klex.BasicDataAccess
         }
 
         /// <summary>
-        /// A null Status column reads as AnimalPresent, so rows without a stored status count as
-        /// present animals.
+        /// Reads the judgement the way Insert and Update write it: the points of a numeric
+        /// standard, else the standard's verbal with the stored id.
+        /// </summary>
+        internal static void SetJudgement(Animal animal, IDataReader reader)
+        {
+            var standard = animal.Box.Registration.Unit.Standard;
+            if (standard.RatingMode == RatingMode.Numeric)
+            {
+                var rating = DataUtil.GetValue<double?>(reader, "Rating");
+                animal.Judgement = rating.HasValue ? new NumericRating(rating.Value) : (IRating)null;
+            }
+            else
+            {
+                var verbalId = DataUtil.GetValue<string>(reader, "VerbalId");
+                animal.Judgement = verbalId == null ? null : standard.Verbals.SingleOrDefault(v => v.Id == Guid.Parse(verbalId));
+            }
+        }
+
+        /// <summary>
+        /// A null Status column reads as Valid, so rows without a stored status count as present
+        /// animals.
         /// </summary>
         internal static void SetStatus(Animal animal, IDataReader reader)
         {
@@ -357,6 +376,32 @@ namespace Wellatix.Klex.BasicDataAccess
                         transaction.Rollback();
                         throw;
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Updates the animals in one transaction; a failure leaves all of them unchanged.
+        /// </summary>
+        public void Update(IEnumerable<Animal> animals)
+        {
+            using (DbConnection connection = this.db.CreateConnection())
+            {
+                connection.Open();
+                DbTransaction transaction = connection.BeginTransaction();
+                try
+                {
+                    foreach (var animal in animals)
+                    {
+                        this.Update(animal, transaction);
+                    }
+
+                    transaction.Commit();
+                }
+                catch
+                {
+                    transaction.Rollback();
+                    throw;
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace Wellatix.Klex.BasicDataAccess
             // Other property names are left unanswered.
             if (e.PropertyName == "Individual")
             {
-                e.ReferenceObject = this.individualAccess.GetIndividualById(exhibitor.Id);
+                ((ObjectReferenceRequestEventArgs)e).ReferenceObject = this.individualAccess.GetIndividualById(exhibitor.Id);
             }
         }
     }

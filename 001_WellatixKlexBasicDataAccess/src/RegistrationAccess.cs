@@ -7,7 +7,6 @@ using System.Linq;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.DataAccess;
 using Wellatix.Klex.Entities;
-using Wellatix.Klex.Entities.MasterData;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Unit = Wellatix.Klex.Entities.Unit;
 

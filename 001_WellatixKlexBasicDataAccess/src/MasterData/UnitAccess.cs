@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
-using Wellatix.Klex.BasicDataAccess.Sql;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
 using Caption = Wellatix.Klex.Entities.Caption;

@@ -5,9 +5,9 @@ using System.Data;
 using System.Collections.Generic;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
-using Wellatix.Renvovo.DataAccess;
+using Wellatix.Klex.DataAccess;
 
-namespace Wellatix.Renvovo.BasicDataAccess
+namespace Wellatix.Klex.BasicDataAccess
 {
 	internal class IndividualAccess : EntityAccessBase, IIndividualAccess
 	{
