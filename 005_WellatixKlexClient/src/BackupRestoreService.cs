@@ -14,13 +14,13 @@ namespace Wellatix.Klex.Client
         private readonly IShell shell;
         private readonly IExhibitionInfoAccess exhibitionInfoAccess;
         private readonly ExhibitionStorage exhibitionStorage;
-        private readonly Func<string, Guid, PlanningDbManager> createPlanningDbManager;
+        private readonly Func<string, PlanningDbManager> createPlanningDbManager;
 
         public BackupRestoreService(
             IShell shell,
             IExhibitionInfoAccess exhibitionInfoAccess,
             ExhibitionStorage exhibitionStorage,
-            Func<string, Guid, PlanningDbManager> createPlanningDbManager
+            Func<string, PlanningDbManager> createPlanningDbManager
             )
         {
             this.shell = shell;
@@ -71,10 +71,10 @@ namespace Wellatix.Klex.Client
                 await Retry.DoWhenPossible(() => File.Delete(planningDatabasePath));
 
                 var status = await
-                    createPlanningDbManager(planningDatabasePath, exhibitionInfo.ExhibitionId)
+                    createPlanningDbManager(planningDatabasePath)
                         .RestoreFrom(ExhibitionStorage.PlanningDbPath(tempDirectory));
 
-                if (status != PlanningDbStatus.Success)
+                if (status != PlanningDbStatus.Usable)
                 {
                     // A failed restore removes the new numbered folder so it does not linger as a
                     // half-restored exhibition.
@@ -110,7 +110,7 @@ namespace Wellatix.Klex.Client
             return null;
         }
 
-        public class RestoreExhibitionInfo
+        public class RestoreExhibitionInfo : ExhibitionList.IOfflineExhibition
         {
             public string ExhibitionDirectory { get; set; }
             public Guid ExhibitionId { get; set; }

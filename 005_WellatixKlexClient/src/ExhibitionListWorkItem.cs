@@ -157,10 +157,10 @@ namespace Wellatix.Klex.Client
 
             var exhibitionDatabasePath = ExhibitionStorage.PlanningDbPath(exhibitionDirectory);
 
-            // Any status other than Success counts as failure; no error is shown here.
+            // Any status other than Usable counts as failure; no error is shown here.
             var status = await createPlanningDbManager(exhibitionDatabasePath).DownloadNew(remoteExhibition.ExhibitionId);
 
-            if (status != PlanningDbStatus.Success)
+            if (status != PlanningDbStatus.Usable)
             {
                 // delete the newly created directory containing the failed exhibition database
                 if (Directory.Exists(exhibitionDirectory))

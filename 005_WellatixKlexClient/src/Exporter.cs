@@ -29,7 +29,7 @@ namespace Wellatix.Klex.Client
 				WriteBodyToStream(this.streamWriter, item, this.separator);
 		}
 
-		protected void WriteItem(TextWriter stream, object item, bool quoteall)
+		protected void WriteItem(TextWriter stream, object item, bool quoteall = false)
 		{
 			// A null value writes nothing, leaving an empty field between separators.
 			if (item == null)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Wellatix.Klex.Client.Editing;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.DataAccess;
 using Wellatix.Klex.Entities.Exhibitions;

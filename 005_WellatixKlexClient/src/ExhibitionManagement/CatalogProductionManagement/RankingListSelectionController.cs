@@ -1,4 +1,3 @@
-using Wellatix.Klex.Client.Editing;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities.Exhibitions;
 

@@ -1,7 +1,6 @@
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
 using Wellatix.Klex.Entities.Exhibitions;
-using Wellatix.Klex.Entities.Views;
 using Autofac;
 using Newtonsoft.Json;
 using System;

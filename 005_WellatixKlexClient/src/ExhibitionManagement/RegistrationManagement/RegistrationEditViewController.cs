@@ -1,6 +1,5 @@
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
-using Wellatix.Klex.Entities.Views;
 using Autofac;
 using System;
 using System.ComponentModel;

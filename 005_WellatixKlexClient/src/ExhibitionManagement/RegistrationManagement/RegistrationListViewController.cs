@@ -1,9 +1,7 @@
 using Wellatix.Klex.Common;
-using Wellatix.Klex.Common.Interfaces;
 using Wellatix.Klex.DataAccess;
 using Wellatix.Klex.Entities;
 using Wellatix.Klex.Entities.Exhibitions;
-using Wellatix.Klex.Entities.Views;
 using Autofac;
 using System;
 using System.Collections.Generic;

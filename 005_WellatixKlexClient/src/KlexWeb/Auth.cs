@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Wellatix.Klex.Common;
 using Newtonsoft.Json;
 
-namespace Wellatix.Renvovo.Client.RenvovoWeb
+namespace Wellatix.Klex.Client.KlexWeb
 {
     /// <summary>
     /// Gets an access token by renewing the stored session, or else through the login dialog, and
@@ -15,12 +15,12 @@ namespace Wellatix.Renvovo.Client.RenvovoWeb
     public class Auth
     {
         private readonly IAuthTokenStore authTokenStore;
-        private readonly IRenvovoClientViewFactory viewFactory;
+        private readonly IKlexClientViewFactory viewFactory;
 
         private readonly HttpClient authenticationHttpClient;
         private readonly IUserSettingsService userSettingsService;
 
-        public Auth(IAuthTokenStore authTokenStore, IRenvovoClientViewFactory viewFactory, HttpClient authenticationHttpClient, IUserSettingsService userSettingsService)
+        public Auth(IAuthTokenStore authTokenStore, IKlexClientViewFactory viewFactory, HttpClient authenticationHttpClient, IUserSettingsService userSettingsService)
         {
             this.authTokenStore = authTokenStore;
             this.viewFactory = viewFactory;

@@ -1,0 +1,20 @@
+using System.Net.Http;
+using Autofac;
+
+namespace Wellatix.Klex.Client.KlexWeb
+{
+    /// <summary>
+    /// Registers the clients of the web platform. Auth is shared, so every client sees one
+    /// sign-in and its changes.
+    /// </summary>
+    public class KlexWebModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<Auth>().SingleInstance();
+            builder.Register(c => new HttpClient()).SingleInstance();
+            builder.RegisterType<CatalogWebApi>();
+            builder.RegisterType<UserInfoApiClient>();
+        }
+    }
+}
