@@ -987,7 +987,7 @@ namespace Wellatix.Klex.BasicDataAccess
 		private void UpdateRankingListColumns(DefaultCompetitionRankingListCatalogItem item, DbTransaction transaction)
 		{
 			string sql = "UPDATE RankingListColumn"
-				+ " SET Sort=" + db.BuildParameterName("Sort") + ", AnimalRatingsSubColumnCount=AnimalRatingsSubColumnCount"
+				+ " SET Sort=" + db.BuildParameterName("Sort") + ", AnimalRatingsSubColumnCount=" + db.BuildParameterName("AnimalRatingsSubColumnCount")
 				+ ", ReportColumnWidth=" + db.BuildParameterName("ReportColumnWidth") + ", NrOfDecimalPlaces=" + db.BuildParameterName("NrOfDecimalPlaces")
 				+ ", ColumnName = " + db.BuildParameterName("ColumnName")
 				+ " WHERE RankingListColumnId = " + db.BuildParameterName("RankingListColumnId");
@@ -1103,7 +1103,7 @@ namespace Wellatix.Klex.BasicDataAccess
 		/// </summary>
 		public System.Collections.Generic.IEnumerable<WebCatalogFile> GetCatalogLinks(int catalogId)
 		{
-			string sql = "SELECT WebCatalogFileId, CatalogId, WebLinkId, FileUploadedUtc FROM WebCatalogFile WHERE CatalogId = " + this.db.BuildParameterName("CatalogId");
+			string sql = "SELECT WebCatalogFileId, CatalogId, LinkedFileId, FileUploadedUtc FROM WebCatalogFile WHERE CatalogId = " + this.db.BuildParameterName("CatalogId");
 			DbCommand selectCommand = this.db.GetSqlStringCommand(sql);
 			string parameterName = this.db.BuildParameterName("CatalogId");
 			this.db.AddInParameter(selectCommand, parameterName, DbType.Int64, catalogId);

@@ -43,7 +43,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 + " r.AgeClassId, r.MemberIdRegistered, e.ExhibitionId, e.Orders_CatalogOrderCount, e.Orders_CatalogByEmail, e.Orders_SouvenirMedalOrderCount, mi.IsCatalogPickedUp, mi.IsSouvenirMedalPickedUp, ri.IsAwardPickedUp, "
                 + " rc.CompetitionId, rci.Rank, rci.Award, rci.OtherAward, rci.IsSwissChampion, "
                 + " a.AnimalId, a.Rating, a.VerbalId, a.ColorId as AnimalColorId, a.Gender, a.SalesPrice, a.Status, "
-                + " ac.IsBreedChampion, ac.IsColorChampion, ac.IsSwissChampion "
+                + " ac.IsBreedChampion, ac.IsColorChampion, ac.IsSwissChampion AS AnimalIsSwissChampion "
                 + " FROM Registration r "
                 + " INNER JOIN Unit u ON r.UnitId = u.UnitId "
                 + " INNER JOIN Member e ON r.MemberIdRegistered = e.MemberId "
@@ -251,7 +251,7 @@ namespace Wellatix.Klex.BasicDataAccess
                                 var ac = new AnimalCompetition(animal, comp){
                                     IsBreedChampion = DataUtil.LongAsBool(reader, "IsBreedChampion"),
                                     IsColorChampion = DataUtil.LongAsBool(reader, "IsColorChampion"),
-                                    IsSwissChampion = DataUtil.LongAsBool(reader, "IsSwissChampion"),
+                                    IsSwissChampion = DataUtil.LongAsBool(reader, "AnimalIsSwissChampion"),
                                 };
                                 
                                 // Loaded animal competitions are marked as existing so they are
@@ -632,7 +632,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 return false;
             }
 
-            var cmd = db.GetSqlStringCommand("SELECT TOP(1) 1 FROM Registration r INNER JOIN Unit u ON r.UnitId = u.UnitId WHERE u.AnimalStandardId = " + db.BuildParameterName("AnimalStandardId"));
+            var cmd = db.GetSqlStringCommand("SELECT 1 FROM Registration r INNER JOIN Unit u ON r.UnitId = u.UnitId WHERE u.AnimalStandardId = " + db.BuildParameterName("AnimalStandardId") + " LIMIT 1");
             SqlParameters.AddGuidParameter(db, cmd, db.BuildParameterName("AnimalStandardId"), standard.Id);
             var result = db.ExecuteScalar(cmd);
             // No matching row makes ExecuteScalar return null, which means no registrations.

@@ -318,7 +318,7 @@ LEFT JOIN NodeCaption nc ON n.NodeId = nc.NodeId";
 					var parentNodeId = this.GetParentNodeId(node);
 					if (parentNodeId.HasValue)
 					{
-						if (node.Standard != null)
+						if (node.Standard == null)
 						{
 							obj2.ReferenceObject = this.GetNodeById(parentNodeId.Value);
 						}

@@ -35,7 +35,7 @@ namespace Wellatix.Klex.BasicDataAccess.MasterData {
 		/// the first row sets the standard's fields, while every row adds a caption.
 		/// </summary>
 		public AnimalStandard GetStandardById(Guid id) {
-			String sql = SelectStatementWithoutCondition + " WHERE AnimalStandardId = " + db.BuildParameterName("AnimalStandardId");
+			String sql = SelectStatementWithoutCondition + " WHERE s.AnimalStandardId = " + db.BuildParameterName("AnimalStandardId");
 			DbCommand cmd = db.GetSqlStringCommand(sql);
 
 			SqlParameters.AddGuidParameter(db, cmd, db.BuildParameterName("AnimalStandardId"), id);

@@ -53,6 +53,7 @@ namespace Wellatix.Klex.BasicDataAccess.MasterData
                             verbal = new Verbal
                             {
                                 Sort = DataUtil.LongAsInt(reader, "Sort"),
+                                Value = DataUtil.GetValue<double>(reader, "Value"),
                                 Id = DataUtil.GetGuid(reader, "VerbalId"),
                                 Standard = standard
                             };
