@@ -69,7 +69,7 @@ namespace Wellatix.Klex.Tests.DataAccess
         /// </summary>
         public static void CreatePlanningDatabase(string path)
         {
-            var data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+            var data = Path.Combine(Path.GetDirectoryName(typeof(TestDatabases).Assembly.Location), "Data");
             using (var connection = BasicDataAccessFactory.CreateConnection(path))
             using (var command = connection.CreateCommand())
             {
