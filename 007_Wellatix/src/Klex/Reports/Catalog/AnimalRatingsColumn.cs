@@ -7,6 +7,7 @@ using Wellatix.Klex.Entities.Exhibitions;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using FormattingRule = Telerik.Reporting.Drawing.FormattingRule;
+using Unit = Telerik.Reporting.Drawing.Unit;
 
 namespace Wellatix.Klex.Reports.Catalog
 {

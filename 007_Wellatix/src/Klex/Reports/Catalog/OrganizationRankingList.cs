@@ -2,7 +2,6 @@ namespace Wellatix.Klex.Reports.Catalog
 {
 	#region Using Directives
 	using System.Drawing;
-    using Wellatix.TLOF.Base;
 	using Telerik.Reporting;
     using Telerik.Reporting.Drawing;
     using Telerik.Reporting.Processing;

@@ -12,6 +12,7 @@ using Wellatix.Klex.Entities;
 using Wellatix.Klex.Entities.Exhibitions;
 using Wellatix.Klex.Common;
 using Processing = Telerik.Reporting.Processing;
+using Unit = Telerik.Reporting.Drawing.Unit;
 
 namespace Wellatix.Klex.Reports.Catalog
 {

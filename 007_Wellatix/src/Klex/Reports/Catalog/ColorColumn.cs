@@ -7,7 +7,7 @@ using Telerik.Reporting.Drawing;
 
 #endregion
 
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
 	/// <summary>
 	/// Column with the color of a registration.
@@ -38,7 +38,7 @@ namespace Wellatix.Renvovo.Reports.Catalog
 
 			// The expression calls the public static GetColor by its full name, so renaming or
 			// moving the class or method breaks the report formula.
-			textBox.Value = @"=Wellatix.Renvovo.Reports.Catalog.ColorColumn.GetColor(" +
+			textBox.Value = @"=Wellatix.Klex.Reports.Catalog.ColorColumn.GetColor(" +
 				@"Fields.Registration, Parameters.LanguageList, Parameters.MixedLabelList)";
 
 			return textBox;

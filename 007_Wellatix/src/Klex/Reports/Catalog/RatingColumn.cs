@@ -8,7 +8,7 @@ using System;
 
 #endregion
 
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
 	/// <summary>
 	/// Column with a rating value of a registration.

@@ -1,12 +1,12 @@
 #region Using directives
 
 using System.Drawing.Printing;
-using Wellatix.Renvovo.Reports.Catalog;
+using Wellatix.Klex.Reports.Catalog;
 using Telerik.Reporting.Drawing;
 
 #endregion
 
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
 	/// <summary>
 	/// A5 paper size implementation

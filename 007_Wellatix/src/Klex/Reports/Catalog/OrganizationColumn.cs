@@ -1,4 +1,4 @@
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
     using System.Text;
     using Wellatix.Klex.Entities;
@@ -39,7 +39,7 @@ namespace Wellatix.Renvovo.Reports.Catalog
             // The expression calls this class's public static GetOrganizationText by its full
             // name, so renaming the namespace, class or method breaks the column at render time
             // without a compile error.
-            textBox.Value = "=Wellatix.Renvovo.Reports.Catalog.OrganizationColumn.GetOrganizationText(Fields.Registration.Individual)";
+            textBox.Value = "=Wellatix.Klex.Reports.Catalog.OrganizationColumn.GetOrganizationText(Fields.Registration.Individual)";
             textBox.Style.TextAlign = HorizontalAlign.Center;
 
             return textBox;

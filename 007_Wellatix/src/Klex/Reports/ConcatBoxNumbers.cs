@@ -5,7 +5,7 @@ using System.Text;
 using Telerik.Reporting.Expressions;
 using Wellatix.Klex.Entities;
 
-namespace Wellatix.Renvovo.Reports
+namespace Wellatix.Klex.Reports
 {
     /// <summary>
     /// Reporting aggregate: per registration, one box number or a min-max range, joined by ", " in

@@ -7,7 +7,7 @@ using Telerik.Reporting.Drawing;
 
 #endregion
 
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
 	/// <summary>
 	/// Column with the sales price of a registration with a single animal.
@@ -39,7 +39,7 @@ namespace Wellatix.Renvovo.Reports.Catalog
 			// GetSalesPriceIfSingleAnimal is called by its full name from the report formula, so
 			// it must stay public and static under this name; the result is formatted with two
 			// decimals, as in 25.00.
-			textBox.Value = @"=Format(""{0:N2}"", Wellatix.Renvovo.Reports.Catalog.SalesPriceColumn.GetSalesPriceIfSingleAnimal(Fields.Registration))";
+			textBox.Value = @"=Format(""{0:N2}"", Wellatix.Klex.Reports.Catalog.SalesPriceColumn.GetSalesPriceIfSingleAnimal(Fields.Registration))";
 			textBox.Style.TextAlign = HorizontalAlign.Right;
 
 			return textBox;

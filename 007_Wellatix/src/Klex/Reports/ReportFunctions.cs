@@ -5,7 +5,7 @@ using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
 using Telerik.Reporting.Processing;
 
-namespace Wellatix.Renvovo.Reports
+namespace Wellatix.Klex.Reports
 {
     public static class ReportFunctions
     {

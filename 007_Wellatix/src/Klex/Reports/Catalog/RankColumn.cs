@@ -1,4 +1,4 @@
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
     using Wellatix.Klex.Entities.Exhibitions;
 

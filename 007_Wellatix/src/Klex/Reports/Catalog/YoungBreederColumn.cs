@@ -6,20 +6,21 @@ using Telerik.Reporting.Drawing;
 
 #endregion
 
-namespace Wellatix.Renvovo.Reports.Catalog
+namespace Wellatix.Klex.Reports.Catalog
 {
 	/// <summary>
-	/// Column with the reference rating of a registration's node.
+	/// Column that marks exhibitors who are individual young breeders.
 	/// </summary>
-	internal class ReferenceRatingColumn : RankingListColumn
+	internal class YoungBreederColumn : RankingListColumn
 	{
 		/// <summary>
-		/// Initializes a new instance of the <see cref="ReferenceRatingColumn"/> class.
+		/// Initializes a new instance of the <see cref="YoungBreederColumn"/> class.
 		/// </summary>
-		internal ReferenceRatingColumn()
+		internal YoungBreederColumn()
 		{
-			this.DefaultColumnWidth = 10;
-			this.Code = "referenceRatingColumn";
+			// Narrow default width, since the cell only holds a short mark.
+			this.DefaultColumnWidth = 7;
+			this.Code = "youngBreederColumn";
 		}
 
 		/// <summary>
@@ -35,13 +36,13 @@ namespace Wellatix.Renvovo.Reports.Catalog
 			TextBox textBox = new TextBox();
 			textBox.Width = this.GetWidth(columnDefinition);
 
-			// The rating comes from the registration's node, so every registration on the same
-			// node shows the same value.
-			textBox.Value = @"=Fields.Registration.Node.ReferenceRating";
+			// The mark text comes from the report's YoungBreederList and is baked into the
+			// expression as a literal; rows for exhibitors that are not individual young breeders
+			// show an empty string.
+			textBox.Value =
+				@"=iif(Fields.Registration.Exhibitor.IsIndividualYoungBreeder, """ + report.YoungBreederList + @""", """")";
 
-			textBox.Style.TextAlign = HorizontalAlign.Right;
-            // Shows one decimal place, so a rating of 94 appears as 94.0.
-            textBox.Format = "{0:N1}";
+			textBox.Style.TextAlign = HorizontalAlign.Center;
 
 			return textBox;
 		}

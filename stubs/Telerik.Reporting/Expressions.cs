@@ -1,0 +1,20 @@
+// Plain stand-in for Telerik Reporting, written for Klex from its callers; it renders nothing.
+using System;
+
+namespace Telerik.Reporting.Expressions
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AggregateFunctionAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+
+    public interface IAggregateFunction
+    {
+        void Init();
+        void Accumulate(object[] values);
+        void Merge(IAggregateFunction aggregateFunction);
+        object GetValue();
+    }
+}
