@@ -27,6 +27,7 @@ namespace Wellatix.Klex.Client
         private readonly IBackupRestoreService backupRestoreService;
         private readonly IOfflineExhibitionList offlineExhibitionList;
         private readonly Auth auth;
+        private readonly IImageBundleDownloader imageBundleDownloader;
         private ExhibitionWorkItem exhibitionWorkItem;
         private INavigationItem exhibitionListItem;
         private INavigationItem exhibitionItem;
@@ -40,7 +41,8 @@ namespace Wellatix.Klex.Client
             IUserSettingsService userSettingsService,
             IBackupRestoreService backupRestoreService,
             IOfflineExhibitionList offlineExhibitionList,
-            Auth auth)
+            Auth auth,
+            IImageBundleDownloader imageBundleDownloader)
         {
             ViewFactory = viewFactory;
             Shell = viewFactory.GetShell();
@@ -53,6 +55,7 @@ namespace Wellatix.Klex.Client
             this.backupRestoreService = backupRestoreService;
             this.offlineExhibitionList = offlineExhibitionList;
             this.auth = auth;
+            this.imageBundleDownloader = imageBundleDownloader;
         }
 
         public IShell Shell { get; }
@@ -151,6 +154,7 @@ namespace Wellatix.Klex.Client
             exhibitionWorkItem = createExhibitionWorkItem();
             exhibitionWorkItem.DataAccessFactory = dataAccessFactory;
             exhibitionWorkItem.Exhibition = dataAccessFactory.GetExhibitionAccess().GetExhibition();
+            await imageBundleDownloader.DownloadIfUpdated(exhibitionWorkItem.Exhibition.Id);
             exhibitionWorkItem.ExhibitionDirectory = exhibitionDirectory;
             exhibitionWorkItem.Init(this);
             exhibitionItem = AddNavigationItem(exhibitionWorkItem);

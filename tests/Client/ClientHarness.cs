@@ -25,10 +25,14 @@ namespace Wellatix.Klex.Tests.Client
         public readonly IUserSettings Settings = Substitute.For<IUserSettings>();
         public readonly IExhibitionListView ExhibitionListView = Substitute.For<IExhibitionListView>();
         public readonly OfflineExhibitionList OfflineExhibitions = new OfflineExhibitionList();
+        public readonly IAuthTokenStore TokenStore = Substitute.For<IAuthTokenStore>();
         public readonly IContainer Container;
         public readonly KlexClient Client;
 
-        public ClientHarness()
+        /// <summary>
+        /// With webPlatform the web services of ClientModule stay registered, else fakes stand in.
+        /// </summary>
+        public ClientHarness(bool webPlatform = false)
         {
             ViewFactory.GetShell().Returns(Shell);
             ExhibitionViews = ViewFactory.GetExhibitionViewFactory();
@@ -44,12 +48,36 @@ namespace Wellatix.Klex.Tests.Client
             builder.RegisterInstance(settingsService);
             builder.RegisterInstance(ExhibitionListView);
             builder.RegisterInstance(OfflineExhibitions).As<IOfflineExhibitionList>();
-            builder.RegisterInstance(Substitute.For<IAuthTokenStore>());
-            builder.RegisterInstance(new RemoteExhibitions()).As<IRemoteExhibitionService>();
-            builder.RegisterInstance(Substitute.For<IPlanningDbDownloader>());
-            builder.RegisterInstance(Substitute.For<IImageSource>());
+            builder.RegisterInstance(TokenStore);
+            if (!webPlatform)
+            {
+                builder.RegisterInstance(new RemoteExhibitions()).As<IRemoteExhibitionService>();
+                builder.RegisterInstance(Substitute.For<IPlanningDbDownloader>());
+                builder.RegisterInstance(Substitute.For<IImageSource>());
+            }
+
             Container = builder.Build();
             Client = Container.Resolve<KlexClient>();
+        }
+
+        /// <summary>
+        /// Starts the client and opens the exhibition in the folder.
+        /// </summary>
+        public async Task<ExhibitionWorkItem> OpenExhibition(string exhibitionDirectory)
+        {
+            await Client.Start();
+            await Client.OpenExhibition(exhibitionDirectory);
+            return Client.Children.OfType<ExhibitionWorkItem>().Single();
+        }
+
+        /// <summary>
+        /// Activates the open exhibition's work item of the type named.
+        /// </summary>
+        public async Task<WorkItem> Activate(ExhibitionWorkItem exhibition, string typeName)
+        {
+            var workItem = exhibition.Children.Single(c => c.GetType().Name == typeName);
+            await workItem.Activate();
+            return workItem;
         }
     }
 

@@ -99,7 +99,7 @@ namespace Wellatix.Klex.Tests.Client
             view.LanguageMenu.CreateItem().Returns(_ => Substitute.For<ILanguageMenuItem>());
 
             harness.Shell.ShowConfigurationClicked += Raise.Event();
-            var french = view.LanguageMenu.ReceivedCalls().Select(c => c.GetArguments().FirstOrDefault()).OfType<ILanguageMenuItem>().Single(i => i.Text == "Français");
+            var french = view.LanguageMenu.ReceivedCalls().Where(c => c.GetMethodInfo().Name == "AddItem").Select(c => c.GetArguments()[0]).OfType<ILanguageMenuItem>().Single(i => i.Text == "Français");
             view.LanguageMenu.SelectedItem = french;
             view.SaveClicked += Raise.Event();
 

@@ -60,7 +60,7 @@ namespace Wellatix.Klex.Client.ApplicationUpdate
 
         private void UpdateDialog_CancelClicked(object sender, System.EventArgs e)
         {
-            this.updateDownloader.CancelDownload();
+            this.updateDownloader?.CancelDownload();
         }
 
         private void UpdateDialog_DownloadUpdateClicked(object sender, System.EventArgs e)

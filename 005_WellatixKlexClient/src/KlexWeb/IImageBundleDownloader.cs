@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 namespace Wellatix.Klex.Client.KlexWeb
 {
@@ -7,6 +8,6 @@ namespace Wellatix.Klex.Client.KlexWeb
     /// </summary>
     public interface IImageBundleDownloader
     {
-        void DownloadIfUpdated(Guid exhibitionId);
+        Task DownloadIfUpdated(Guid exhibitionId);
     }
 }

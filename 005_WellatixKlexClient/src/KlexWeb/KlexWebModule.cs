@@ -1,5 +1,8 @@
 using System.Net.Http;
 using Autofac;
+using Wellatix.Klex.Client.ExhibitionDatabases;
+using Wellatix.Klex.Client.ExhibitionList;
+using Wellatix.Klex.Common;
 
 namespace Wellatix.Klex.Client.KlexWeb
 {
@@ -15,6 +18,10 @@ namespace Wellatix.Klex.Client.KlexWeb
             builder.Register(c => new HttpClient()).SingleInstance();
             builder.RegisterType<CatalogWebApi>();
             builder.RegisterType<UserInfoApiClient>();
+            builder.RegisterType<RemoteExhibitionService>().As<IRemoteExhibitionService>();
+            builder.RegisterType<PlanningDbDownloader>().As<IPlanningDbDownloader>();
+            builder.RegisterType<ImageBundleDownloader>().As<IImageBundleDownloader>();
+            builder.RegisterType<BreedImageSource>().As<IImageSource>();
         }
     }
 }

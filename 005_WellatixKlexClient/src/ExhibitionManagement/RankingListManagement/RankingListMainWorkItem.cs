@@ -39,9 +39,9 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 		public override object ImageData => ((ExhibitionWorkItem)Parent).ExhibitionShell.RankingListImageData;
 		public override string Caption => Common.Translator.Instance.Captions["rankingsAndAwards"];
 		/// <summary>
-		/// The help topic depends on whether the first child, the ranking list, is active.
+		/// The help topic depends on whether the ranking list is active.
 		/// </summary>
-		protected override string HelpTopicId => Children.First().IsActive ? "800" : "1690";
+		protected override string HelpTopicId => rankingListWorkItem.IsActive ? "800" : "1690";
 
 		protected override async Task OnActivated()
 		{
