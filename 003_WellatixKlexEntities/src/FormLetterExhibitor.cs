@@ -192,7 +192,7 @@ namespace Wellatix.Klex.Entities
         }
 
         /// <summary>
-        /// True as soon as any claims voucher exists, or any catalog or medal order is still open.
+        /// True as soon as any plain voucher exists, or any catalog or medal order is still open.
         /// It uses the same open-order test as Vouchers but ignores the vouchers' own Count values.
         /// </summary>
         public bool ExhibitorHasVouchers

@@ -68,7 +68,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                 var result = shell.ShowConfirmationWithCancelExt(confirmationMessage, MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel);
 
                                 // "No" skips this animal and counts it as an error; "Yes" and
-                                // "None" fall through and import it.
+                                // "No to all" fall through and import it.
                                 if (result == MessageBoxResultExt.No)
                                 {
                                     doImport = false;
