@@ -1,4 +1,4 @@
-namespace Wellatix.Renvovo.UI.Wpf
+namespace Wellatix.Klex.UI.Wpf
 {
     using Entities;
     using System;
@@ -45,7 +45,7 @@ namespace Wellatix.Renvovo.UI.Wpf
                         case Award.Gold:
                             return competition.HasGold;
                         case Award.Silver:
-                            return competition.HasGold;
+                            return competition.HasSilver;
                         case Award.Bronze:
                             return competition.HasBronze;
                         // A null award, or any value not listed above, lands here, so the command

@@ -4,7 +4,7 @@ using System.Windows.Input;
 
 using Telerik.Windows.Controls;
 
-namespace Wellatix.Renvovo.UI.Wpf {
+namespace Wellatix.Klex.UI.Wpf {
     /// <summary>
     /// Enabled only while the given control has a selection. Accepts a WPF Selector, a Telerik
     /// DataControl or an ISelectionControl; any other object throws.

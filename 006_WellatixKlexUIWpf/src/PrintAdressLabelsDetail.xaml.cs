@@ -1,7 +1,7 @@
 using System.Windows;
 
 
-namespace Wellatix.Renvovo.UI.Wpf
+namespace Wellatix.Klex.UI.Wpf
 {
     public partial class PrintAdressLabelsDetail : Window
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -122,6 +123,32 @@ namespace Wellatix.Klex.UI.Wpf
         public void Start()
         {
             this.Show();
+        }
+
+        /// <summary>
+        /// Saves the window's size, position and zoom, which the constructor reads back; a
+        /// maximized or minimized window saves its normal bounds.
+        /// </summary>
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            if (e.Cancel)
+            {
+                return;
+            }
+
+            this.settings.IsMaximized = this.WindowState == WindowState.Maximized;
+            var bounds = this.RestoreBounds;
+            if (!bounds.IsEmpty)
+            {
+                this.settings.Width = bounds.Width;
+                this.settings.Height = bounds.Height;
+                this.settings.Top = bounds.Top;
+                this.settings.Left = bounds.Left;
+            }
+
+            this.settings.Zoom = this.zoomSlider.Value;
+            this.settings.Save();
         }
         #endregion
 

@@ -7,7 +7,6 @@ using Wellatix.Klex.Client;
 using Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement;
 using Wellatix.Klex.Entities;
 using Wellatix.Klex.Entities.Exhibitions;
-using Wellatix.Klex.UI.Wpf.Redzone;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 
 namespace Wellatix.Klex.UI.Wpf.Catalog

@@ -432,6 +432,14 @@ namespace Wellatix.Klex.UI.Wpf.Registrations
 
 		public event EventHandler RegistrationIsAwardPickedUpChanged;
 
+		private void awardPickedUp_Changed(object sender, RoutedEventArgs e)
+		{
+			// The check box sits inside a row template, so its DataContext is that row's
+			// registration, which is passed on as the sender.
+			var registration = (Registration) ((CheckBox) sender).DataContext;
+			RegistrationIsAwardPickedUpChanged?.Invoke(registration, EventArgs.Empty);
+		}
+
 		public IEnumerable<Registration> SelectedEntities => registrationGrid.SelectedItems.Cast<Registration>();
 
 		private void RegistrationGrid_Sorting(object sender, GridViewSortingEventArgs e)

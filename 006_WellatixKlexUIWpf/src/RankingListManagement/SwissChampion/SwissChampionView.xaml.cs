@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Wellatix.Klex.Common;
-using Wellatix.Klex.Common.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
