@@ -11,7 +11,7 @@ namespace Wellatix.Klex.Reports
     /// <summary>
     /// List of the boxes: one row per box, in the order of the list it is given.
     /// </summary>
-    public class BoxList : KlexReport
+    public class BoxList : ListReport
     {
         public BoxList(List<Box> boxes)
         {
@@ -21,24 +21,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
-
-        public string HeaderTitleLabel
-        {
-            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
-            set { ReportParameters["HeaderTitleLabel"].Value = value; }
-        }
-
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
 
         public string NumberShortLabel
         {
@@ -82,23 +64,8 @@ namespace Wellatix.Klex.Reports
             set { ReportParameters["RatedLabel"].Value = value; }
         }
 
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
 
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
 
-        public string FromLabel
-        {
-            get { return ReportParameters["FromLabel"].Value.ToString(); }
-            set { ReportParameters["FromLabel"].Value = value; }
-        }
 
         #endregion
 

@@ -3,7 +3,7 @@ namespace Wellatix.Klex.Reports
     /// <summary>
     /// Boxes to order: one row per Registration, with the box type of its breed.
     /// </summary>
-    public class BoxOrderList : KlexReport
+    public class BoxOrderList : ListReport
     {
         public BoxOrderList()
         {
@@ -12,24 +12,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
-
-        public string HeaderTitleLabel
-        {
-            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
-            set { ReportParameters["HeaderTitleLabel"].Value = value; }
-        }
-
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
 
         public string BoxTypeLabel
         {
@@ -49,23 +31,8 @@ namespace Wellatix.Klex.Reports
             set { ReportParameters["CommentLabel"].Value = value; }
         }
 
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
 
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
 
-        public string FromLabel
-        {
-            get { return ReportParameters["FromLabel"].Value.ToString(); }
-            set { ReportParameters["FromLabel"].Value = value; }
-        }
 
         #endregion
 

@@ -5,7 +5,7 @@ namespace Wellatix.Klex.Reports
     /// <summary>
     /// Rating list of the carriers: one row per Animal, with the carrier of its box's judge.
     /// </summary>
-    public class CarrierList : KlexReport
+    public class CarrierList : ListReport
     {
         private ListColumn gender;
         private ListColumn categories;
@@ -17,12 +17,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
 
         public string StandardLabel
         {
@@ -54,11 +48,6 @@ namespace Wellatix.Klex.Reports
             set { ReportParameters["RatingLabel"].Value = value; }
         }
 
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
 
         public string HeaderTitle
         {
@@ -66,17 +55,7 @@ namespace Wellatix.Klex.Reports
             set { ReportParameters["HeaderTitleLabel"].Value = value; }
         }
 
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
 
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
 
         public string From
         {

@@ -5,7 +5,7 @@ namespace Wellatix.Klex.Reports
     /// <summary>
     /// Arrival control list: one row per Animal.
     /// </summary>
-    public class ControlList : KlexReport
+    public class ControlList : ListReport
     {
         public ControlList()
         {
@@ -14,24 +14,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
-
-        public string HeaderTitleLabel
-        {
-            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
-            set { ReportParameters["HeaderTitleLabel"].Value = value; }
-        }
-
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
 
         public string BoxNumberLabel
         {
@@ -69,23 +51,8 @@ namespace Wellatix.Klex.Reports
             set { ReportParameters["WeightLabel"].Value = value; }
         }
 
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
 
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
 
-        public string FromLabel
-        {
-            get { return ReportParameters["FromLabel"].Value.ToString(); }
-            set { ReportParameters["FromLabel"].Value = value; }
-        }
 
         #endregion
 

@@ -4,7 +4,7 @@ namespace Wellatix.Klex.Reports
     /// List of the exhibitors, compact: a Registration list grouped by exhibitor, one row per
     /// exhibitor with the box numbers of all its registrations.
     /// </summary>
-    public class ExhibitorListCompact : KlexReport
+    public class ExhibitorListCompact : ListReport
     {
         public ExhibitorListCompact()
         {
@@ -13,42 +13,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
-
-        public string HeaderTitleLabel
-        {
-            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
-            set { ReportParameters["HeaderTitleLabel"].Value = value; }
-        }
-
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
-
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
-
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
-
-        public string FromLabel
-        {
-            get { return ReportParameters["FromLabel"].Value.ToString(); }
-            set { ReportParameters["FromLabel"].Value = value; }
-        }
 
         public string ExhibitorLabel
         {

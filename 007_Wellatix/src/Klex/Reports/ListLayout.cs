@@ -9,6 +9,48 @@ using Unit = Telerik.Reporting.Drawing.Unit;
 namespace Wellatix.Klex.Reports
 {
     /// <summary>
+    /// A list report: the labels of its page header and footer, which every list shares.
+    /// </summary>
+    public abstract class ListReport : KlexReport
+    {
+        public string TitleLabel
+        {
+            get { return ReportParameters["TitleLabel"].Value.ToString(); }
+            set { ReportParameters["TitleLabel"].Value = value; }
+        }
+
+        public string HeaderTitleLabel
+        {
+            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
+            set { ReportParameters["HeaderTitleLabel"].Value = value; }
+        }
+
+        public string SmallAnimalSwiss
+        {
+            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
+            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
+        }
+
+        public string DateLabel
+        {
+            get { return ReportParameters["DateLabel"].Value.ToString(); }
+            set { ReportParameters["DateLabel"].Value = value; }
+        }
+
+        public string PageLabel
+        {
+            get { return ReportParameters["PageLabel"].Value.ToString(); }
+            set { ReportParameters["PageLabel"].Value = value; }
+        }
+
+        public string FromLabel
+        {
+            get { return ReportParameters["FromLabel"].Value.ToString(); }
+            set { ReportParameters["FromLabel"].Value = value; }
+        }
+    }
+
+    /// <summary>
     /// One column of a list report: the report parameter holding its label, the expression of its
     /// cell, its width in cm, and, once the layout is built, its two text boxes.
     /// </summary>

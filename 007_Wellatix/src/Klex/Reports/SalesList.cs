@@ -5,7 +5,7 @@ namespace Wellatix.Klex.Reports
     /// <summary>
     /// Animals for sale: one row per Animal, with its exhibitor and sales price.
     /// </summary>
-    public class SalesList : KlexReport
+    public class SalesList : ListReport
     {
         public SalesList()
         {
@@ -14,42 +14,6 @@ namespace Wellatix.Klex.Reports
         }
 
         #region link to parameters
-
-        public string TitleLabel
-        {
-            get { return ReportParameters["TitleLabel"].Value.ToString(); }
-            set { ReportParameters["TitleLabel"].Value = value; }
-        }
-
-        public string HeaderTitleLabel
-        {
-            get { return ReportParameters["HeaderTitleLabel"].Value.ToString(); }
-            set { ReportParameters["HeaderTitleLabel"].Value = value; }
-        }
-
-        public string SmallAnimalSwiss
-        {
-            get { return ReportParameters["SmallAnimalSwiss"].Value.ToString(); }
-            set { ReportParameters["SmallAnimalSwiss"].Value = value; }
-        }
-
-        public string DateLabel
-        {
-            get { return ReportParameters["DateLabel"].Value.ToString(); }
-            set { ReportParameters["DateLabel"].Value = value; }
-        }
-
-        public string PageLabel
-        {
-            get { return ReportParameters["PageLabel"].Value.ToString(); }
-            set { ReportParameters["PageLabel"].Value = value; }
-        }
-
-        public string FromLabel
-        {
-            get { return ReportParameters["FromLabel"].Value.ToString(); }
-            set { ReportParameters["FromLabel"].Value = value; }
-        }
 
         public string BoxLabel
         {
