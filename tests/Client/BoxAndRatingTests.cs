@@ -17,8 +17,10 @@ namespace Wellatix.Klex.Tests.Client
 {
     /// <summary>
     /// The box list and the rating entry of an open exhibition, driven through fake views and read
-    /// back from its databases.
+    /// back from its databases. They run alone, so that no other test's work collects garbage
+    /// while an exhibition opens.
     /// </summary>
+    [CollectionDefinition(nameof(BoxAndRatingTests), DisableParallelization = true), Collection(nameof(BoxAndRatingTests))]
     public class BoxAndRatingTests
     {
         private readonly ClientHarness harness = new ClientHarness();
@@ -70,6 +72,23 @@ namespace Wellatix.Klex.Tests.Client
                 var boxes = StoredBoxes(databases);
                 Assert.Equal(Enumerable.Range(101, 11).Cast<int?>(), boxes.Select(b => b.Number));
                 Assert.Equal("11111122222", string.Concat(boxes.Select(b => b.Judge.Id.ToString().Last())));
+            }
+        }
+
+        [Fact]
+        public async Task BoxNumbersAssignedRightAfterOpeningAreSaved()
+        {
+            using (var databases = await CreateAsync())
+            {
+                var registrations = databases.LoadRegistrations();
+                var boxes = registrations.SelectMany(r => r.Boxes).ToList();
+                registrations[0].Exhibition.AssignBoxNumbers(boxes, 101, AssignationSortMode.RegistrationNumber);
+                // A fresh heap, so that no collection between opening and saving ends a reader that opening left open.
+                GC.Collect();
+                var exhibition = await harness.OpenExhibition(databases.Folder);
+                exhibition.DataAccessFactory.GetBoxAccess().UpdateBoxNumbers(boxes);
+
+                Assert.Equal(Enumerable.Range(101, 11).Cast<int?>(), StoredBoxes(databases).Select(b => b.Number));
             }
         }
 

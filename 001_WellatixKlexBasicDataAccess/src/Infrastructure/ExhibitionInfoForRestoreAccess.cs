@@ -19,19 +19,21 @@ namespace Wellatix.Klex.BasicDataAccess.Infrastructure
 				cmd.CommandText = "SELECT ExhibitionId, ExhibitionName, StartDate, EndDate, City FROM Exhibition";
 				await connection.OpenAsync();
 				// Only the first row is read; any further exhibition rows are ignored.
-				var reader = await cmd.ExecuteReaderAsync();
-				while (await reader.ReadAsync())
+				using (var reader = await cmd.ExecuteReaderAsync())
 				{
-					// GetString throws if a column is NULL, and Guid.Parse throws if ExhibitionId
-					// is not a GUID string.
-					return new ExhibitionInfo
+					while (await reader.ReadAsync())
 					{
-					    ExhibitionId = Guid.Parse(reader.GetString(0)),
-					    ExhibitionName = reader.GetString(1),
-					    StartDate = DataUtil.StringAsDateTime(reader, 2),
-					    EndDate = DataUtil.StringAsDateTime(reader, 3),
-					    City = reader.GetString(4)
-					};
+						// GetString throws if a column is NULL, and Guid.Parse throws if ExhibitionId
+						// is not a GUID string.
+						return new ExhibitionInfo
+						{
+						    ExhibitionId = Guid.Parse(reader.GetString(0)),
+						    ExhibitionName = reader.GetString(1),
+						    StartDate = DataUtil.StringAsDateTime(reader, 2),
+						    EndDate = DataUtil.StringAsDateTime(reader, 3),
+						    City = reader.GetString(4)
+						};
+					}
 				}
 
 			    // An empty Exhibition table gives null rather than an exception.

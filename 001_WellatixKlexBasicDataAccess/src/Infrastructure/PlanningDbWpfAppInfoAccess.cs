@@ -17,17 +17,19 @@ namespace Wellatix.Klex.BasicDataAccess.Infrastructure
                 var cmd = connection.CreateCommand();
                 cmd.CommandText = "SELECT MinRequiredWpfAppVersion, VersionDate FROM WpfAppInfo";
                 await connection.OpenAsync();
-                var reader = await cmd.ExecuteReaderAsync();
-                // Only the first row counts; further rows are ignored.
-                while (await reader.ReadAsync())
+                using (var reader = await cmd.ExecuteReaderAsync())
                 {
-                    var minRequiredWpfAppVersionText = reader.GetString(0);
-                    var versionDate = reader.GetString(1);
-                    return new WpfAppInfo
+                    // Only the first row counts; further rows are ignored.
+                    while (await reader.ReadAsync())
                     {
-                        MinRequiredWpfAppVersion = Version.Parse(minRequiredWpfAppVersionText),
-                        VersionDate = versionDate
-                    };
+                        var minRequiredWpfAppVersionText = reader.GetString(0);
+                        var versionDate = reader.GetString(1);
+                        return new WpfAppInfo
+                        {
+                            MinRequiredWpfAppVersion = Version.Parse(minRequiredWpfAppVersionText),
+                            VersionDate = versionDate
+                        };
+                    }
                 }
                 // Unlike the exhibition lookup, an empty table is treated as an error here.
                 throw new Exception("WpfAppInfo data missing in " + dbPath);
