@@ -8,7 +8,8 @@ using Wellatix.Klex.Entities;
 namespace Wellatix.Klex.Client
 {
     /// <summary>
-    /// An open exhibition: its shell with one navigation item for each of its work items.
+    /// An open exhibition: its shell with one navigation item for each of its work items, and a
+    /// sub-item for each of their own work items.
     /// Exhibition, DataAccessFactory and ExhibitionDirectory are set before Init.
     /// </summary>
     public class ExhibitionWorkItem : MainModuleWorkItem
@@ -37,12 +38,22 @@ namespace Wellatix.Klex.Client
             foreach (var child in childWorkItems)
             {
                 child.Init(this);
-                var item = ExhibitionShell.NavigationView.CreateItem();
-                item.Text = child.Caption;
-                item.ImageData = child.ImageData;
-                item.Action = new ActivateWorkItemAction(child);
+                var item = CreateNavigationItem(child);
+                foreach (var grandchild in child.Children)
+                {
+                    item.AddChild(CreateNavigationItem(grandchild));
+                }
                 ExhibitionShell.NavigationView.AddItem(item);
             }
+        }
+
+        private INavigationItem CreateNavigationItem(WorkItem workItem)
+        {
+            var item = ExhibitionShell.NavigationView.CreateItem();
+            item.Text = workItem.Caption;
+            item.ImageData = workItem.ImageData;
+            item.Action = new ActivateWorkItemAction(workItem);
+            return item;
         }
 
         /// <summary>

@@ -163,6 +163,43 @@ namespace Wellatix.Klex.Tests.Client
             }
         }
 
+        [Fact]
+        public async Task WithTheSwissChampionTheRankingItemHasTwoSubItemsAndTheSecondOpensItsScreen()
+        {
+            using (var databases = await TestDatabases.CreateAsync())
+            {
+                harness.Settings.IsSwissChampionVisible = true;
+                await harness.OpenExhibition(databases.Folder);
+                var shell = harness.ExhibitionViews.GetExhibitionShell();
+                var ranking = shell.NavigationView.ReceivedCalls().Where(c => c.GetMethodInfo().Name == "AddItem").Select(c => (INavigationItem)c.GetArguments()[0]).Single(i => i.Text == "rankingsAndAwards");
+                var subItems = ranking.ReceivedCalls().Where(c => c.GetMethodInfo().Name == "AddChild").Select(c => (INavigationItem)c.GetArguments()[0]).ToList();
+                Assert.Equal(new[] { "rankingsAndAwards", "swissChampion" }, subItems.Select(i => i.Text));
+
+                subItems[1].Action.Execute(null);
+
+                shell.Received().ShowInContentArea(harness.ExhibitionViews.GetSwissChampionView());
+            }
+        }
+
+        [Fact]
+        public async Task ABreedMovedToNoGroupIsStoredWithoutAGroup()
+        {
+            using (var databases = await TestDatabases.CreateAsync())
+            {
+                harness.Settings.IsSwissChampionVisible = true;
+                await OpenRankingList(databases);
+                await rankings.Children[1].Activate();
+                var view = harness.ExhibitionViews.GetSwissChampionView();
+
+                foreach (var group in new[] { "Gross", null })
+                {
+                    view.AddBreedsToGroup += Raise.EventWith(new GenericDataEventArgs<IEnumerable<SwissChampionBreed>>(new[] { new SwissChampionBreed { BreedId = SampleId("B1", 1), GroupName = group } }));
+                }
+
+                Assert.Empty(databases.Factory.GetSwissChampionBreedAccess().GetSwissChampionBreedsByCompetition(SampleId("C0", 1)));
+            }
+        }
+
         /// <summary>
         /// Saves the boxes and animals as the box list does, the rabbits judged with the points.
         /// </summary>

@@ -86,10 +86,10 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 		private void view_AddBreedsToGroup(object sender, Common.GenericDataEventArgs<System.Collections.Generic.IEnumerable<SwissChampionBreed>> e)
 		{
 			if(e.Data == null || view.SelectedCompetition == null) return;
-			// Breeds with a blank group name are skipped; names that differ only by case fall into
-			// one group, which takes the key of its first member, e.g. "Alpine" and "alpine" form
-			// one group.
-			e.Data.Where(i => !String.IsNullOrWhiteSpace(i.GroupName))?.GroupBy(i => i.GroupName, StringComparer.InvariantCultureIgnoreCase)?.ToList()?.ForEach(g => {
+			// A null group name ("no group") takes the breeds out of their group; other blank names
+			// are skipped. Names that differ only by case fall into one group, which takes the key
+			// of its first member, e.g. "Alpine" and "alpine" form one group.
+			e.Data.Where(i => i.GroupName == null || !String.IsNullOrWhiteSpace(i.GroupName))?.GroupBy(i => i.GroupName, StringComparer.InvariantCultureIgnoreCase)?.ToList()?.ForEach(g => {
 				swissChampionBreedAccess.AddToGroup(view.SelectedCompetition.Id, g.Select(i => i.BreedId), g.Key);
 			});
 		}
