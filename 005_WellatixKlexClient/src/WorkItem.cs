@@ -10,6 +10,7 @@ namespace Wellatix.Klex.Client
     /// <summary>
     /// A node of the client's work-item tree. Activating one deactivates its active sibling
     /// first; a sibling that cancels its deactivation stays active and the activation is dropped.
+    /// An inactive parent below the root is activated with it, after it is marked active.
     /// </summary>
     public abstract class WorkItem
     {
@@ -53,6 +54,17 @@ namespace Wellatix.Klex.Client
             }
 
             IsActive = true;
+            // A sub-item opened from another screen: its parent takes over from that screen.
+            if (Parent?.Parent != null && !Parent.IsActive)
+            {
+                await Parent.Activate();
+                if (!Parent.IsActive)
+                {
+                    IsActive = false;
+                    return;
+                }
+            }
+
             await OnActivated();
             Activated?.Invoke(this, EventArgs.Empty);
         }

@@ -169,7 +169,7 @@ namespace Wellatix.Klex.Tests.Client
             using (var databases = await TestDatabases.CreateAsync())
             {
                 harness.Settings.IsSwissChampionVisible = true;
-                await harness.OpenExhibition(databases.Folder);
+                var exhibition = await harness.OpenExhibition(databases.Folder);
                 var shell = harness.ExhibitionViews.GetExhibitionShell();
                 var ranking = shell.NavigationView.ReceivedCalls().Where(c => c.GetMethodInfo().Name == "AddItem").Select(c => (INavigationItem)c.GetArguments()[0]).Single(i => i.Text == "rankingsAndAwards");
                 var subItems = ranking.ReceivedCalls().Where(c => c.GetMethodInfo().Name == "AddChild").Select(c => (INavigationItem)c.GetArguments()[0]).ToList();
@@ -178,6 +178,7 @@ namespace Wellatix.Klex.Tests.Client
                 subItems[1].Action.Execute(null);
 
                 shell.Received().ShowInContentArea(harness.ExhibitionViews.GetSwissChampionView());
+                Assert.Equal("RankingListMainWorkItem", exhibition.Children.Single(c => c.IsActive).GetType().Name);
             }
         }
 
