@@ -29,7 +29,9 @@ namespace Wellatix.Klex.UI.Wpf
                 FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(culture.IetfLanguageTag)));
             }
 
-            Fonts.ReportFont = string.IsNullOrEmpty(settings.ReportFont) ? Fonts.GetSuggestedFont() : settings.ReportFont;
+            // On the first run the suggested font goes into the setting too, so the configuration
+            // shows it selected.
+            Fonts.ReportFont = settings.ReportFont = string.IsNullOrEmpty(settings.ReportFont) ? Fonts.GetSuggestedFont() : settings.ReportFont;
 
             var builder = new ContainerBuilder();
             builder.RegisterModule<ClientModule>();
