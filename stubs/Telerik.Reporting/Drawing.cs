@@ -1,4 +1,4 @@
-// Plain stand-in for Telerik Reporting, written for Klex from its callers; it renders nothing.
+// Plain stand-in for Telerik Reporting, written for Klex from its callers; its renderer makes a one-page PDF naming the report.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,6 @@
-// Plain stand-in for Telerik Reporting, written for Klex from its callers; it renders nothing.
+// Plain stand-in for Telerik Reporting, written for Klex from its callers; its renderer makes a one-page PDF naming the report.
 using System.Collections.Generic;
+using System.Text;
 using Telerik.Reporting.Drawing;
 using Definition = Telerik.Reporting;
 
@@ -109,12 +110,46 @@ namespace Telerik.Reporting.Processing
         public byte[] DocumentBytes { get; set; }
     }
 
+    // The renderer stand-in: whatever the format, the document is a one-page PDF naming the report.
     public class ReportProcessor
     {
-        // Nothing can be rendered, so every result reports an error and holds no bytes.
         public RenderingResult RenderReport(string format, ReportSource reportSource, System.Collections.Hashtable deviceInfo)
         {
-            return new RenderingResult { HasErrors = true, DocumentBytes = new byte[0] };
+            var document = (reportSource as InstanceReportSource)?.ReportDocument;
+            var name = (document as ReportBook)?.DocumentName ?? (document as Report)?.Name ?? document?.GetType().Name ?? "Report";
+            return new RenderingResult { HasErrors = false, DocumentBytes = OnePagePdf(name) };
+        }
+
+        // An A4 page with the name in Helvetica; one byte a character, so the xref offsets are
+        // the string's positions.
+        private static byte[] OnePagePdf(string name)
+        {
+            var text = "BT /F1 16 Tf 56 770 Td (" + name.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj ET";
+            var objects = new[]
+            {
+                "<< /Type /Catalog /Pages 2 0 R >>",
+                "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >>",
+                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>",
+                "<< /Length " + text.Length + " >>\nstream\n" + text + "\nendstream",
+            };
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (var i = 0; i < objects.Length; i++)
+            {
+                offsets.Add(pdf.Length);
+                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+            }
+
+            var xref = pdf.Length;
+            pdf.Append("xref\n0 ").Append(objects.Length + 1).Append("\n0000000000 65535 f \n");
+            foreach (var offset in offsets)
+            {
+                pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
+            }
+
+            pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            return Encoding.GetEncoding(1252).GetBytes(pdf.ToString());
         }
     }
 }
