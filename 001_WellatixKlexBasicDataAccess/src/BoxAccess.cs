@@ -67,6 +67,15 @@ namespace Wellatix.Klex.BasicDataAccess
                         command.Transaction = transaction;
                         command.Connection = connection;
 
+                        // Box numbers are unique: the boxes give theirs up first, so that they can
+                        // change hands.
+                        foreach (Box box in boxes.Where(b => !b.IsNew))
+                        {
+                            this.db.SetParameterValue(command, this.boxIdParameter, box.Id);
+                            this.db.SetParameterValue(command, this.boxNumberParameter, null);
+                            this.db.ExecuteNonQuery(command, transaction);
+                        }
+
                         foreach (Box box in boxes)
                         {
                             if (box.IsNew)

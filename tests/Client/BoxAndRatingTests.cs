@@ -28,7 +28,7 @@ namespace Wellatix.Klex.Tests.Client
         /// <summary>
         /// Numbers the sample's eleven boxes 1 to 11 in registration order, as the box list does.
         /// </summary>
-        private static void NumberBoxes(TestDatabases databases)
+        internal static void NumberBoxes(TestDatabases databases)
         {
             var registrations = databases.LoadRegistrations();
             var boxes = registrations.SelectMany(r => r.Boxes).ToList();
@@ -56,10 +56,13 @@ namespace Wellatix.Klex.Tests.Client
         {
             using (var databases = await CreateAsync())
             {
+                NumberBoxes(databases);
                 var view = await ShowBoxes(databases);
                 var numbers = harness.ExhibitionViews.GetAssignBoxNumbersView();
-                numbers.FirstNumberToAssign.Returns(101);
-                numbers.AssignationSortMode.Returns(AssignationSortMode.RegistrationNumber);
+                numbers.FirstNumberToAssign.Returns(1);
+                numbers.AssignationSortMode.Returns(AssignationSortMode.Name);
+                harness.Shell.ShowConfirmation("overRideDisplayedBoxNumbers").Returns(true);
+                var numberedBefore = StoredBoxes(databases).Select(b => b.Id).ToList();
                 var judges = harness.ExhibitionViews.GetAssignJudgesView();
                 var exhibitionJudges = view.Boxes[0].Registration.Exhibition.Judges;
                 judges.SelectedJudges.Returns(exhibitionJudges.Take(2));
@@ -70,7 +73,8 @@ namespace Wellatix.Klex.Tests.Client
                 judges.OkClicked += Raise.Event();
 
                 var boxes = StoredBoxes(databases);
-                Assert.Equal(Enumerable.Range(101, 11).Cast<int?>(), boxes.Select(b => b.Number));
+                Assert.Equal(Enumerable.Range(1, 11).Cast<int?>(), boxes.Select(b => b.Number));
+                Assert.NotEqual(numberedBefore, boxes.Select(b => b.Id));
                 Assert.Equal("11111122222", string.Concat(boxes.Select(b => b.Judge.Id.ToString().Last())));
             }
         }

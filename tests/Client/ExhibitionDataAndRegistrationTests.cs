@@ -139,6 +139,27 @@ namespace Wellatix.Klex.Tests.Client
         }
 
         [Fact]
+        public async Task ABoxNumberThatAnotherRegistrationHoldsIsRefused()
+        {
+            using (var databases = await TestDatabases.CreateAsync())
+            {
+                BoxAndRatingTests.NumberBoxes(databases);
+                var view = await ShowRegistrations(databases);
+                view.SelectedEntity = Handed<IEnumerable<Registration>>(view).First();
+                Handed<ListViewBehaviour<Registration>>(view).EditEntityAction.Execute(null);
+                var editView = harness.ExhibitionViews.GetRegistrationEditView();
+                var stored = databases.LoadRegistrations();
+                editView.Entity.Boxes[0].Number = stored.First(r => r.Id != editView.Entity.Id).Boxes[0].Number;
+                var save = new CancelEventArgs();
+                editView.SaveClicked += Raise.EventWith(save);
+
+                Assert.True(save.Cancel);
+                harness.Shell.Received().ShowError("doubleBoxNumberDifferentRegistrationError");
+                Assert.Equal(stored.Single(r => r.Id == editView.Entity.Id).Boxes[0].Number, databases.LoadRegistrations().Single(r => r.Id == editView.Entity.Id).Boxes[0].Number);
+            }
+        }
+
+        [Fact]
         public async Task AnAwardPickedUpIsSavedAtOnce()
         {
             using (var databases = await TestDatabases.CreateAsync())

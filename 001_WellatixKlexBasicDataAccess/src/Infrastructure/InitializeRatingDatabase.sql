@@ -8,6 +8,8 @@ CREATE TABLE RegistrationInput (RegistrationId TEXT PRIMARY KEY, IsAwardPickedUp
 CREATE TABLE RegistrationCompetitionInput (RegistrationId TEXT, CompetitionId TEXT, Rank INTEGER, Award INTEGER, OtherAward TEXT, IsSwissChampion INTEGER, PRIMARY KEY (RegistrationId, CompetitionId));
 CREATE TABLE MemberInput (MemberId TEXT PRIMARY KEY, IsCatalogPickedUp INTEGER, IsSouvenirMedalPickedUp INTEGER);
 CREATE TABLE Box (BoxId INTEGER PRIMARY KEY, RegistrationId TEXT, JudgeId TEXT, BoxNumber INTEGER);
+-- A box number belongs to one box; boxes without a number are not counted.
+CREATE UNIQUE INDEX BoxNumberUnique ON Box (BoxNumber);
 CREATE TABLE Animal (AnimalId INTEGER PRIMARY KEY, BoxId INTEGER, Gender TEXT, ColorId TEXT, Rating REAL, VerbalId TEXT, SalesPrice REAL, Status INTEGER);
 CREATE TABLE AnimalCompetition (AnimalId INTEGER, CompetitionId TEXT, IsBreedChampion INTEGER, IsColorChampion INTEGER, IsSwissChampion INTEGER, PRIMARY KEY (AnimalId, CompetitionId));
 CREATE TABLE Catalog (CatalogId INTEGER PRIMARY KEY, Languages TEXT);
