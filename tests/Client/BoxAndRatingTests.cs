@@ -180,6 +180,31 @@ namespace Wellatix.Klex.Tests.Client
         }
 
         [Fact]
+        public async Task NoToAllKeepsTheRatingsOfThisAndEveryFollowingRatedAnimal()
+        {
+            using (var databases = await CreateAsync())
+            {
+                NumberBoxes(databases);
+                RankingAndChampionTests.Judge(databases, 90, 91, 92);
+                var view = await ShowBoxes(databases);
+                var text = new StringWriter();
+                view.AnimalRatingExport += Raise.EventWith(new XMLExportEventArgs<Box>(new XmlTextWriter(text), view.Boxes));
+                var xml = new XmlDocument();
+                xml.LoadXml(text.ToString());
+                foreach (XmlElement animal in xml.DocumentElement.ChildNodes)
+                {
+                    animal.SetAttribute("rating", 95.ToString());
+                }
+
+                harness.Shell.ShowConfirmationWithCancelExt("ratingImportConfirmation", MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel).Returns(MessageBoxResultExt.NoForAll);
+                view.AnimalRatingImport += Raise.EventWith(new DataEventArgs(xml));
+
+                harness.Shell.ReceivedWithAnyArgs(1).ShowConfirmationWithCancelExt(default, default);
+                Assert.Equal(new double?[] { 90, 91, 92, 95 }, StoredBoxes(databases).Take(4).Select(b => b.Animals[0].Judgement?.Value));
+            }
+        }
+
+        [Fact]
         public async Task AnImportOfAnUnknownBoxIsReported()
         {
             using (var databases = await CreateAsync())

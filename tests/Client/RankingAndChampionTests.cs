@@ -204,7 +204,7 @@ namespace Wellatix.Klex.Tests.Client
         /// <summary>
         /// Saves the boxes and animals as the box list does, the rabbits judged with the points.
         /// </summary>
-        private static void Judge(TestDatabases databases, params double[] points)
+        internal static void Judge(TestDatabases databases, params double[] points)
         {
             var registrations = databases.LoadRegistrations();
             var rabbits = registrations.Take(5).SelectMany(r => r.Boxes).SelectMany(b => b.Animals).ToList();

@@ -37,6 +37,8 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
             // Set by "Yes to all" and kept for the rest of the file, so later animals that already
             // have a rating are overwritten without asking.
             bool overwriteRating = false;
+            // Set by "No to all": later animals that already have a rating are skipped without asking.
+            bool skipRatedAnimals = false;
 
             var animalAccess = dataAccessFactory.GetAnimalAccess();
             foreach (XmlNode item in xmlDocumentElement.ChildNodes)
@@ -65,10 +67,11 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                             {
                                 var confirmationMessage = Translator.Instance.Captions["ratingImportConfirmation"];
                                 confirmationMessage = string.Format(confirmationMessage, boxNumber);
-                                var result = shell.ShowConfirmationWithCancelExt(confirmationMessage, MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel);
+                                var result = skipRatedAnimals ? MessageBoxResultExt.NoForAll : shell.ShowConfirmationWithCancelExt(confirmationMessage, MessageBoxButtonsExt.YesYesForAllNoNoForAllCancel);
 
-                                // "No" skips this animal and counts it as an error; "Yes" and
-                                // "No to all" fall through and import it.
+                                // "No" skips this animal and counts it as an error, "No to all"
+                                // this and every following rated animal; "Yes" falls through and
+                                // imports it.
                                 if (result == MessageBoxResultExt.No)
                                 {
                                     doImport = false;
@@ -80,7 +83,9 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                 }
                                 else if (result == MessageBoxResultExt.NoForAll)
                                 {
-                                    // nothing to do
+                                    doImport = false;
+                                    numberOfErrors++;
+                                    skipRatedAnimals = true;
                                 }
                                 else if (result == MessageBoxResultExt.Cancel)
                                 {
