@@ -65,6 +65,24 @@ namespace Wellatix.Klex.Tests.Web
         }
 
         [Fact]
+        public async Task AFailedPlanningDatabaseDownloadIsShownAndNothingOpens()
+        {
+            var harness = new WebHarness();
+            await harness.Client.Start();
+            var listed = ((IEnumerable<IListExhibition>)harness.ExhibitionListView.ReceivedCalls().Last(c => c.GetMethodInfo().Name == "SetExhibitions").GetArguments()[0]).First();
+            var unknown = Guid.NewGuid();
+            listed.GetType().GetProperty("ExhibitionId").SetValue(listed, unknown);
+            harness.ExhibitionListView.SelectedExhibition.Returns(listed);
+            var opened = WebHarness.Called(harness.Shell, s => s.HideLoadingIndicator());
+            harness.ExhibitionListView.ExhibitionOpen += Raise.Event();
+            await opened;
+
+            harness.Shell.Received().ShowToastError("exhibitionOpenError");
+            Assert.Empty(harness.Client.Children.OfType<ExhibitionWorkItem>());
+            Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Klexpo", "Exhibitions", unknown.ToString()), true);
+        }
+
+        [Fact]
         public async Task PublishesTheCatalogToItsRecipientsAndRecordsThePublication()
         {
             using (var databases = await TestDatabases.CreateAsync())

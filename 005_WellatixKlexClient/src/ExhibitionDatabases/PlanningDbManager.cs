@@ -203,11 +203,6 @@ namespace Wellatix.Klex.Client.ExhibitionDatabases
                     return null; // Cancelled.
                 }
 
-                if (container.Error)
-                {
-                    throw new System.Net.Http.HttpRequestException();
-                }
-
                 using (Stream databaseStream = container.Result)
                 {
                     using (FileStream file = File.Create(tempFilePath))

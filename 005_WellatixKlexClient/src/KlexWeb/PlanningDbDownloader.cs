@@ -22,19 +22,13 @@ namespace Wellatix.Klex.Client.KlexWeb
         }
 
         /// <summary>
-        /// AuthenticationCancelled when the user does not sign in, Error when the request fails.
+        /// AuthenticationCancelled when the user does not sign in; a failed request throws its
+        /// HttpRequestException.
         /// </summary>
         public async Task<ResultContainer<Stream>> DownloadPlanningDatabase(Guid exhibitionId)
         {
-            try
-            {
-                var response = await httpClient.SendAuthorized(auth, new HttpRequestMessage(HttpMethod.Get, string.Format(AppSettings.ExhibitionDatabaseUrlTemplate, exhibitionId)));
-                return response == null ? ResultContainer.AuthenticationCancelled<Stream>() : ResultContainer.FromResult(await response.Content.ReadAsStreamAsync());
-            }
-            catch (HttpRequestException)
-            {
-                return ResultContainer.Error<Stream>();
-            }
+            var response = await httpClient.SendAuthorized(auth, new HttpRequestMessage(HttpMethod.Get, string.Format(AppSettings.ExhibitionDatabaseUrlTemplate, exhibitionId)));
+            return response == null ? ResultContainer.AuthenticationCancelled<Stream>() : ResultContainer.FromResult(await response.Content.ReadAsStreamAsync());
         }
     }
 }
