@@ -80,7 +80,7 @@ namespace Wellatix.Klex.Entities
 		}
 
 		/// <summary>
-		/// Null when unjudged or not Ok, which makes the animal uncounted in the registration
+		/// Null when unjudged or not Valid, which makes the animal uncounted in the registration
 		/// total.
 		/// </summary>
 		public IRating GetCalculatedRating(RatingType ratingType)

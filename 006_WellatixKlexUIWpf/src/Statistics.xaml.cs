@@ -227,7 +227,7 @@ namespace Wellatix.Klex.UI.Wpf
             row["RegisteredAnimalId"] = animal.Id;
             row["IsRegisteredAnimal"] = 1;
 
-            // Late animals count as registered but not as present.
+            // NotPresent animals count as registered but not as present.
             if (animal.Status != AnimalStatus.NotPresent)
             {
                 row["PresentAnimalId"] = animal.Id;

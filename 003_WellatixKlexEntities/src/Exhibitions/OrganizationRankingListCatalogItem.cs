@@ -177,7 +177,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 
 		private AnimalStatus GetRealAnimalStatus(Animal animal)
 		{
-			// An animal marked WithoutJudgement but lacking a judgement counts as NotRated, so
+			// An animal marked Valid but lacking a judgement counts as NotRated, so
 			// AnimalStatusToCount decides whether it is counted.
 			if (animal.Status == AnimalStatus.Valid && animal.Judgement == null)
 			{

@@ -280,7 +280,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                     competitionItem.Header = competition;
                     competitionItem.IsExpanded = true;
                     standardItem.Items.Add(competitionItem);
-                    // National and Continuous competitions get no node children, so only the
+                    // Standard and Category competitions get no node children, so only the
                     // competition itself can be selected for them.
                     if (competition.RankingLevel != RankingLevel.Standard &&
                         competition.RankingLevel != RankingLevel.Category)
@@ -295,15 +295,14 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
         }
 
         /// <summary>
-        /// Recursion stops where the competition's ranking level is reached. For Individual only
-        /// the top nodes are added. For Breed it stops at breed nodes, and for BreedSize at breed
-        /// size nodes.
+        /// Recursion stops where the competition's ranking level is reached: for Breed at breed
+        /// nodes, and for BreedSize at breed size nodes.
         /// </summary>
         private TreeViewItem RecursivelyCreateNodeTreeViewItem(Node node, DefaultCompetition competition)
         {
             TreeViewItem nodeItem = new TreeViewItem();
             nodeItem.Header = node;
-            if (node.Children != null && competition.RankingLevel != RankingLevel.BreedSize)
+            if (node.Children != null && competition.RankingLevel != RankingLevel.Standard)
             {
                 if (!(competition.RankingLevel == RankingLevel.Breed && node.Level == NodeLevel.Breed))
                 {

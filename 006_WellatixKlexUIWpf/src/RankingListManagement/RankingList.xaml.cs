@@ -263,7 +263,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
             if (this.SelectedCompetition != null)
             {
                 this.rankingGrid.ItemsSource = SelectedCompetition.RegistrationCompetitions.Cast<DefaultRegistrationCompetition>();
-                // The rating column is right-aligned for the Local rating mode and left-aligned
+                // The rating column is right-aligned for the Numeric rating mode and left-aligned
                 // for every other mode.
                 if (this.SelectedCompetition.Standard.RatingMode == RatingMode.Numeric)
                 {

@@ -190,8 +190,8 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
         private RegistrationViewModel GetRegistrationViewModel(DefaultRegistrationCompetition source) {
             var viewModel = new RegistrationViewModel(source);
             viewModel.Gender = source.Registration.AnimalGenders;
-            // Shows the first animal status other than Open, or the enum default when every animal
-            // is Open or there are none.
+            // Shows the first animal status other than Valid, or the enum default when every animal
+            // is Valid or there are none.
             viewModel.Status = source.Registration.Boxes.SelectMany(b => b.Animals).Select(a => a.Status).FirstOrDefault(s => s != AnimalStatus.Valid);
             viewModel.Individual = source.Registration.Exhibitor.Individual;
             viewModel.CalculatedRating = source.Rating?.Value;
