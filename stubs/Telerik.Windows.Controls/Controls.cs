@@ -140,6 +140,12 @@ namespace Telerik.Windows.Controls
             set { this.SetValue(CanUserInsertRowsProperty, value); }
         }
 
+        /// <summary>Kept only, as the stand-in shows no groups.</summary>
+        public GroupRenderMode GroupRenderMode { get; set; }
+
+        /// <summary>Kept only, as the stand-in shows no column groups.</summary>
+        public double ColumnGroupsHeight { get; set; }
+
         /// <summary>The stand-in shows no groups, so there is nothing to expand.</summary>
         public void ExpandAllGroups()
         {

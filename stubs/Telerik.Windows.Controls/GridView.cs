@@ -2,16 +2,48 @@
 // Rows, cells, event arguments and the column sort descriptor of the grids.
 namespace Telerik.Windows.Controls.GridView
 {
+    using System;
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
 
     using Telerik.Windows.Data;
 
     using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
 
-    /// <summary>The row container of a grid.</summary>
+    public enum GroupRenderMode
+    {
+        Nested,
+        Flat,
+    }
+
+    /// <summary>
+    /// The row container of a grid. Its template (GridViewRow.xaml) is the DataGridRow's own with a
+    /// <see cref="GridViewCellsPresenter"/>, so that its cells are <see cref="GridViewCell"/>s.
+    /// </summary>
     public class GridViewRow : DataGridRow
+    {
+        private static readonly ControlTemplate RowTemplate = (ControlTemplate)((ResourceDictionary)Application.LoadComponent(
+            new Uri("/Telerik.Windows.Controls;component/GridViewRow.xaml", UriKind.Relative)))["GridViewRowTemplate"];
+
+        public GridViewRow()
+        {
+            this.Template = RowTemplate;
+        }
+    }
+
+    /// <summary>Shows a row's cells as <see cref="GridViewCell"/>s.</summary>
+    public class GridViewCellsPresenter : DataGridCellsPresenter
+    {
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new GridViewCell();
+        }
+    }
+
+    /// <summary>A cell of a grid: the target type of a column's CellStyle.</summary>
+    public class GridViewCell : DataGridCell
     {
     }
 
