@@ -20,7 +20,7 @@ namespace Wellatix.Klex.Tests.Client
     /// back from its databases. They run alone, so that no other test's work collects garbage
     /// while an exhibition opens.
     /// </summary>
-    [CollectionDefinition(nameof(BoxAndRatingTests), DisableParallelization = true), Collection(nameof(BoxAndRatingTests))]
+    [Collection(nameof(Alone))]
     public class BoxAndRatingTests
     {
         private readonly ClientHarness harness = new ClientHarness();

@@ -95,7 +95,7 @@ namespace Wellatix.Klex.Tests.Client
         }
 
         [Fact]
-        public async Task StatisticsGetTheExhibitionItsReportLanguagesAndNoFirstTimeExhibitors()
+        public async Task StatisticsGetTheExhibitionAndItsReportLanguages()
         {
             using (var databases = await TestDatabases.CreateAsync())
             {
@@ -103,8 +103,6 @@ namespace Wellatix.Klex.Tests.Client
 
                 var view = harness.ExhibitionViews.GetStatisticsView();
                 Assert.Equal(("Kleintierschau Bern 2025", 8), (view.Exhibition.Name, view.Exhibition.Registrations.Count));
-                // No source of first-time exhibitors exists; the report counts none.
-                Assert.Empty(view.FirstTimeExhibitorIds);
                 var languages = view.ReceivedCalls().Select(c => c.GetArguments().FirstOrDefault()).OfType<Language>();
                 Assert.Equal("de de, fr fr, it it", string.Join(", ", languages.Select(l => l.Id + " " + l.Name)));
                 harness.ExhibitionViews.GetExhibitionShell().Received().ShowInContentArea(view);

@@ -10,6 +10,7 @@ using Wellatix.Klex.Client.ExhibitionList;
 using Wellatix.Klex.Client.ExhibitionManagement;
 using Wellatix.Klex.Client.KlexWeb;
 using Wellatix.Klex.Common;
+using Xunit;
 
 namespace Wellatix.Klex.Tests.Client
 {
@@ -71,6 +72,33 @@ namespace Wellatix.Klex.Tests.Client
         }
 
         /// <summary>
+        /// What the exhibition list shows, the last list it was handed.
+        /// </summary>
+        public IEnumerable<IListExhibition> ListedExhibitions => (IEnumerable<IListExhibition>)ExhibitionListView.ReceivedCalls().Last(c => c.GetMethodInfo().Name == "SetExhibitions").GetArguments()[0];
+
+        /// <summary>
+        /// Opens the listed exhibition as the exhibition list does, and waits until that is done.
+        /// </summary>
+        public async Task OpenFromList(IListExhibition exhibition)
+        {
+            ExhibitionListView.SelectedExhibition.Returns(exhibition);
+            var opened = Called(Shell, s => s.HideLoadingIndicator());
+            ExhibitionListView.ExhibitionOpen += Raise.Event();
+            await opened;
+        }
+
+        /// <summary>
+        /// Completes once the substitute's member is called (e.g. at the end of an async void
+        /// event handler), or after 30 s.
+        /// </summary>
+        public static Task Called<T>(T substitute, Action<T> member) where T : class
+        {
+            var called = new TaskCompletionSource<bool>();
+            substitute.When(member).Do(_ => called.TrySetResult(true));
+            return Task.WhenAny(called.Task, Task.Delay(30000));
+        }
+
+        /// <summary>
         /// Activates the open exhibition's work item of the type named.
         /// </summary>
         public async Task<WorkItem> Activate(ExhibitionWorkItem exhibition, string typeName)
@@ -79,6 +107,14 @@ namespace Wellatix.Klex.Tests.Client
             await workItem.Activate();
             return workItem;
         }
+    }
+
+    /// <summary>
+    /// Tests that run alone, so that no other test's work runs beside them.
+    /// </summary>
+    [CollectionDefinition(nameof(Alone), DisableParallelization = true)]
+    public class Alone
+    {
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NSubstitute;
 using Wellatix.Klex.Client;
+using Wellatix.Klex.Client.ExhibitionList;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Tests.DataAccess;
 using Xunit;
@@ -26,12 +27,15 @@ namespace Wellatix.Klex.Tests.Client
         }
 
         [Fact]
-        public async Task OpeningALocalExhibitionShowsItsEightWorkItemsAndActivatesTheFirst()
+        public async Task ALocalExhibitionOpenedFromTheListShowsItsEightWorkItemsAndActivatesTheFirst()
         {
             using (var databases = await TestDatabases.CreateAsync())
             {
+                var local = Substitute.For<IOfflineExhibition>();
+                local.ExhibitionDirectory.Returns(databases.Folder);
+                harness.OfflineExhibitions.AddOfflineExhibition(local);
                 await harness.Client.Start();
-                await harness.Client.OpenExhibition(databases.Folder);
+                await harness.OpenFromList(harness.ListedExhibitions.Single());
 
                 var exhibition = harness.Client.Children.OfType<ExhibitionWorkItem>().Single();
                 Assert.Equal("Kleintierschau Bern 2025", exhibition.Exhibition.Name);
@@ -41,6 +45,31 @@ namespace Wellatix.Klex.Tests.Client
                 harness.ExhibitionViews.GetExhibitionShell().NavigationView.Received(8).AddItem(Arg.Any<INavigationItem>());
                 Assert.Equal(databases.Folder, harness.Settings.PreviousOpenExhibitionDirectory);
             }
+        }
+
+        [Fact]
+        public async Task StartReopensThePreviousExhibitionWhenTheSettingsAskForIt()
+        {
+            using (var databases = await TestDatabases.CreateAsync())
+            {
+                harness.Settings.MustOpenPreviousExhibition = true;
+                harness.Settings.PreviousOpenExhibitionDirectory = databases.Folder;
+
+                await harness.Client.Start();
+
+                Assert.Equal(databases.Folder, harness.Client.Children.OfType<ExhibitionWorkItem>().Single().ExhibitionDirectory);
+                harness.Shell.DidNotReceive().ShowInContentArea(harness.ExhibitionListView);
+            }
+        }
+
+        [Fact]
+        public async Task AboutShowsTheAboutViewInAPopup()
+        {
+            await harness.Client.Start();
+
+            harness.Shell.AboutClicked += Raise.Event();
+
+            harness.Shell.Received().ShowInPopup(harness.ViewFactory.GetAboutView());
         }
 
         [Fact]

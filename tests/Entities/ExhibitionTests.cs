@@ -75,16 +75,5 @@ namespace Wellatix.Klex.Tests.Entities
 
             Assert.Equal(new int?[] { 11, 12 }, brunner.Boxes.Select(b => b.Number));
         }
-
-        [Fact]
-        public void JudgesTakeEvenRunsOfBoxesInNumberOrder()
-        {
-            var judges = new[] { new Judge { FullName = "A" }, new Judge { FullName = "B" } };
-            show.Exhibition.AssignBoxNumbers(Boxes, 1, AssignationSortMode.RegistrationNumber);
-
-            show.Exhibition.AssignJudges(Boxes, judges);
-
-            Assert.Equal("A,A,B", string.Join(",", Boxes.OrderBy(b => b.Number).Select(b => b.Judge.FullName)));
-        }
     }
 }

@@ -17,8 +17,8 @@ namespace Wellatix.Klex.Tests.Web
     /// <summary>
     /// The client with its real web services, talking to the web platform stand-in
     /// (stubs/KlexWebServer). The server starts once, on a free port, and the program's AppSettings
-    /// are pointed at it (all its keys but UpdateManifestUrl, whose checks would reach other tests'
-    /// clients). Tokens are kept in memory; the login dialog signs in as the server's user with the
+    /// are pointed at it; the update it offers is older than the test host unless a test says
+    /// otherwise. Tokens are kept in memory; the login dialog signs in as the server's user with the
     /// password given, the right one by default, and tells LoginResults the outcome.
     /// </summary>
     internal class WebHarness : ClientHarness
@@ -44,17 +44,6 @@ namespace Wellatix.Klex.Tests.Web
 
         public T Resolve<T>() => Container.Resolve<T>();
 
-        /// <summary>
-        /// Completes once the substitute's member is called (e.g. at the end of an async void
-        /// event handler), or after 30 s.
-        /// </summary>
-        public static Task Called<T>(T substitute, Action<T> member) where T : class
-        {
-            var called = new TaskCompletionSource<bool>();
-            substitute.When(member).Do(_ => called.TrySetResult(true));
-            return Task.WhenAny(called.Task, Task.Delay(30000));
-        }
-
         private static WebPlatformServer StartServer()
         {
             var started = new WebPlatformServer();
@@ -64,7 +53,7 @@ namespace Wellatix.Klex.Tests.Web
             system.SetValue(null, settings);
             settings.AppSettings.Set("ClientId", "klex");
             foreach (var (key, path) in new[] { ("TokenUrl", "token"), ("UserInfoUrl", "userinfo"), ("MyExhibitionsUrl", "exhibitions"), ("ExhibitionDatabaseUrlTemplate", "exhibitions/{0}/planning-database"),
-                ("BreedImagesUrlTemplate", "exhibitions/{0}/breed-images"), ("CatalogUploadUrl", "catalogs"), ("CatalogPublishUrl", "publications") })
+                ("BreedImagesUrlTemplate", "exhibitions/{0}/breed-images"), ("CatalogUploadUrl", "catalogs"), ("CatalogPublishUrl", "publications"), ("UpdateManifestUrl", "update/manifest.xml") })
             {
                 settings.AppSettings.Set(key, started.BaseUrl + path);
             }

@@ -1,21 +1,25 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using NSubstitute;
 using Wellatix.Klex.Client;
-using Wellatix.Klex.Client.ExhibitionManagement;
 using Wellatix.Klex.Client.KlexWeb;
 using Wellatix.Klex.Common;
+using Wellatix.Klex.Tests.Client;
 using Wellatix.Klex.Tests.DataAccess;
 using Xunit;
 
 namespace Wellatix.Klex.Tests.Web
 {
+    /// <summary>
+    /// The jobs that reach the web platform. They run alone, as the update offered to one client
+    /// would reach every other one started meanwhile.
+    /// </summary>
+    [Collection(nameof(Alone))]
     public class WebPlatformTests
     {
         private static readonly Guid Sample = TestDatabases.ExhibitionId;
@@ -40,15 +44,28 @@ namespace Wellatix.Klex.Tests.Web
         }
 
         [Fact]
+        public async Task TheShellSignsOutAndIn()
+        {
+            var harness = new WebHarness();
+            await harness.Client.Start(); // signed in to list the user's exhibitions
+            harness.Shell.ClearReceivedCalls();
+
+            harness.Shell.LogoutClicked += Raise.Event();
+            harness.Shell.Received().SetLoggedOut();
+            Assert.Null(harness.TokenStore.Get());
+
+            var signedIn = WebHarness.Called(harness.Shell, s => s.SetLoggedIn());
+            harness.Shell.LoginClicked += Raise.Event();
+            await signedIn;
+            harness.Shell.Received().SetLoggedIn();
+        }
+
+        [Fact]
         public async Task ListsTheServersExhibitionsAndOpensOneItDownloads()
         {
             var harness = new WebHarness();
             await harness.Client.Start();
-            var listed = (IEnumerable<IListExhibition>)harness.ExhibitionListView.ReceivedCalls().Last(c => c.GetMethodInfo().Name == "SetExhibitions").GetArguments()[0];
-            harness.ExhibitionListView.SelectedExhibition.Returns(listed.Single(e => e.ExhibitionName == "Kleintierschau Bern 2025"));
-            var opened = WebHarness.Called(harness.Shell, s => s.HideLoadingIndicator());
-            harness.ExhibitionListView.ExhibitionOpen += Raise.Event();
-            await opened;
+            await harness.OpenFromList(harness.ListedExhibitions.Single(e => e.ExhibitionName == "Kleintierschau Bern 2025"));
 
             var exhibition = harness.Client.Children.OfType<ExhibitionWorkItem>().Single();
             try
@@ -69,13 +86,10 @@ namespace Wellatix.Klex.Tests.Web
         {
             var harness = new WebHarness();
             await harness.Client.Start();
-            var listed = ((IEnumerable<IListExhibition>)harness.ExhibitionListView.ReceivedCalls().Last(c => c.GetMethodInfo().Name == "SetExhibitions").GetArguments()[0]).First();
+            var listed = harness.ListedExhibitions.First();
             var unknown = Guid.NewGuid();
             listed.GetType().GetProperty("ExhibitionId").SetValue(listed, unknown);
-            harness.ExhibitionListView.SelectedExhibition.Returns(listed);
-            var opened = WebHarness.Called(harness.Shell, s => s.HideLoadingIndicator());
-            harness.ExhibitionListView.ExhibitionOpen += Raise.Event();
-            await opened;
+            await harness.OpenFromList(listed);
 
             harness.Shell.Received().ShowToastError("exhibitionOpenError");
             Assert.Empty(harness.Client.Children.OfType<ExhibitionWorkItem>());
@@ -106,17 +120,44 @@ namespace Wellatix.Klex.Tests.Web
         }
 
         [Fact]
-        public void TheUpdateCheckFindsTheNewerVersionOfTheManifest()
+        public async Task StartOffersTheNewerVersionAndDownloadsIt()
         {
-            WebHarness.Server.Version = new Version(Assembly.GetEntryAssembly().GetName().Version.Major + 1, 0, 0, 0).ToString();
-            var checker = Activator.CreateInstance(typeof(KlexClient).Assembly.GetType("Wellatix.Klex.Client.ApplicationUpdate.UpdateChecker"));
-            PropertyInfo Property(string name) => checker.GetType().GetProperty(name);
-            Property("UpdateManifestUrl").SetValue(checker, WebHarness.Server.BaseUrl + "update/manifest.xml");
-            checker.GetType().GetMethod("CheckForUpdate").Invoke(checker, null);
+            SynchronizationContext.SetSynchronizationContext(new DispatcherLikeContext());
+            var harness = new WebHarness();
+            var offered = new Version(Assembly.GetEntryAssembly().GetName().Version.Major + 1, 0, 0, 0);
+            WebHarness.Server.Version = offered.ToString();
+            try
+            {
+                var view = harness.ViewFactory.GetApplicationUpdateView();
+                var shown = WebHarness.Called(harness.Shell, s => s.ShowInPopup(view));
+                await harness.Client.Start();
+                await shown;
+                view.Received().Version = offered;
+                var setup = Path.Combine(Path.GetTempPath(), "KlexSetup.txt");
+                File.Delete(setup);
+                var downloaded = WebHarness.Called(view, v => v.Close());
+                view.DownloadUpdateClicked += Raise.Event();
+                await downloaded;
 
-            Assert.Equal("NewVersionAvailable", Property("UpdateStatus").GetValue(checker).ToString());
-            Assert.Equal(new Version(WebHarness.Server.Version), Property("UpdateVersion").GetValue(checker));
-            Assert.StartsWith("Klex", new WebClient().DownloadString((Uri)Property("DownloadFileUrl").GetValue(checker)));
+                Assert.StartsWith("Klex " + offered, File.ReadAllText(setup));
+            }
+            finally
+            {
+                WebHarness.Server.Version = "1.1.0.0";
+            }
+        }
+
+        /// <summary>
+        /// Like the WPF dispatcher's context, it stays current in what is posted to it, so that the
+        /// program's own posts find it after an await.
+        /// </summary>
+        private sealed class DispatcherLikeContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => base.Post(_ =>
+            {
+                SetSynchronizationContext(this);
+                d(state);
+            }, null);
         }
 
         [Fact]

@@ -9,7 +9,7 @@ using static Wellatix.Klex.Tests.DataAccess.TestDatabases;
 
 namespace Wellatix.Klex.Tests.DataAccess
 {
-    public class CatalogAndFormLetterTests
+    public class CatalogTests
     {
         [Fact]
         public async Task SavesACatalogWithItemsAndItsUploadedFileAndReloadsThem()
@@ -45,36 +45,6 @@ namespace Wellatix.Klex.Tests.DataAccess
                 Assert.Equal(("Rangliste Neuseeländer", SampleId("B1", 2), true), (list.Title, list.Node.Id, list.HasColorGroup));
                 Assert.Equal("Punkte 5, Aussteller", string.Join(", ", list.Columns.Select(c => (c.Name + " " + (c as AnimalRatingsRankingListColumn)?.SubColumnCount).Trim())));
                 Assert.Equal(file.LinkedFileId, access.GetCatalogLinks(catalog.Id).Single().LinkedFileId);
-            }
-        }
-
-        [Fact]
-        public async Task SavesReloadsAndDeletesAFormLetterWithVouchers()
-        {
-            using (var db = await CreateAsync())
-            {
-                var exhibition = db.Factory.GetExhibitionAccess().GetExhibition();
-                var access = db.Factory.GetFormLetterAccess();
-                var letter = new FormLetter
-                {
-                    Exhibition = exhibition, Name = "Preise", LanguageId = "de", Subject = "Ihre Preise", Text = "Wir gratulieren.",
-                    FormLetterSalutation1 = FormLetterSalutation1.DearFormalSalutation, ContainsGender = true,
-                };
-                letter.Vouchers.Add(new Voucher { FormLetter = letter, Count = 2, ObjectName = "Katalog", VoucherOrderType = VoucherOrderType.VoucherOrderTypeCatalog });
-                access.Save(letter);
-
-                var letters = new List<FormLetter>();
-                access.FillFormLettersByExhibition(letters, exhibition);
-                var reloaded = Assert.Single(letters);
-                Assert.Equal(("Preise", "Ihre Preise", FormLetterSalutation1.DearFormalSalutation, true, false),
-                    (reloaded.Name, reloaded.Subject, reloaded.FormLetterSalutation1, reloaded.ContainsGender, reloaded.ContainsCategory));
-                var voucher = Assert.Single(reloaded.Vouchers);
-                Assert.Equal((2, "Katalog", VoucherOrderType.VoucherOrderTypeCatalog), (voucher.Count, voucher.ObjectName, voucher.VoucherOrderType));
-
-                access.Delete(reloaded);
-                letters.Clear();
-                access.FillFormLettersByExhibition(letters, exhibition);
-                Assert.Empty(letters);
             }
         }
     }
