@@ -32,6 +32,11 @@ namespace Wellatix.Klex.Entities
 	    }
 
 	    public Guid StandardId { get; set; }
+
+	    public override string ToString()
+	    {
+	        return Name;
+	    }
 	}
 
 	/// <summary>

@@ -306,6 +306,12 @@ namespace Wellatix.Klex.Entities
 			}
 		}
 
+		public Node BreedSize => Box?.Registration?.BreedSize;
+
+		public Node SubGroup => Box?.Registration?.SubGroup;
+
+		public AgeClass AgeClass => Box?.Registration?.AgeClass;
+
 		public string ExhibitorBreedAndColor => Box.Registration.Exhibitor.Individual.FullNameReversed + " " + BreedAndColor;
 	}
 

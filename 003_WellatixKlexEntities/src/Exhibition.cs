@@ -17,6 +17,7 @@ namespace Wellatix.Klex.Entities
         private ObservableReferenceCollection<AnimalStandard> standards;
         private ObservableReferenceCollection<Judge> judges;
         private ObservableReferenceCollection<Registration> registrations;
+        private bool canAssignBoxNumber;
 
         public event EventHandler<ReferenceRequestEventArgs> ReferenceRequest;
 
@@ -35,7 +36,14 @@ namespace Wellatix.Klex.Entities
 
         public DateTime Deadline { get; set; }
 
-        public bool CanAssignBoxNumber { get; set; }
+        /// <summary>
+        /// Notifies, so the exhibition data view shows the flag its button toggles.
+        /// </summary>
+        public bool CanAssignBoxNumber
+        {
+            get { return canAssignBoxNumber; }
+            set { SetAndNotify(value, ref canAssignBoxNumber); }
+        }
 
         public Label Label { get; set; }
 

@@ -85,6 +85,14 @@ namespace Wellatix.Klex.Entities
 		}
 
 		/// <summary>
+		/// The individual's name, last name first, with the city.
+		/// </summary>
+		public string NameWithCity
+		{
+			get { return new[] { Individual?.FullNameReversed, Individual?.City }.JoinNonNullOrEmpty(", "); }
+		}
+
+		/// <summary>
 		/// Gets a value indicating whether an individual is a youtng breeder.
 		/// </summary>
 		/// <value>

@@ -520,6 +520,14 @@ namespace Wellatix.Klex.Entities
         }
 
         /// <summary>
+        /// Gets the colour of the first animal of the first box.
+        /// </summary>
+        public Node FirstAnimalColor
+        {
+            get { return this.Boxes.SelectMany(b => b.Animals).Select(a => a.Color).FirstOrDefault(); }
+        }
+
+        /// <summary>
         /// Gets the box count (takes the additional box into account).
         /// </summary>
         /// <value>The box count.</value>
@@ -765,6 +773,14 @@ namespace Wellatix.Klex.Entities
         /// The return value has these meanings: Value Meaning Less than zero This instance precedes obj in the sort order. 
         /// Zero This instance occurs in the same position in the sort order as obj. Greater than zero This instance follows obj in the sort order.
         /// </returns>
+        /// <summary>
+        /// Names the registration as it sorts: breed and colour, then unit.
+        /// </summary>
+        public override string ToString()
+        {
+            return new[] { this.BreedAndColorName, this.Unit?.ToString() }.JoinNonNullOrEmpty(" ");
+        }
+
         public int CompareTo(object obj)
         {
             var otherReg = (Registration)obj;
