@@ -30,6 +30,9 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             ItemCommand downCommand = new ItemCommand(() => { this.MoveColumnDown(); }, this.columnGrid);
             this.downButton.Command = downCommand;
             this.genderCollectionContainer.Collection = new string[] { "m", "f" };
+            this.AwardComboBox.ItemsSource = Enum.GetValues(typeof(ChampionType));
+            this.detailSortComboBox.ItemsSource = Enum.GetValues(typeof(RankingListDetailSorting));
+            this.certainRatingComboBox.ItemsSource = new RegistrationCompetitionCondition[] { new EqualRatingCondition(), new GreaterOrEqualRatingCondition(), new LessOrEqualRatingCondition() };
         }
 
         private void PopulateColumnDropDown()
@@ -128,6 +131,9 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                     else
                     {
                         this.certainRatingsRadioButton.IsChecked = true;
+                        // A standard rating in verbals shows the stored rating as its verbal.
+                        this.SetCertainRatingVerbalComboBoxSource();
+                        this.certainRatingVerbalComboBox.SelectedItem = this.certainRatingVerbalComboBox.Items.OfType<Verbal>().FirstOrDefault(v => v.Value == value.RatingCondition.Rating);
                         foreach (RegistrationCompetitionCondition condition in this.certainRatingComboBox.Items)
                         {
                             if (condition.GetType() == value.RatingCondition.GetType())
@@ -375,6 +381,14 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             }
         }
 
+        private void SetCertainRatingVerbalComboBoxSource()
+        {
+            if (this.Entity != null && this.Entity.Competition != null)
+            {
+                this.certainRatingVerbalComboBox.ItemsSource = this.Competition.Standard.Verbals;
+            }
+        }
+
         private void SetUnitComboBoxSource()
         {
             if (this.Entity != null && this.Entity.Competition != null)
@@ -537,6 +551,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             this.SetUnitComboBoxSource();
             this.SetOrganizationComboBoxSource();
             this.SetAgeClassComboBoxSource();
+            this.SetCertainRatingVerbalComboBoxSource();
         }
 
         /// <summary>
@@ -609,9 +624,11 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                         this.Entity.RatingCondition.Rating = certainRating;
                     }
                 }
-                else
+                else if (this.certainRatingVerbalComboBox.SelectedItem != null)
                 {
-                    // Verbal ratings are stored as the numeric value of the Verbal enum.
+                    // Verbal ratings are stored as the Verbal's numeric value. Without a verbal
+                    // chosen (a condition picked first, or another standard's verbals shown) the
+                    // rating stays as it is.
                     this.Entity.RatingCondition.Rating = (double)(Verbal)this.certainRatingVerbalComboBox.SelectedItem;
                 }
             }
