@@ -520,7 +520,7 @@ namespace Wellatix.Klex.Entities
         }
 
         /// <summary>
-        /// Gets the colour of the first animal of the first box.
+        /// Gets the colour of the registration's first animal, in box order.
         /// </summary>
         public Node FirstAnimalColor
         {
@@ -764,6 +764,14 @@ namespace Wellatix.Klex.Entities
         }
 
         /// <summary>
+        /// Names the registration as it sorts: breed and colour, then unit.
+        /// </summary>
+        public override string ToString()
+        {
+            return new[] { this.BreedAndColorName, this.Unit?.ToString() }.JoinNonNullOrEmpty(" ");
+        }
+
+        /// <summary>
         /// Compares the current instance with another object of the same type and returns an integer that 
         /// indicates whether the current instance precedes, follows or occurs in same position in the sort order as the other object.
         /// </summary>
@@ -773,14 +781,6 @@ namespace Wellatix.Klex.Entities
         /// The return value has these meanings: Value Meaning Less than zero This instance precedes obj in the sort order. 
         /// Zero This instance occurs in the same position in the sort order as obj. Greater than zero This instance follows obj in the sort order.
         /// </returns>
-        /// <summary>
-        /// Names the registration as it sorts: breed and colour, then unit.
-        /// </summary>
-        public override string ToString()
-        {
-            return new[] { this.BreedAndColorName, this.Unit?.ToString() }.JoinNonNullOrEmpty(" ");
-        }
-
         public int CompareTo(object obj)
         {
             var otherReg = (Registration)obj;

@@ -199,7 +199,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.BoxNumber = source.Registration.FirstBox?.Number;
             viewModel.AnimalColor = source.Registration.ColorName;
             // With no animals in any box, this is the default value.
-            viewModel.FirstAnimalColor = source.Registration.Boxes.SelectMany(b => b.Animals).Select(a => a.Color).FirstOrDefault();
+            viewModel.FirstAnimalColor = source.Registration.FirstAnimalColor;
             viewModel.IsSwissChampion = source.IsSwissChampion;
             if (source.Registration.Breed.Standard.HasSubGroupLevel) {
                 var subGroup = source.Registration.Node.GetAncestorNodeByLevel(NodeLevel.SubGroup);
