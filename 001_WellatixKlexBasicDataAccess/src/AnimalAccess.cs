@@ -255,9 +255,15 @@ namespace Wellatix.Klex.BasicDataAccess
             {
                 command.Transaction = transaction;
 
-                // This deletes only the entries marked as removed; entries still held in the
-                // collection are not deleted here.
+                // The entries marked as removed are deleted first, then any entries still held
+                // for this animal.
                 this.DeleteAnimalCompetitions(animal, transaction);
+
+                using (var entriesCommand = this.db.GetSqlStringCommand("DELETE FROM AnimalCompetition WHERE AnimalId = " + this.animalIdParameter))
+                {
+                    this.db.AddInParameter(entriesCommand, this.animalIdParameter, DbType.Int64, animal.Id);
+                    this.db.ExecuteNonQuery(entriesCommand, transaction);
+                }
 
                 this.db.SetParameterValue(command, this.animalIdParameter, animal.Id);
                 this.db.ExecuteNonQuery(command, transaction);
