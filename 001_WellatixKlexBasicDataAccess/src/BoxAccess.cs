@@ -51,7 +51,7 @@ namespace Wellatix.Klex.BasicDataAccess
 
         /// <summary>
         /// New boxes are inserted in full, while existing boxes get only their number updated. Any
-        /// failure rolls back and returns without rethrowing, so the caller is not told that
+        /// failure rolls back and is rethrown, so the caller is told that
         /// nothing was saved.
         /// </summary>
         public void UpdateBoxNumbers(IEnumerable<Box> boxes)
@@ -95,6 +95,7 @@ namespace Wellatix.Klex.BasicDataAccess
                     catch
                     {
                         transaction.Rollback();
+                        throw;
                     }
                 }
             }
@@ -102,7 +103,7 @@ namespace Wellatix.Klex.BasicDataAccess
 
         /// <summary>
         /// Works like UpdateBoxNumbers but writes JudgeId; a box without a judge gets a null
-        /// JudgeId. Failures are also rolled back without rethrowing.
+        /// JudgeId. Failures are also rolled back and rethrown.
         /// </summary>
         public void UpdateJudges(IEnumerable<Box> boxes)
         {
@@ -136,6 +137,7 @@ namespace Wellatix.Klex.BasicDataAccess
                     catch
                     {
                         transaction.Rollback();
+                        throw;
                     }
                 }
             }
