@@ -68,9 +68,8 @@ namespace Wellatix.Klex.BasicDataAccess
                     competitionOrganization.Organization = orgDictionary[orgId];
 
 
-                    // Attached here too, but the handler casts the competition to
-                    // OrganizationCompetition, so a Breeds request on a default competition's
-                    // entry throws InvalidCastException.
+                    // Attached here too; the handler resolves nothing for a default competition's
+                    // entry, since only an OrganizationCompetition has standards to search.
                     competitionOrganization.ReferenceRequest += CompetitionOrganization_ReferenceRequest;
 
                     list.Add(competitionOrganization);
@@ -118,9 +117,12 @@ namespace Wellatix.Klex.BasicDataAccess
         private void CompetitionOrganization_ReferenceRequest(object sender, ReferenceRequestEventArgs e)
         {
             CompetitionOrganization competitionOrganization = (CompetitionOrganization)sender;
-            // This cast runs before the property check, so any request from a default
-            // competition's entry throws, whatever property it asks for.
-            OrganizationCompetition organizationCompetition = (OrganizationCompetition)competitionOrganization.Competition;
+            // A default competition's entry has no standards to search, so its request resolves nothing.
+            OrganizationCompetition organizationCompetition = competitionOrganization.Competition as OrganizationCompetition;
+            if (organizationCompetition == null)
+            {
+                return;
+            }
 
             if (e.PropertyName == "Breeds")
             {
