@@ -32,7 +32,7 @@ namespace Wellatix.Klex.BasicDataAccess.MasterData
                 " FROM Verbal v",
                 " LEFT JOIN VerbalCaption c ON v.VerbalId = c.VerbalId ", 
                 " WHERE AnimalStandardId = ", fieldAnimalStandardId,
-                " ORDER BY Sort");
+                " ORDER BY Sort, v.VerbalId");
             // The LEFT JOIN yields one row per caption, so a verbal with three captions arrives as
             // three rows sharing its VerbalId, and a verbal without captions still arrives as one
             // row.
@@ -43,8 +43,7 @@ namespace Wellatix.Klex.BasicDataAccess.MasterData
                 {
                     Verbal verbal = null; // verbal under construction
                     // Grouping relies on all rows of one verbal being adjacent; rows are ordered
-                    // only by Sort, so two verbals with equal Sort may interleave and one verbal
-                    // then gets added twice.
+                    // by Sort and then by VerbalId, so verbals with equal Sort do not interleave.
                     while (reader.Read())
                     {
                         // a new verbal starts in case the id changes
