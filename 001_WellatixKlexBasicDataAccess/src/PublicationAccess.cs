@@ -33,9 +33,9 @@ namespace Wellatix.Klex.BasicDataAccess
             using (DbConnection conn = db.CreateConnection())
             {
                 conn.Open();
-                // The reader is not disposed here; rows are yielded while it is open, so a caller
-                // that stops early leaves the reader to the connection's disposal.
-                var reader = db.ExecuteReader(cmd);
+                // Rows are yielded while the reader is open; the reader is disposed when
+                // enumeration ends or the caller stops early.
+                using (var reader = db.ExecuteReader(cmd))
                 while (reader.Read())
                 {
                     yield return new Publication
