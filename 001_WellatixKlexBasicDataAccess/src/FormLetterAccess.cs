@@ -251,7 +251,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 catch
                 {
                     transaction.Rollback();
-                    // Unlike AddToGroup, the failure is passed on to the caller after rollback.
+                    // As in AddToGroup, the failure is passed on to the caller after rollback.
                     throw;
                 }
             }

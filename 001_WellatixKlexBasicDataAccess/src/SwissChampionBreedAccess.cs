@@ -85,9 +85,10 @@ namespace Wellatix.Klex.BasicDataAccess
                 }
                 catch
                 {
-                    // The exception is swallowed after rollback, so the caller gets no sign that
+                    // The exception is rethrown after rollback, so the caller learns that
                     // nothing changed.
                     transaction.Rollback();
+                    throw;
                 }
                 finally
                 {
