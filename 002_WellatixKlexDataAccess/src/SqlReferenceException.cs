@@ -42,13 +42,14 @@ namespace Wellatix.Klex.DataAccess
         }
         /// <summary>
         /// Splits the full exception text on '[', ']' and '=' and takes the third piece, trimmed.
-        /// Text with fewer than three pieces throws IndexOutOfRangeException here.
+        /// Text with fewer than three pieces leaves the reference code null.
         /// </summary>
         void ParseException(Exception exception)
         {
             char[] delimiter = new char[] { '[', ']', '=' };
             string[] split = exception.ToString().Split(delimiter);
-            referenceCode = split[2].Trim();
+            if (split.Length > 2)
+                referenceCode = split[2].Trim();
         }
     }
 }
