@@ -649,9 +649,9 @@ namespace Wellatix.Klex.Entities
 
 			List<DefaultRegistrationCompetition> equalRatingRegistrations = new List<DefaultRegistrationCompetition>();
 
-			foreach (RegistrationRating ratingItem in ratings)
+			foreach (RegistrationRating ratingItem in ratings.Concat(new RegistrationRating[] { null }))
 			{
-				if (!ratingItem.Rating.HasValue)
+				if (ratingItem != null && !ratingItem.Rating.HasValue)
 				{
 					continue;
 				}
@@ -659,7 +659,7 @@ namespace Wellatix.Klex.Entities
 				// If rating is not equal to previous rating, a group of same ratings ends an a new group begins.
 				// Determine whether awarding ratio at previous group end is near to gold/silver/bronze, then set awards to gold/silver/bronze.
 				// Otherwise set award to NONE.
-				if (previousRating != ratingItem.Rating.Value)
+				if (ratingItem == null || previousRating != ratingItem.Rating.Value)
 				{
 					// A group is decided when the next rating starts, using the tallies for that
 					// group. Gold needs the most gold votes and at least as many as the entries
@@ -722,9 +722,14 @@ namespace Wellatix.Klex.Entities
 					}
 
 					// The collected group is cleared at each rating change, so each group is only
-					// decided when the following rating begins.
+					// decided when the following rating begins or the list ends.
 					equalRatingRegistrations.Clear();
 					equalRatingCount = 0;
+
+					if (ratingItem == null)
+					{
+						break;
+					}
 				}
 
 				// collect award data

@@ -8,6 +8,7 @@ using Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement;
 using Wellatix.Klex.Common;
 using Wellatix.Klex.Entities;
 using Wellatix.Klex.Tests.DataAccess;
+using Wellatix.Klex.Tests.Entities;
 using Xunit;
 using static Wellatix.Klex.Tests.DataAccess.TestDatabases;
 
@@ -109,6 +110,20 @@ namespace Wellatix.Klex.Tests.Client
                 view.AllocateAwardsClicked += Raise.EventWith(new DataEventArgs(Award.Bronze));
                 Assert.Equal(new Award?[] { Award.Bronze, Award.Bronze, null, null, null }, RabbitEntries(databases).Select(e => e.Award));
             }
+        }
+
+        [Fact]
+        public void EntriesTiedAtTheEndOfTheListShareTheirMedal()
+        {
+            var show = new SampleShow();
+            var competition = show.Competition;
+            competition.AwardDistribution = MedalDistribution.ByMedalCount;
+            (competition.GoldCode, competition.GoldValue, competition.SilverCode, competition.SilverValue) = ("G", 1, "S", 1);
+            var entries = new[] { 96, 95, 95 }.Select((points, i) => new DefaultRegistrationCompetition(show.Register(show.Red, "A" + i, i + 1, points), competition)).ToList();
+
+            competition.CalculateRanks(entries);
+
+            Assert.Equal(new Award?[] { Award.Gold, Award.Silver, Award.Silver }, entries.Select(e => e.Award));
         }
 
         [Theory]
