@@ -347,9 +347,8 @@ namespace Wellatix.Klex.Entities
         {
             get
             {
-                // Looks only at the first animal entry for this competition, not at all animals.
-                var animalCompetition = this.Registration.Boxes.SelectMany(b => b.Animals).SelectMany(a => a.AnimalCompetitions).FirstOrDefault(ac => ac.Competition.Equals(this.competition));
-                return ((animalCompetition != null) && animalCompetition.IsBreedChampion);
+                // Looks at every animal entry for this competition.
+                return this.Registration.Boxes.SelectMany(b => b.Animals).SelectMany(a => a.AnimalCompetitions).Any(ac => ac.Competition.Equals(this.competition) && ac.IsBreedChampion);
             }
         }
 
@@ -363,8 +362,7 @@ namespace Wellatix.Klex.Entities
         {
             get
             {
-                var animalCompetition = this.Registration.Boxes.SelectMany(b => b.Animals).SelectMany(a => a.AnimalCompetitions).FirstOrDefault(ac => ac.Competition.Equals(this.competition));
-                return ((animalCompetition != null) && animalCompetition.IsColorChampion);
+                return this.Registration.Boxes.SelectMany(b => b.Animals).SelectMany(a => a.AnimalCompetitions).Any(ac => ac.Competition.Equals(this.competition) && ac.IsColorChampion);
             }
         }
 
