@@ -659,9 +659,8 @@ namespace Wellatix.Klex.Entities
 
             // Only the valid animals need to comply with count validation.
             var unknownGenderCount = 0;
-            // Uses the field; IsGenderMandatory was true, so competitions exist but boxes must
-            // already be loaded or this throws.
-            foreach (var animal in this.boxes.SelectMany(b => b.Animals).Where(a => a.Status == AnimalStatus.Valid))
+            // Uses the property, so boxes that were not read yet are loaded first.
+            foreach (var animal in this.Boxes.SelectMany(b => b.Animals).Where(a => a.Status == AnimalStatus.Valid))
             {
                 if (animal.Gender == "m")
                 {
@@ -739,7 +738,7 @@ namespace Wellatix.Klex.Entities
             // Skipped unless the unit is mixed, explicitly forbids free combinations, has several
             // animals and the standard has colours; a null IsAnyColorCombinationAllowed also
             // skips.
-            if (!this.Unit.IsMixed || (this.Unit.IsAnyColorCombinationAllowed != false) || (this.Unit.AnimalCount <= 1) || !this.Unit.Standard.HasColorLevel)
+            if ((this.Unit == null) || !this.Unit.IsMixed || (this.Unit.IsAnyColorCombinationAllowed != false) || (this.Unit.AnimalCount <= 1) || !this.Unit.Standard.HasColorLevel)
             {
                 return; // Not mixed means that there is only one Color.
             }
