@@ -90,10 +90,12 @@ namespace Wellatix.Klex.Common
         {
           var key = keySelector(value);
           int i = 0;
-          foreach (var currentValue in dictionary.Values)
+          foreach (var currentKey in dictionary.Keys)
           {
             if (i == index)
             {
+              if (!dictionary.Comparer.Equals(currentKey, key))
+                dictionary.Remove(currentKey);
               dictionary[key] = value;
               return;
             }
