@@ -61,7 +61,7 @@ namespace Wellatix.Klex.Common
     public static void Log(Exception e)
     {
       // Only the exception message is written, without the stack trace or inner exceptions.
-      Instance.Log(LogLevel.Error, e.Message);
+      Instance.Log(LogLevel.Error, "{0}", e.Message);
     }
 
     private string Log(LogLevel level, string message, params object[] args)
