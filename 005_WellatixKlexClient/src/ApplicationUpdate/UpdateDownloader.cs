@@ -16,6 +16,8 @@ namespace Wellatix.Klex.Client.ApplicationUpdate
 
 		public void StartDownload(Uri downloadFileUrl, string downloadFileTargetPath)
 		{
+			this.originalSynchronizationContext = SynchronizationContext.Current;
+
 			try
 			{
 				if (File.Exists(downloadFileTargetPath))
