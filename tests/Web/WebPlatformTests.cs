@@ -120,6 +120,25 @@ namespace Wellatix.Klex.Tests.Web
         }
 
         [Fact]
+        public async Task WithoutRecipientsTheUserIsToldAndTheViewLeavesItsPublishingState()
+        {
+            using (var databases = await TestDatabases.CreateAsync())
+            {
+                var harness = new WebHarness();
+                var exhibition = await harness.OpenExhibition(databases.Folder);
+                await harness.Activate(exhibition, "CatalogProductionWorkItem");
+                var view = harness.ExhibitionViews.GetCatalogProductionView();
+                exhibition.Exhibition.Registrations.ToList().ForEach(r => r.Exhibitor.CatalogByEmail = false);
+                view.LanguagesChanged += Raise.EventWith(new DataEventArgs(new[] { "de" }));
+
+                view.PublishCatalogClicked += Raise.EventWith(new GenericDataEventArgs<byte[]>(new byte[0]));
+
+                harness.Shell.Received().ShowInformation("noRecipientsCatalogMessage");
+                view.Received().PublicationComplete();
+            }
+        }
+
+        [Fact]
         public async Task StartOffersTheNewerVersionAndDownloadsIt()
         {
             SynchronizationContext.SetSynchronizationContext(new DispatcherLikeContext());

@@ -281,6 +281,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
             // user.
             if (!recipients.Any())
             {
+                catalogProductionView.PublicationComplete();
                 shell.ShowInformation(Translator.Instance.Captions["noRecipientsCatalogMessage"]);
                 return;
             }
