@@ -21,7 +21,7 @@ namespace Wellatix.Klex.UI.Wpf
 	{
 		private ListViewBehaviour<Animal> listBehaviour;
 		private ObservableCollection<Animal> animals;
-		private List<AnimalViewModel> animalViewModels;
+		private ObservableCollection<AnimalViewModel> animalViewModels;
 		private ICommand editCommand;
 
 		public AnimalList()
@@ -31,7 +31,7 @@ namespace Wellatix.Klex.UI.Wpf
 			animals = new ObservableCollection<Animal>();
 			animals.CollectionChanged += Animals_CollectionChanged;
 
-			animalViewModels = new List<AnimalViewModel>();
+			animalViewModels = new ObservableCollection<AnimalViewModel>();
 			animalGrid.ItemsSource = animalViewModels;
 			// Rows are sorted by box number by default.
 			animalGrid.SortDescriptors.Add( new SortDescriptor { Member = "Animal.Box.Number" } );
