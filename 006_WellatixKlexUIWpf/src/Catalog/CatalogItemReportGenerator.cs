@@ -102,7 +102,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                     var rankingListTitleLabel1 = GetMultiLanguageCaptionWithFormat("rankingList1Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard1.NameCaptions
                            );
                     report.RankingListTitleLabel1 = rankingListTitleLabel1;
-                    var rankingListTitleLabel2 = GetMultiLanguageCaptionWithFormat("rankingList2Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard2.Name
+                    var rankingListTitleLabel2 = GetMultiLanguageCaptionWithFormat("rankingList2Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard2.NameCaptions
                            );
                     report.RankingListTitleLabel2 = rankingListTitleLabel2;
                 }
