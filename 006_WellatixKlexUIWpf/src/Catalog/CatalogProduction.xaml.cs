@@ -293,6 +293,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 
 			if (result.HasErrors)
 			{
+				Shell.Current.HideLoadingIndicator();
 				Shell.Current.ShowError("Fehler beim Erstellen des Katalogs. Bitte klicken Sie auf \"Vorschau\" um die Fehler anzuzeigen.");
 				return;
 			}
