@@ -66,7 +66,7 @@ namespace Wellatix.Klex.UI.Wpf
 				settings.Culture = ((ILanguageMenuItem) this.languageMenu.SelectedItem).Culture.ToString();
 				// Stores only the family name. On the next open it is matched case-insensitively
 				// in PopulateFontComboBox.
-				settings.ReportFont = ((System.Drawing.FontFamily) this.fontComboBox.SelectedItem).Name;
+				settings.ReportFont = (this.fontComboBox.SelectedItem as System.Drawing.FontFamily)?.Name ?? settings.ReportFont;
 				settings.MustOpenPreviousExhibition = this.openPreviousExhibitionCheckBox.IsChecked.GetValueOrDefault();
 				settings.IsSwissChampionVisible = this.isSwissChampionVisibleCheckBox.IsChecked.GetValueOrDefault();
 				settings.Save();
