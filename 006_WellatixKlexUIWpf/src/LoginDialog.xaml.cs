@@ -46,7 +46,8 @@ namespace Wellatix.Klex.UI.Wpf
 
             // A new source is made for each attempt. Its token lets the Cancel button abort the
             // Login call in progress.
-            this.cts = new CancellationTokenSource();
+            var attemptCts = new CancellationTokenSource();
+            this.cts = attemptCts;
             this.ShowLoadingIndicator();
 
             try
@@ -58,14 +59,17 @@ namespace Wellatix.Klex.UI.Wpf
                         Password = this.loginPasswordBox.Password
                     },
                     this,
-                    this.cts.Token);
+                    attemptCts.Token);
             }
             finally
             {
                 // This runs whatever the outcome, so no source outlives its attempt and cts is
                 // null between attempts.
-                cts.Dispose();
-                cts = null;
+                attemptCts.Dispose();
+                if (cts == attemptCts)
+                {
+                    cts = null;
+                }
 
                 HideLoadingIndicator();
             }
