@@ -43,12 +43,16 @@ namespace Wellatix.Klex.UI.Wpf
         /// </summary>
         public void RemoveItem(nweb.INavigationItem item)
         {
-            this.navigationItems.Remove(item);
+            if (this.navigationItems.Remove(item))
+            {
+                this.OnItemRemoved();
+            }
         }
 
         public void AddItem(nweb.INavigationItem item)
         {
             this.navigationItems.Add(item);
+            this.OnItemAdded();
         }
 
         public nweb.INavigationItem CreateItem()
