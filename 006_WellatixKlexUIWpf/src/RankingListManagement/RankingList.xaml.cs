@@ -212,10 +212,13 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
 
         private void RefreshRankingSummaryInfo()
         {
-            // With no competition selected or no rows visible, the method returns at once and the
-            // footer texts keep whatever they showed before.
-            if (this.SelectedCompetition == null || this.rankingGrid.Items.ItemCount == 0)
+            // With no competition selected, the footer texts are reset and the method returns.
+            if (this.SelectedCompetition == null)
             {
+                this.tbNumberRegistrations.Text = "0";
+                this.tbNumberOfGoldInfo.Text = "-";
+                this.tbNumberOfSilverInfo.Text = "-";
+                this.tbNumberOfBronzeInfo.Text = "-";
                 return;
             }
             // The rows come from the grid's Items rather than the competition, so the counts and
