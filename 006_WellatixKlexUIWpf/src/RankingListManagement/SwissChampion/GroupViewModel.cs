@@ -72,6 +72,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion
 			{
 				breedViewModel.RefreshSwissChampionCounts();
 			}
+			this.RefreshSwissChampionCountFromChildren();
 		}
 
 		public void RefreshSwissChampionCountFromChildren()
