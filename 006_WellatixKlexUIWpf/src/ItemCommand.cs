@@ -45,17 +45,17 @@ namespace Wellatix.Klex.UI.Wpf {
         }
 
         private void ItemActionCommand_SelectionChanged(Object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e) {
-            // The state comes from this change's added items. The event fires only when the flag
+            // The state is read back from the control's current selection. The event fires only when the flag
             // flips, so bound controls requery only on real transitions.
-            if (this.areItemsSelected != (e.AddedItems.Count > 0)) {
-                this.areItemsSelected = e.AddedItems.Count > 0;
+            if (this.areItemsSelected != (((Telerik.Windows.Controls.DataControl)sender).SelectedItem != null)) {
+                this.areItemsSelected = ((Telerik.Windows.Controls.DataControl)sender).SelectedItem != null;
                 this.OnCanExecuteChanged();
             }
         }
 
         private void selector_SelectionChanged(Object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
-            if (this.areItemsSelected != (e.AddedItems.Count > 0)) {
-                this.areItemsSelected = e.AddedItems.Count > 0;
+            if (this.areItemsSelected != (((System.Windows.Controls.Primitives.Selector)sender).SelectedItem != null)) {
+                this.areItemsSelected = ((System.Windows.Controls.Primitives.Selector)sender).SelectedItem != null;
                 this.OnCanExecuteChanged();
             }
         }
