@@ -40,7 +40,7 @@ namespace Wellatix.Klex.Tests.Reports
             // (297 - 8.8) / 25.4 mm: 3 × 11 labels, the 33 of the sheet; on A5 (210 mm) 7 rows.
             Assert.Equal(11, report.LabelsPerColumn);
             var fields = report.Items.OfType<DetailSection>().Single().Items.Cast<TextBox>().ToList();
-            Assert.Equal(new[] { Unit.Mm(1.5), Unit.Mm(3), Unit.Mm(4.5) }, fields.Select(f => f.Top));
+            Assert.Equal(new[] { Unit.Mm(1.5), Unit.Mm(3).Add(Unit.Point(10)), Unit.Mm(4.5).Add(Unit.Point(20)) }, fields.Select(f => f.Top));
             Assert.All(fields, f => Assert.Equal(Unit.Mm(64.5), f.Width));
             report.PageSettings.PaperKind = PaperKind.A5;
             Assert.Equal(7, report.LabelsPerColumn);

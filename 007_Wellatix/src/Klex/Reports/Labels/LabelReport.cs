@@ -248,6 +248,7 @@ namespace Wellatix.Klex.Reports.Labels
             detail.Items.Add(reportItem);
             // Must come after GetFieldTop, which positions this field from the count before it.
             fieldCount++;
+            totalFieldHeight = totalFieldHeight.Add(Unit.Point(fontSize));
         }
 
         /// <summary>
