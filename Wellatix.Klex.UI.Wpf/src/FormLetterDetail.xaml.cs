@@ -61,7 +61,7 @@ namespace Wellatix.Klex.UI.Wpf
             get { return voucherNameTextBox.Text; }
         }
 
-        public VoucherOrderType VoucherVoucherOrderType
+        public VoucherOrderType VoucherObjectOrderType
         {
             get { return (VoucherOrderType)voucherOrderTypeComboBox.SelectedItem; }
         }

@@ -212,9 +212,9 @@ namespace Wellatix.Klex.Tests.Client
                 actions.AddEntityAction.Execute(null);
                 addView.Entity.Name = "Preise";
                 addView.VoucherObjectName.Returns("Katalog");
-                addView.VoucherVoucherOrderType.Returns(VoucherOrderType.VoucherOrderTypeCatalog);
+                addView.VoucherObjectOrderType.Returns(VoucherOrderType.VoucherOrderTypeCatalog);
                 addView.AddVoucherObjectClicked += Raise.Event();
-                addView.VoucherVoucherOrderType.Returns(VoucherOrderType.VoucherOrderTypeNone);
+                addView.VoucherObjectOrderType.Returns(VoucherOrderType.VoucherOrderTypeNone);
                 addView.VoucherObjectCount.Returns(3);
                 addView.VoucherObjectName.Returns("Kaffee");
                 addView.AddVoucherObjectClicked += Raise.Event();

@@ -13,7 +13,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement
         event EventHandler RemoveVoucherObjectClicked;
         int VoucherObjectCount { get; }
         string VoucherObjectName { get; }
-        VoucherOrderType VoucherVoucherOrderType { get; }
+        VoucherOrderType VoucherObjectOrderType { get; }
         Voucher SelectedVoucher { get; }
         
     }

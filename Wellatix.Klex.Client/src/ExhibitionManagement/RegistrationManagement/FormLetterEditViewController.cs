@@ -42,7 +42,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
             {
                 var voucher = new Voucher();
                 voucher.ObjectName = editView.VoucherObjectName;
-                voucher.VoucherOrderType = editView.VoucherVoucherOrderType;
+                voucher.VoucherOrderType = editView.VoucherObjectOrderType;
                 // A count is only kept for plain vouchers (no order type); every other order type is
                 // stored with a count of 0.
                 if (voucher.VoucherOrderType == VoucherOrderType.VoucherOrderTypeNone)
