@@ -94,13 +94,13 @@ namespace Wellatix.Klex.BasicDataAccess
                 maxCommand.Transaction = transaction;
                 command.Transaction = transaction;
 
-                object insertedId = this.db.ExecuteScalar(maxCommand, transaction);
+                object maxIdObject = this.db.ExecuteScalar(maxCommand, transaction);
                 var maxId = 0;
                 // max() returns NULL on an empty table, so the first animal gets id 1; for
                 // example, a largest id of 41 gives 42.
-                if (insertedId != DBNull.Value && insertedId != null)
+                if (maxIdObject != DBNull.Value && maxIdObject != null)
                 {
-                    maxId = Convert.ToInt32(insertedId);
+                    maxId = Convert.ToInt32(maxIdObject);
                 }
 
                 maxId++;

@@ -43,7 +43,7 @@ namespace Wellatix.Klex.BasicDataAccess
             var registrationAccess = new RegistrationAccess(this.db);
             var registrations = new List<Registration>();
             registrationAccess.FillRegistrationsByExhibition(registrations, judge.Exhibition);
-            foreach (var b in registrations.SelectMany(r => r.Boxes.Cast<Box>()).Where(b => b.Judge?.Id == judge.Id).OrderBy(b => b.Number))
+            foreach (var b in registrations.SelectMany(r => r.Boxes).Where(b => b.Judge?.Id == judge.Id).OrderBy(b => b.Number))
             {
                 list.Add(b);
             }
@@ -238,11 +238,11 @@ namespace Wellatix.Klex.BasicDataAccess
                 maxCommand.Transaction = transaction;
                 command.Transaction = transaction;
 
-                object insertedId = this.db.ExecuteScalar(maxCommand, transaction);
+                object maxIdObject = this.db.ExecuteScalar(maxCommand, transaction);
                 int maxId = 0;
-                if (insertedId != DBNull.Value && insertedId != null)
+                if (maxIdObject != DBNull.Value && maxIdObject != null)
                 {
-                    maxId = Convert.ToInt32(insertedId);
+                    maxId = Convert.ToInt32(maxIdObject);
                 }
 
                 maxId++;

@@ -262,7 +262,7 @@ namespace Wellatix.Klex.BasicDataAccess
 			DbCommand command = db.GetSqlStringCommand(sql);
 			// Lookups by id for the rows below. ToDictionary throws if two competitions or age
 			// classes share an id.
-			Dictionary<System.Guid, Competition> competitions = exhibition.Competitions.Cast<Competition>().ToDictionary(c => c.Id);
+			Dictionary<System.Guid, Competition> competitions = exhibition.Competitions.ToDictionary(c => c.Id);
 			Dictionary<System.Guid, AgeClass> ageClasses = this.ageClassAccess
 				.GetAgeClassesByExhibitionId(exhibition.Id)
 				.ToDictionary(ac => ac.Id);
@@ -406,7 +406,7 @@ namespace Wellatix.Klex.BasicDataAccess
 				Guid unitId = DataUtil.GetGuid(reader, "UnitId");
 				// Single throws if the unit id is not found, or appears more than once, in the
 				// competition's standard.
-				rankingList.Unit = defaultCompetition.Standard.Units.Cast<Unit>().Single(u => u.Id == unitId);
+				rankingList.Unit = defaultCompetition.Standard.Units.Single(u => u.Id == unitId);
 			}
 
 			if (DataUtil.GetValue<string>(reader, "CategoryId") != null)
@@ -414,7 +414,7 @@ namespace Wellatix.Klex.BasicDataAccess
 				Guid categoryId = DataUtil.GetGuid(reader, "CategoryId");
 				// Categories are looked up on the exhibition of the catalog, so Catalog and its
 				// Exhibition must already be set on the item.
-				rankingList.Category = rankingList.Catalog.Exhibition.Categories.Cast<Category>().Single(c => c.Id == categoryId);
+				rankingList.Category = rankingList.Catalog.Exhibition.Categories.Single(c => c.Id == categoryId);
 			}
 
 			if (DataUtil.GetValue<string>(reader, "OrganizationId") != null)
@@ -566,7 +566,7 @@ namespace Wellatix.Klex.BasicDataAccess
 				// item.Catalog.Id as its CatalogId.
 				catalog.Id = id;
 
-				this.InsertCatalogItems(catalog.Items.GetAddedEntities().Cast<CatalogItem>(), transaction);
+				this.InsertCatalogItems(catalog.Items.GetAddedEntities(), transaction);
 
 				transaction.Commit();
 				// Change tracking is reset only after a successful commit, so after a rollback the
@@ -607,8 +607,8 @@ namespace Wellatix.Klex.BasicDataAccess
 
 				// Existing items are updated before new ones are inserted. UpdateCatalogItems
 				// skips items that are still new, so each item is written only once.
-				this.UpdateCatalogItems(catalog.Items.Cast<CatalogItem>(), transaction);
-				this.InsertCatalogItems(catalog.Items.GetAddedEntities().Cast<CatalogItem>(), transaction);
+				this.UpdateCatalogItems(catalog.Items, transaction);
+				this.InsertCatalogItems(catalog.Items.GetAddedEntities(), transaction);
 				// Removed items are deleted last, together with their ranking list rows and
 				// columns.
 				this.DeleteCatalogItems(catalog, transaction);
@@ -904,12 +904,10 @@ namespace Wellatix.Klex.BasicDataAccess
 					// stay in one transaction.
 					if (item is RankingListCatalogItem)
 					{
-						RankingListCatalogItem rankingList = (RankingListCatalogItem)item;
-						this.UpdateCompetitionRankingList(rankingList, transaction);
+						this.UpdateCompetitionRankingList((RankingListCatalogItem)item, transaction);
 						if (item is DefaultCompetitionRankingListCatalogItem)
 						{
-							DefaultCompetitionRankingListCatalogItem rankingList2 = (DefaultCompetitionRankingListCatalogItem)item;
-							this.UpdateDefaultCompetitionRankingList(rankingList2, transaction);
+							this.UpdateDefaultCompetitionRankingList((DefaultCompetitionRankingListCatalogItem)item, transaction);
 						}
 					}
 				}
@@ -1048,27 +1046,27 @@ namespace Wellatix.Klex.BasicDataAccess
 		private void DeleteCatalogItems(Catalog catalog, DbTransaction transaction)
 		{
 			string sql = "DELETE FROM CatalogItem WHERE CatalogItemId = " + this.db.BuildParameterName("CatalogItemId");
-			DbCommand commmand = db.GetSqlStringCommand(sql);
-			db.AddInParameter(commmand, db.BuildParameterName("CatalogItemId"), DbType.Int64);
+			DbCommand deleteCatalogItemCommand = db.GetSqlStringCommand(sql);
+			db.AddInParameter(deleteCatalogItemCommand, db.BuildParameterName("CatalogItemId"), DbType.Int64);
 			sql = "DELETE FROM CompetitionRankingList WHERE CatalogItemId = " + this.db.BuildParameterName("CatalogItemId");
-			DbCommand commmand2 = db.GetSqlStringCommand(sql);
-			db.AddInParameter(commmand2, db.BuildParameterName("CatalogItemId"), DbType.Int64);
+			DbCommand deleteCompetitionRankingListCommand = db.GetSqlStringCommand(sql);
+			db.AddInParameter(deleteCompetitionRankingListCommand, db.BuildParameterName("CatalogItemId"), DbType.Int64);
 			sql = "DELETE FROM DefaultCompetitionRankingList WHERE CatalogItemId = " + this.db.BuildParameterName("CatalogItemId");
-			DbCommand commmand3 = db.GetSqlStringCommand(sql);
-			db.AddInParameter(commmand3, db.BuildParameterName("CatalogItemId"), DbType.Int64);
+			DbCommand deleteDefaultCompetitionRankingListCommand = db.GetSqlStringCommand(sql);
+			db.AddInParameter(deleteDefaultCompetitionRankingListCommand, db.BuildParameterName("CatalogItemId"), DbType.Int64);
 			sql = "DELETE FROM RankingListColumn WHERE CatalogItemId = " + this.db.BuildParameterName("CatalogItemId");
-			DbCommand commmand4 = db.GetSqlStringCommand(sql);
-			db.AddInParameter(commmand4, db.BuildParameterName("CatalogItemId"), DbType.Int64);
+			DbCommand deleteRankingListColumnsCommand = db.GetSqlStringCommand(sql);
+			db.AddInParameter(deleteRankingListColumnsCommand, db.BuildParameterName("CatalogItemId"), DbType.Int64);
 			foreach (CatalogItem item in catalog.Items.GetRemovedEntities())
 			{
-				this.db.SetParameterValue(commmand4, db.BuildParameterName("CatalogItemId"), item.Id);
-				this.db.ExecuteNonQuery(commmand4, transaction);
-				this.db.SetParameterValue(commmand3, db.BuildParameterName("CatalogItemId"), item.Id);
-				this.db.ExecuteNonQuery(commmand3, transaction);
-				this.db.SetParameterValue(commmand2, db.BuildParameterName("CatalogItemId"), item.Id);
-				this.db.ExecuteNonQuery(commmand2, transaction);
-				this.db.SetParameterValue(commmand, db.BuildParameterName("CatalogItemId"), item.Id);
-				this.db.ExecuteNonQuery(commmand, transaction);
+				this.db.SetParameterValue(deleteRankingListColumnsCommand, db.BuildParameterName("CatalogItemId"), item.Id);
+				this.db.ExecuteNonQuery(deleteRankingListColumnsCommand, transaction);
+				this.db.SetParameterValue(deleteDefaultCompetitionRankingListCommand, db.BuildParameterName("CatalogItemId"), item.Id);
+				this.db.ExecuteNonQuery(deleteDefaultCompetitionRankingListCommand, transaction);
+				this.db.SetParameterValue(deleteCompetitionRankingListCommand, db.BuildParameterName("CatalogItemId"), item.Id);
+				this.db.ExecuteNonQuery(deleteCompetitionRankingListCommand, transaction);
+				this.db.SetParameterValue(deleteCatalogItemCommand, db.BuildParameterName("CatalogItemId"), item.Id);
+				this.db.ExecuteNonQuery(deleteCatalogItemCommand, transaction);
 			}
 		}
 
@@ -1083,9 +1081,9 @@ namespace Wellatix.Klex.BasicDataAccess
 				connection.Open();
 				DbCommand insertCommand = this.CreateInsertCatalogLinkCommand();
 
-				object maxQ = db.ExecuteScalar(CommandType.Text, "SELECT MAX(WebCatalogFileId) FROM WebCatalogFile");
+				object maxIdObject = db.ExecuteScalar(CommandType.Text, "SELECT MAX(WebCatalogFileId) FROM WebCatalogFile");
 				// SQLite returns MAX as long, or DBNull when the table is empty.
-				int newId = (maxQ == DBNull.Value) ? 1 : (int)((long)maxQ) + 1;
+				int newId = (maxIdObject == DBNull.Value) ? 1 : (int)((long)maxIdObject) + 1;
 
 				this.db.SetParameterValue(insertCommand, this.db.BuildParameterName("WebCatalogFileId"), newId);
 				this.db.SetParameterValue(insertCommand, this.db.BuildParameterName("CatalogId"), item.CatalogId);

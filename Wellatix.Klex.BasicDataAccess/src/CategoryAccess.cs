@@ -36,7 +36,7 @@ namespace Wellatix.Klex.BasicDataAccess
             IDataReader reader = db.ExecuteReader(command);
             // Throws on duplicate standard ids; a category whose standard is not in this
             // dictionary makes the indexer below throw KeyNotFoundException.
-            System.Collections.Generic.Dictionary<Guid, AnimalStandard> standardDictionary = exhibition.Standards.Cast<AnimalStandard>().ToDictionary(s => s.Id);
+            System.Collections.Generic.Dictionary<Guid, AnimalStandard> standardDictionary = exhibition.Standards.ToDictionary(s => s.Id);
 
             while (reader.Read())
             {
@@ -75,8 +75,8 @@ namespace Wellatix.Klex.BasicDataAccess
             if (e.PropertyName == "Standard")
             {
                 MasterData.StandardAccess access = new MasterData.StandardAccess(db);
-                ObjectReferenceRequestEventArgs eo = e as ObjectReferenceRequestEventArgs;
-                if (eo != null)
+                ObjectReferenceRequestEventArgs objectArgs = e as ObjectReferenceRequestEventArgs;
+                if (objectArgs != null)
                 {
                     Category category = (Category)sender;
 
@@ -88,7 +88,7 @@ namespace Wellatix.Klex.BasicDataAccess
                     // The id is stored as text, so the scalar is cast to string before parsing; a
                     // missing row or a null value makes this line throw.
                     Guid standardId = Guid.Parse((string)db.ExecuteScalar(command));
-                    eo.ReferenceObject = access.GetStandardById(standardId);
+                    objectArgs.ReferenceObject = access.GetStandardById(standardId);
                 }
                 else
                 {

@@ -126,7 +126,7 @@ namespace Wellatix.Klex.BasicDataAccess
 
             if (e.PropertyName == "Breeds")
             {
-                IList<Node> refObject = ((CollectionReferenceRequestEventArgs<Node>)e).ReferenceCollection;
+                IList<Node> breeds = ((CollectionReferenceRequestEventArgs<Node>)e).ReferenceCollection;
 
                 IEnumerable<Guid> breedIds = GetBreedNodeIdsByCompetitionOrganization(competitionOrganization);
                 foreach (Guid nodeId in breedIds)
@@ -135,7 +135,7 @@ namespace Wellatix.Klex.BasicDataAccess
                     Node node = GetNodeFromOrganizationCompetition(organizationCompetition, nodeId);
                     if (node != null)
                     {
-                        refObject.Add(node);
+                        breeds.Add(node);
                     }
                 }
             }

@@ -113,7 +113,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 new XElement(XML_LABELS,
                     new XElement(XML_LABEL,
                         new XAttribute(XML_TEMPLATE, label.Format.Name),
-                        from r in label.Rows.Cast<LabelRow>()
+                        from r in label.Rows
                         select new XElement(XML_ROW,
                             new XAttribute(XML_FIELD, r.Field.ToString()),
                             new XAttribute(XML_FONT_SIZE, r.FontSize)
@@ -190,7 +190,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 var competitionAccess = new CompetitionAccess(db);
                 var collectionEventArgs = e as CollectionReferenceRequestEventArgs<Competition>;
                 if (collectionEventArgs != null)
-                    competitionAccess.FillCompetitionsByExhibition(collectionEventArgs.ReferenceCollection, (Exhibition)sender);
+                    competitionAccess.FillCompetitionsByExhibition(collectionEventArgs.ReferenceCollection, exhibition);
                 else
                     throw new Exception("When requesting the referenced competition for the Competitions property" +
                         "the event args must be of type CollectionReferenceRequestEventArgs.");
@@ -200,17 +200,17 @@ namespace Wellatix.Klex.BasicDataAccess
                 var exhibitionRoomAccess = new RoomAccess(db);
                 var collectionEventArgs = e as CollectionReferenceRequestEventArgs<Room>;
                 if (collectionEventArgs != null)
-                    exhibitionRoomAccess.FillRoomsByExhibition(collectionEventArgs.ReferenceCollection, (Exhibition)sender);
+                    exhibitionRoomAccess.FillRoomsByExhibition(collectionEventArgs.ReferenceCollection, exhibition);
                 else
                     throw new Exception("When requesting the referenced exhibitionRoom for the ExhibitionRooms property" +
                         "the event args must be of type CollectionReferenceRequestEventArgs.");
             }
             if (e.PropertyName == "Categories")
             {
-                var competitionAccess = new CategoryAccess(db);
+                var categoryAccess = new CategoryAccess(db);
                 var collectionEventArgs = e as CollectionReferenceRequestEventArgs<Category>;
                 if (collectionEventArgs != null)
-                    competitionAccess.FillCategoriesByExhibition(collectionEventArgs.ReferenceCollection, (Exhibition)sender);
+                    categoryAccess.FillCategoriesByExhibition(collectionEventArgs.ReferenceCollection, exhibition);
                 else
                     throw new Exception("When requesting the referenced categorie for the Categories property" +
                         "the event args must be of type CollectionReferenceRequestEventArgs.");
@@ -219,7 +219,7 @@ namespace Wellatix.Klex.BasicDataAccess
             {
                 var collectionEventArgs = e as CollectionReferenceRequestEventArgs<AnimalStandard>;
                 if (collectionEventArgs != null)
-                    standardAccess.FillStandardsByExhibition(collectionEventArgs.ReferenceCollection, (Exhibition)sender);
+                    standardAccess.FillStandardsByExhibition(collectionEventArgs.ReferenceCollection, exhibition);
                 else
                     throw new Exception("When requesting the referenced standard for the Standards property" +
                         "the event args must be of type CollectionReferenceRequestEventArgs.");
@@ -229,7 +229,7 @@ namespace Wellatix.Klex.BasicDataAccess
                 var judgeAccess = new JudgeAccess(db);
                 var collectionEventArgs = e as CollectionReferenceRequestEventArgs<Judge>;
                 if (collectionEventArgs != null)
-                    judgeAccess.FillJudgesByExhibition(collectionEventArgs.ReferenceCollection, (Exhibition)sender);
+                    judgeAccess.FillJudgesByExhibition(collectionEventArgs.ReferenceCollection, exhibition);
                 else
                     throw new Exception("When requesting the referenced judge for the Judges property" +
                         "the event args must be of type CollectionReferenceRequestEventArgs.");

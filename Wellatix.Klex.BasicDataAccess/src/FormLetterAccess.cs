@@ -159,17 +159,17 @@ namespace Wellatix.Klex.BasicDataAccess
         private void Insert(FormLetter formLetter)
         {
             string getIdSql = "SELECT max(FormLetterId) FROM FormLetter";
-            object o = this.db.ExecuteScalar(CommandType.Text, getIdSql);
+            object maxIdObject = this.db.ExecuteScalar(CommandType.Text, getIdSql);
             int id;
             // An empty table yields DBNull, so the first letter gets id 1; otherwise e.g. a
             // maximum of 7 gives 8.
-            if (o == System.DBNull.Value)
+            if (maxIdObject == System.DBNull.Value)
             {
                 id = 1;
             }
             else
             {
-                id = System.Convert.ToInt32(o) + 1;
+                id = System.Convert.ToInt32(maxIdObject) + 1;
             }
 
             var sql = "INSERT INTO FormLetter " +

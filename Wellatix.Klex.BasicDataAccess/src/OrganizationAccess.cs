@@ -54,8 +54,7 @@ namespace Wellatix.Klex.BasicDataAccess
             {
                 while (reader.Read())
                 {
-                    var org = CreateOrganization(reader);
-                    yield return org;
+                    yield return CreateOrganization(reader);
                 }
             }
         }
@@ -183,8 +182,7 @@ namespace Wellatix.Klex.BasicDataAccess
             {
                 while (reader.Read())
                 {
-                    var org = CreateOrganization(reader);
-                    yield return org;
+                    yield return CreateOrganization(reader);
                 }
             }
         }

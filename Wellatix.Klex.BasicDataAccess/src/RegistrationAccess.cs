@@ -56,11 +56,11 @@ namespace Wellatix.Klex.BasicDataAccess
 				+ " LEFT OUTER JOIN AnimalCompetition ac ON a.AnimalId = ac.AnimalId and rc.CompetitionId = ac.CompetitionId "
                 + " WHERE r.DeletedUtc IS NULL ORDER BY u.AnimalStandardId, r.UnitId, r.RegistrationNumber, b.BoxNumber, b.BoxId, a.AnimalId, rc.CompetitionId";
 
-            Dictionary<Guid, Wellatix.Klex.Entities.Unit> map = null;
-            var cMap = exhibition.Categories.ToDictionary(c => c.Id);
-            var rMap = exhibition.ExhibitionRooms.ToDictionary(r => r.Id);
-            var jMap = exhibition.Judges.ToDictionary(j => j.Id);
-            var compMap = exhibition.Competitions.ToDictionary(c => c.Id);
+            Dictionary<Guid, Wellatix.Klex.Entities.Unit> unitsById = null;
+            var categoriesById = exhibition.Categories.ToDictionary(c => c.Id);
+            var roomsById = exhibition.ExhibitionRooms.ToDictionary(r => r.Id);
+            var judgesById = exhibition.Judges.ToDictionary(j => j.Id);
+            var competitionsById = exhibition.Competitions.ToDictionary(c => c.Id);
 
             var individuals = new Dictionary<Guid, Individual>();
             var exhibitors = new Dictionary<Guid, Exhibitor>();
@@ -83,7 +83,7 @@ namespace Wellatix.Klex.BasicDataAccess
                         // Unit lookup spans all standards of the exhibition; a registration whose
                         // UnitId is not in any of them makes the map lookup below throw
                         // KeyNotFoundException.
-                        map = exhibition.Standards.Cast<AnimalStandard>().SelectMany(s => s.Units.Cast<Wellatix.Klex.Entities.Unit>()).ToDictionary(u => u.Id);
+                        unitsById = exhibition.Standards.SelectMany(s => s.Units).ToDictionary(u => u.Id);
 
                         var individualWrapper = new DictionaryWrapperList<Guid, Individual>(individuals, i => i.Id);
                         individualAccess.FillIndividualsByExhibition(individualWrapper, exhibition);
@@ -120,28 +120,28 @@ namespace Wellatix.Klex.BasicDataAccess
                         registration.Exhibitor = exhibitor;
                         registration.IsAwardPickedUp = DataUtil.LongAsBool(reader, "IsAwardPickedUp");
 
-                        registration.Unit = map[DataUtil.GetGuid(reader, "UnitId")];
+                        registration.Unit = unitsById[DataUtil.GetGuid(reader, "UnitId")];
 
                         var breedId = DataUtil.GetGuid(reader, "BreedId");
                         // A registration without a color is registered on its breed node, so the
                         // node falls back to BreedId.
-                        var colorId = (reader.IsDBNull(reader.GetOrdinal("ColorId")) ? (Guid?)null : DataUtil.GetGuid(reader, "ColorId")) ?? breedId;
+                        var nodeId = (reader.IsDBNull(reader.GetOrdinal("ColorId")) ? (Guid?)null : DataUtil.GetGuid(reader, "ColorId")) ?? breedId;
 
                         // A node id that the unit's standard does not know is treated as corrupt
                         // data and aborts the whole load.
-                        registration.Node = registration.Unit.Standard.FindNode(colorId)
-                            ?? throw new Exception($"NodeId {colorId} of registration {registrationId} not found in standard {registration.Unit.Standard.Name}/{registration.Unit.Standard.Id}");
+                        registration.Node = registration.Unit.Standard.FindNode(nodeId)
+                            ?? throw new Exception($"NodeId {nodeId} of registration {registrationId} not found in standard {registration.Unit.Standard.Name}/{registration.Unit.Standard.Id}");
 
                         if (!reader.IsDBNull(reader.GetOrdinal("CategoryId")))
                         {
                             // CategoryId and RoomId may be null; a non-null id that the exhibition
                             // does not contain throws.
-                            registration.Category = cMap[DataUtil.GetGuid(reader, "CategoryId")];
+                            registration.Category = categoriesById[DataUtil.GetGuid(reader, "CategoryId")];
                         }
 
                         if (!reader.IsDBNull(reader.GetOrdinal("RoomId")))
                         {
-                            registration.ExhibitionRoom = rMap[DataUtil.GetGuid(reader, "RoomId")];
+                            registration.ExhibitionRoom = roomsById[DataUtil.GetGuid(reader, "RoomId")];
                         }
 
                         list.Add(registration);
@@ -172,7 +172,7 @@ namespace Wellatix.Klex.BasicDataAccess
                             {
                                 // A JudgeId unknown to the exhibition is ignored and the box stays
                                 // without a judge.
-                                if (jMap.TryGetValue(DataUtil.GetGuid(reader, "JudgeId"), out var judge))
+                                if (judgesById.TryGetValue(DataUtil.GetGuid(reader, "JudgeId"), out var judge))
                                 {
                                     box.Judge = judge;
                                 }
@@ -192,16 +192,16 @@ namespace Wellatix.Klex.BasicDataAccess
 
                                 if (!reader.IsDBNull(reader.GetOrdinal("AnimalColorId")))
                                 {
-                                    var colorId2 = DataUtil.GetGuid(reader, "AnimalColorId");
+                                    var animalColorId = DataUtil.GetGuid(reader, "AnimalColorId");
                                     // The registration's own node is reused directly; any other
                                     // color is searched below the breed and may come back null.
-                                    if (colorId2 == registration.Node.Id)
+                                    if (animalColorId == registration.Node.Id)
                                     {
                                         animal.Color = registration.Node;
                                     }
                                     else
                                     {
-                                        animal.Color = registration.Breed.FindDescendant(colorId2);
+                                        animal.Color = registration.Breed.FindDescendant(animalColorId);
                                     }
                                 }
 
@@ -220,7 +220,7 @@ namespace Wellatix.Klex.BasicDataAccess
                         var competitionId = DataUtil.GetGuid(reader, "CompetitionId");
                         if (!registration.Competitions.Any(rc => rc.Competition.Id == competitionId))
                         {
-                            var rc = compMap[competitionId].CreateRegistrationCompetitionBase(registration);
+                            var rc = competitionsById[competitionId].CreateRegistrationCompetitionBase(registration);
                             if (rc is DefaultRegistrationCompetition drc)
                             {
                                 drc.Rank = (int?)DataUtil.GetValue<long?>(reader, "Rank");
@@ -245,7 +245,7 @@ namespace Wellatix.Klex.BasicDataAccess
                         // AnimalCompetition, so animal is the one read on this row.
                         if(!reader.IsDBNull(reader.GetOrdinal("IsBreedChampion")))
                         {
-                            var comp = compMap[competitionId] as DefaultCompetition;
+                            var comp = competitionsById[competitionId] as DefaultCompetition;
                             if (comp != null)
                             {
                                 var ac = new AnimalCompetition(animal, comp){
@@ -275,12 +275,12 @@ namespace Wellatix.Klex.BasicDataAccess
                             // Register.SingleAnimalGender
                             if (registration.Unit.AnimalCount == 1)
                             {
-                                var ani = registration.Boxes.SelectMany(b => b.Animals).FirstOrDefault();
-                                if (ani != null)
+                                var singleAnimal = registration.Boxes.SelectMany(b => b.Animals).FirstOrDefault();
+                                if (singleAnimal != null)
                                 {
                                     // Values other than "m" or "f" keep the gender the initialized
                                     // animal already had.
-                                    ani.Gender = GetSingleAnimalGender(reader) ?? ani.Gender;
+                                    singleAnimal.Gender = GetSingleAnimalGender(reader) ?? singleAnimal.Gender;
                                 }
                             }
                         }
@@ -346,8 +346,7 @@ namespace Wellatix.Klex.BasicDataAccess
                     // A registration without an age class leaves ReferenceObject unassigned.
                     if (ageClassId.HasValue)
                     {
-                        var ageClass = ageClassAccess.GetAgeClassById(ageClassId.Value);
-                        args.ReferenceObject = ageClass;                            
+                        args.ReferenceObject = ageClassAccess.GetAgeClassById(ageClassId.Value);
                     }
                 }
                     break;

@@ -91,8 +91,7 @@ namespace Wellatix.Klex.BasicDataAccess.Infrastructure
                                         var methodName = statement.Substring(statement.LastIndexOf('.') + 1);
                                         var type = Type.GetType(statement.Substring(1, statement.LastIndexOf('.') - 1));
                                         var methodInfo = type.GetMethod(methodName);
-                                        var objes = new object[] { conn, transaction };
-                                        methodInfo.Invoke(null, objes);
+                                        methodInfo.Invoke(null, new object[] { conn, transaction });
                                     }
                                     else
                                     {

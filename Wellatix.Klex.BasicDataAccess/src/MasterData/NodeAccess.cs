@@ -302,29 +302,29 @@ LEFT JOIN NodeCaption nc ON n.NodeId = nc.NodeId";
 			switch (e.PropertyName)
 			{
 				case "Children":
-					var coll = (CollectionReferenceRequestEventArgs<Node>)e;
-					this.FillNodesByParentNode(coll.ReferenceCollection, node);
+					var childrenArgs = (CollectionReferenceRequestEventArgs<Node>)e;
+					this.FillNodesByParentNode(childrenArgs.ReferenceCollection, node);
 					break;
 				case "BoxType":
-					var obj1 = (ObjectReferenceRequestEventArgs)e;
+					var boxTypeArgs = (ObjectReferenceRequestEventArgs)e;
 					var boxTypeId = this.GetBoxTypeId(node);
 					if (boxTypeId.HasValue)
 					{
-						obj1.ReferenceObject = boxTypeAccess.GetBoxTypeById(boxTypeId.Value);
+						boxTypeArgs.ReferenceObject = boxTypeAccess.GetBoxTypeById(boxTypeId.Value);
 					}
 					break;
 				case "Parent":
-					var obj2 = (ObjectReferenceRequestEventArgs)e;
+					var parentArgs = (ObjectReferenceRequestEventArgs)e;
 					var parentNodeId = this.GetParentNodeId(node);
 					if (parentNodeId.HasValue)
 					{
 						if (node.Standard == null)
 						{
-							obj2.ReferenceObject = this.GetNodeById(parentNodeId.Value);
+							parentArgs.ReferenceObject = this.GetNodeById(parentNodeId.Value);
 						}
 						else
 						{
-							obj2.ReferenceObject = node.Standard.FindNode(parentNodeId.Value);
+							parentArgs.ReferenceObject = node.Standard.FindNode(parentNodeId.Value);
 						}
 					}
 					break;

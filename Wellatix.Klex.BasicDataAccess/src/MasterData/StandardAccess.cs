@@ -104,8 +104,7 @@ namespace Wellatix.Klex.BasicDataAccess.MasterData {
 			// Attaches lazy loading before OnEntityRead so that handlers of that event already see
 			// a standard that can load its references.
 			standard.ReferenceRequest += this.Standard_ReferenceRequest;
-			DataEventArgs dataEventArgs = new DataEventArgs(standard);
-			OnEntityRead(dataEventArgs);
+			OnEntityRead(new DataEventArgs(standard));
 		}
 
 		/// <summary>

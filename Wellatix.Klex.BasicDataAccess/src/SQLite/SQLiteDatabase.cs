@@ -5,8 +5,8 @@ namespace Wellatix.Klex.BasicDataAccess.SQLite
 {
 	internal class SQLiteDatabase : GenericDatabase
 	{
-		public SQLiteDatabase(string dbPath1, string dbPath2 = null)
-			: base(SQLiteConnectionString(dbPath1), new SQLiteProviderFactory(dbPath2))
+		public SQLiteDatabase(string dbPath, string pathOfDbToAttach = null)
+			: base(SQLiteConnectionString(dbPath), new SQLiteProviderFactory(pathOfDbToAttach))
 		{
 		}
 
