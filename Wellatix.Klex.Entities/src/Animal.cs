@@ -226,14 +226,14 @@ namespace Wellatix.Klex.Entities
 		/// </summary>
 		public bool HasChangedSinceBackup(object backup)
 		{
-			var h = backup as Hashtable;
-			if (h != null)
+			var values = backup as Hashtable;
+			if (values != null)
 			{
-				if (status != (AnimalStatus) h["status"]) return true;
-				if (!ReferenceEquals(judgement, (IRating) h["judgement"])) return true;
-				if (!ReferenceEquals(color, (Node)h["color"])) return true;
-				if (gender != (string)h["gender"]) return true;
-				if (salesPrice != (double?)h["salesPrice"]) return true;
+				if (status != (AnimalStatus) values["status"]) return true;
+				if (!ReferenceEquals(judgement, (IRating) values["judgement"])) return true;
+				if (!ReferenceEquals(color, (Node)values["color"])) return true;
+				if (gender != (string)values["gender"]) return true;
+				if (salesPrice != (double?)values["salesPrice"]) return true;
 				return false;
 			}
 
@@ -260,19 +260,19 @@ namespace Wellatix.Klex.Entities
 		/// </summary>
 		public override void Restore(object backup)
 		{
-			var h = backup as Hashtable;
-			if (h != null)
+			var values = backup as Hashtable;
+			if (values != null)
 			{
-				if (status != (AnimalStatus) h["status"])
-					Status = (AnimalStatus) h["status"];
-				if (!ReferenceEquals(judgement, (IRating) h["judgement"]))
-					Judgement = (IRating) h["judgement"];
-				if (!ReferenceEquals(color, (Node) h["color"]))
-					Color = (Node) h["color"];
-				if (gender != (string) h["gender"])
-					Gender = (string) h["gender"];
-				if (salesPrice != (double?) h["salesPrice"])
-					SalesPrice = (double?) h["salesPrice"];
+				if (status != (AnimalStatus) values["status"])
+					Status = (AnimalStatus) values["status"];
+				if (!ReferenceEquals(judgement, values["judgement"]))
+					Judgement = (IRating) values["judgement"];
+				if (!ReferenceEquals(color, values["color"]))
+					Color = (Node) values["color"];
+				if (gender != (string) values["gender"])
+					Gender = (string) values["gender"];
+				if (salesPrice != (double?) values["salesPrice"])
+					SalesPrice = (double?) values["salesPrice"];
 			}
 			else
 				throw new ArgumentException(

@@ -109,8 +109,7 @@ namespace Wellatix.Klex.Entities
 
         public bool IsValid()
         {
-            ValidationResults results = Validate();
-            return results.IsValid;
+            return Validate().IsValid;
         }
 
         [SelfValidation]
@@ -169,7 +168,7 @@ namespace Wellatix.Klex.Entities
         /// </summary>
         public override object Backup()
         {
-            Hashtable backup = new Hashtable()
+            return new Hashtable()
             {
                 ["number"] = number,
                 ["judge"] = judge,
@@ -177,8 +176,6 @@ namespace Wellatix.Klex.Entities
                 // Backup all animals
                 ["animalBackups"] = Animals.ToDictionary(a => a, a => a.Backup())
             };
-
-            return backup;
         }
 
         public override void Restore(object backup)

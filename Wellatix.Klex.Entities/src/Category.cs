@@ -63,27 +63,27 @@ namespace Wellatix.Klex.Entities
         public int CompareTo(object obj)
         {
             if (obj == null) return 1;
-            Category a;
+            Category other;
 
             try
             {
                 // Any non-Category argument fails the cast and is reported as ArgumentException
                 // instead of InvalidCastException.
-                a = (Category)obj;
+                other = (Category)obj;
             }
             catch
             {
                 throw new ArgumentException($"Cannot compare an instance of type {GetType().Name} to an instance of type {obj.GetType().Name}");
             }
 
-            if (a.Sort == Sort)
+            if (other.Sort == Sort)
             {
                 // The same.
                 return 0;
             }
-            else if (a.Sort > Sort)
+            else if (other.Sort > Sort)
             {
-                // a greater (preceeds / comes first).
+                // other greater (preceeds / comes first).
                 return -1;
             }
             else

@@ -88,7 +88,7 @@ namespace Wellatix.Klex.Entities
 			get
 			{
 				// Reads the lazily loaded collection, so the provider may be asked here.
-				return this.CompetitionOrganizations.Cast<CompetitionOrganization>().Select(co => co.Organization);
+				return this.CompetitionOrganizations.Select(co => co.Organization);
 			}
 		}
 

@@ -101,11 +101,11 @@ namespace Wellatix.Klex.Entities
 			{
 				// Compared before the assignment, because after SetAndNotify the field already
 				// holds the new value.
-				var isMemberHasChanged = this.standard != value;
+				var hasStandardChanged = this.standard != value;
 				this.SetAndNotify(value, ref this.standard, "Standard");
 
 				// If animal standard has changed, then set a new rating type, if the new standard does not support to old one.
-				if (isMemberHasChanged)
+				if (hasStandardChanged)
 				{
 					if (this.standard == null)
 					{
@@ -602,7 +602,7 @@ namespace Wellatix.Klex.Entities
 				{
 					// Continuous ranking skips places after a tie, as in 1, 1, 3; otherwise ranks
 					// stay dense, as in 1, 1, 2.
-					registrationRating.Owner.Rank = this.HasContinousRanking ? (int?)i : previousRating.Owner.Rank + 1;
+					registrationRating.Owner.Rank = this.HasContinousRanking ? i : previousRating.Owner.Rank + 1;
 				}
 
 				previousRating = registrationRating;
@@ -776,14 +776,14 @@ namespace Wellatix.Klex.Entities
 				foreach (var candidate in group.Animals.OrderByDescending(a => a.GetCalculatedRating(this.RatingType)))
 				{
 					// Remove breed champion attribute.
-					var competition = candidate.GetAnimalCompetitionByCompetition(this);
+					var animalCompetition = candidate.GetAnimalCompetitionByCompetition(this);
 
 					// If animal competition is null the animal has not shown at the exhibition.
-					if (competition != null)
+					if (animalCompetition != null)
 					{
 						// Earlier champion flags are reset on every run, so the result depends
 						// only on the current ratings.
-						competition.IsBreedChampion = false;
+						animalCompetition.IsBreedChampion = false;
 					}
 
 					var candidateRating = candidate.GetCalculatedRating(this.RatingType);
@@ -795,15 +795,15 @@ namespace Wellatix.Klex.Entities
 						// breed.
 						if ((best == null || (isChampion && best.GetCalculatedRating(this.RatingType).Value == candidateRating.Value)))
 						{
-							if (competition == null)
+							if (animalCompetition == null)
 							{
 								// An animal without an entry for this competition gets one here so
 								// that the flag can be stored.
-								competition = new AnimalCompetition(candidate, this);
-								candidate.AnimalCompetitions.Add(competition);
+								animalCompetition = new AnimalCompetition(candidate, this);
+								candidate.AnimalCompetitions.Add(animalCompetition);
 							}
 
-							competition.IsBreedChampion = true;
+							animalCompetition.IsBreedChampion = true;
 							isChampion = true;
 							best = candidate;
 							continue;
@@ -826,12 +826,12 @@ namespace Wellatix.Klex.Entities
 						foreach (var candidate in colorGroup.Animals.OrderByDescending(a => a.GetCalculatedRating(this.RatingType)))
 						{
 							// Remove color champion attribute.
-							var competition = candidate.GetAnimalCompetitionByCompetition(this);
+							var animalCompetition = candidate.GetAnimalCompetitionByCompetition(this);
 
 							// If animal competition is null the animal has not shown at the exhibition.
-							if (competition != null)
+							if (animalCompetition != null)
 							{
-								competition.IsColorChampion = false;
+								animalCompetition.IsColorChampion = false;
 							}
 
 							var candidateRating = candidate.GetCalculatedRating(this.RatingType);
@@ -848,15 +848,15 @@ namespace Wellatix.Klex.Entities
 										// Animals that are breed champions are skipped here; they
 										// do not also become colour champion. This relies on the
 										// breed loop above having run first.
-										if (competition == null || competition.IsBreedChampion == false)
+										if (animalCompetition == null || animalCompetition.IsBreedChampion == false)
 										{
-											if (competition == null)
+											if (animalCompetition == null)
 											{
-												competition = new AnimalCompetition(candidate, this);
-												candidate.AnimalCompetitions.Add(competition);
+												animalCompetition = new AnimalCompetition(candidate, this);
+												candidate.AnimalCompetitions.Add(animalCompetition);
 											}
 
-											competition.IsColorChampion = true;
+											animalCompetition.IsColorChampion = true;
 											isColorChampion = true;
 											bestColor = candidate;
 											continue;
@@ -964,9 +964,9 @@ namespace Wellatix.Klex.Entities
 					.OrderByDescending(rc => (int)rc.Award.Value)
 					.ThenByDescending(rc => rc.Rating).ToArray();
 
-				var bestCanditateSum = competitionsByRank.FirstOrDefault()?.Award;
+				var bestAward = competitionsByRank.FirstOrDefault()?.Award;
 				// An exhibitor with only one medal keeps it unchanged.
-				if (bestCanditateSum.HasValue && competitionsByRank.Length != 1)
+				if (bestAward.HasValue && competitionsByRank.Length != 1)
 				{
 					foreach (var defaultRegistrationCompetition in competitionsByRank.Skip(1))
 					{

@@ -32,10 +32,10 @@ namespace Wellatix.Klex.Entities
 		{
 			get
 			{
-				var scope = new List<Box>();
-                var args = new CollectionReferenceRequestEventArgs<Box>("Boxes", scope);
+				var boxes = new List<Box>();
+                var args = new CollectionReferenceRequestEventArgs<Box>("Boxes", boxes);
                 this.OnReferenceRequest(args);
-				return scope;
+				return boxes;
 			}
 		}
 	}

@@ -33,8 +33,8 @@ namespace Wellatix.Klex.Entities
 				return 1;
 			}
 
-			var f = (IRating)obj;
-			return this.Value.CompareTo(f.Value);
+			var other = (IRating)obj;
+			return this.Value.CompareTo(other.Value);
 		}
 
 		/// <summary>

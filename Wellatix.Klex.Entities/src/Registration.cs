@@ -192,13 +192,13 @@ namespace Wellatix.Klex.Entities
             // Numbers the animals row by row across boxes, so males take the first position in
             // each box before any second position; e.g. maleCount 2 with two boxes of two makes
             // both first animals male and both second animals female.
-            for (var y = 0; y < Unit.AnimalBoxCount; y++)
+            for (var positionInBox = 0; positionInBox < Unit.AnimalBoxCount; positionInBox++)
             {
                 foreach (var box in boxes)
                 {
-                    if (box.Animals.Count > y)
+                    if (box.Animals.Count > positionInBox)
                     {
-                        var animal = box.Animals[y];
+                        var animal = box.Animals[positionInBox];
                         if (animalNo >= maleCount)
                         {
                             animal.Gender = "f";

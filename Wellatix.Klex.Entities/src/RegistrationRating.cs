@@ -24,27 +24,27 @@ public class RegistrationRating : IComparable
 			}).ToArray();
 
 		// Getting animals without a counted rating
-		var ratedAnimals = animalsWithRatings.Where(i => i.Animal.Status != AnimalStatus.Valid || i.CalculatedRating == null);
+		var uncountedAnimals = animalsWithRatings.Where(i => i.Animal.Status != AnimalStatus.Valid || i.CalculatedRating == null);
 
 		// With strike results allowed, one weakest eligible animal may be left out of the total;
 		// ordering by rating, then box number, then id makes the choice repeatable on ties.
 		if (competitionUnit.IsStrikeResultAllowed)
 		{
 			// Getting striked animal
-			var ratedAnimalsOrdered = animalsWithRatings.OrderBy(a => a.CalculatedRating)
+			var strikeCandidates = animalsWithRatings.OrderBy(a => a.CalculatedRating)
 				.ThenBy(a => a.Animal.Box.Number)
 				.ThenBy(a => a.Animal.Id)
 				.Where(a => a.Animal.Status.StrikeAnimalEligible()).ToArray();
 			
 			// When exactly one eligible male exists and the unit needs a male, the lowest female
 			// is struck instead so the male always counts.
-			var male = ratedAnimalsOrdered.Count(i => i.Animal.Gender == Animal.Male) == 1;
-			var strikedItem = male && competitionUnit.HasAtLeastOneMale
-				? ratedAnimalsOrdered.FirstOrDefault(i => i.Animal.Gender == Animal.Female)
-				: ratedAnimalsOrdered.FirstOrDefault();
+			var hasSingleMale = strikeCandidates.Count(i => i.Animal.Gender == Animal.Male) == 1;
+			var strikedItem = hasSingleMale && competitionUnit.HasAtLeastOneMale
+				? strikeCandidates.FirstOrDefault(i => i.Animal.Gender == Animal.Female)
+				: strikeCandidates.FirstOrDefault();
 
 			// No total rating if any animal other than the striked one is not counted
-			if (ratedAnimals.Any(i => i != strikedItem)) return;
+			if (uncountedAnimals.Any(i => i != strikedItem)) return;
 
 			// Null when no animal is eligible; then every animal must be counted.
 			StrikedAnimal = strikedItem?.Animal;
@@ -53,7 +53,7 @@ public class RegistrationRating : IComparable
 		else
 		{
 			// No total rating if any animal is not counted
-			if (ratedAnimals.Any()) return;
+			if (uncountedAnimals.Any()) return;
 		}
 
 		// Calculating total rating
@@ -62,7 +62,7 @@ public class RegistrationRating : IComparable
 		// summed; null when nothing remains.
 		Rating = calculatedRatings.Any()
 			? Competition.RatingAggregationType == RatingAggregationType.Average
-				? (double) calculatedRatings.Average()
+				? calculatedRatings.Average()
 				: calculatedRatings.Sum()
 			: (double?) null;
 	}
@@ -83,13 +83,11 @@ public class RegistrationRating : IComparable
 	public int CompareTo(object obj)
 	{
 		var other = (RegistrationRating) obj;
-		var compareTo = other.Rating;
-		var compareToStriked = other.StrikedAnimalRating;
 
-		var result = Nullable.Compare(Rating, compareTo);
+		var result = Nullable.Compare(Rating, other.Rating);
 		if (result != 0) return result;
 		if (!competitionUnit.HasFollowingStrikeResult) return result;
-		return Nullable.Compare(StrikedAnimalRating, compareToStriked);
+		return Nullable.Compare(StrikedAnimalRating, other.StrikedAnimalRating);
 	}
 
 	/// <summary>

@@ -333,7 +333,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
         /// <summary>
         /// The cast throws if Competition is not a DefaultCompetition.
         /// </summary>
-        public bool CanUseAgeClassAndGenderFilters => ((DefaultCompetition)(object)Competition).Standard.HasAgeClass;
+        public bool CanUseAgeClassAndGenderFilters => ((DefaultCompetition)Competition).Standard.HasAgeClass;
 
         private IEnumerable<DefaultRegistrationCompetition> SortRegistrations(IEnumerable<DefaultRegistrationCompetition> registrationCompetitions)
         {

@@ -27,9 +27,9 @@ namespace Wellatix.Klex.Entities.Exhibitions
 			var ratedAnimals = from standard in GetUsedStandars()
 						join registrationCompetition in competition.RegistrationCompetitions on
 						standard equals registrationCompetition.Registration.Unit.Standard
-						from animal in registrationCompetition.Registration.Boxes.Cast<Box>().SelectMany(b => b.Animals.Cast<Animal>())
-						from registrationOrganization in registrationCompetition.Registration.Exhibitor.Individual.Organizations.Cast<Organization>()
-						join competitionOrganization in competition.CompetitionOrganizations.Cast<CompetitionOrganization>() on
+						from animal in registrationCompetition.Registration.Boxes.SelectMany(b => b.Animals)
+						from registrationOrganization in registrationCompetition.Registration.Exhibitor.Individual.Organizations
+						join competitionOrganization in competition.CompetitionOrganizations on
 						registrationOrganization equals competitionOrganization.Organization
 						where
 							!competition.MustRestrictByBreed
@@ -37,9 +37,9 @@ namespace Wellatix.Klex.Entities.Exhibitions
 						select new { Organization = competitionOrganization.Organization, Standard = standard, Animal = animal } into inner
 						group inner by inner.Organization into g
 						let allAnimalsOfOrganization = from e in g select e.Animal
-						let animalsWithRequiredStatus = from b in allAnimalsOfOrganization
-														where competition.AnimalStatusToCount.Contains(GetRealAnimalStatus(b))
-														select new { Animal = b, Rating = b.GetCalculatedRating(competition.RatingType) }
+						let animalsWithRequiredStatus = from animal in allAnimalsOfOrganization
+														where competition.AnimalStatusToCount.Contains(GetRealAnimalStatus(animal))
+														select new { Animal = animal, Rating = animal.GetCalculatedRating(competition.RatingType) }
 						let animalsWithRequiredStatusCount = animalsWithRequiredStatus.Count()
 						let exhibitorCount = allAnimalsOfOrganization.Select(animal => animal.Box.Registration.Exhibitor.Id).Distinct().Count()
 						let animalsToUseCount = competition.FixAnimalCount + (int)Math.Round((animalsWithRequiredStatusCount - competition.FixAnimalCount) * competition.RemainingAnimalsFraction, 0, MidpointRounding.AwayFromZero)
@@ -71,14 +71,14 @@ namespace Wellatix.Klex.Entities.Exhibitions
 			{
 				// Share of the organization's animals not entered under Standard1; 10 animals with
 				// 7 under Standard1 gives 0.3.
-				var differentAnimalsFromUnregisteredStandardFraction =
+				var otherStandardAnimalsFraction =
 					((double)ratedAnimalsOrganization.registeredAnimalCount - ratedAnimalsOrganization.firstStandardRegisteredAnimalCount) /
 					ratedAnimalsOrganization.registeredAnimalCount;
 
 				DataTable dataTableToUse;
 				// At or above the split limit the organization goes to the second list, which is
 				// built only when a limit and Standard2 are both set.
-				if (competition.RankingListSplitLimit.HasValue && competition.Standard2 != null && differentAnimalsFromUnregisteredStandardFraction >= competition.RankingListSplitLimit.Value)
+				if (competition.RankingListSplitLimit.HasValue && competition.Standard2 != null && otherStandardAnimalsFraction >= competition.RankingListSplitLimit.Value)
 				{
 					dataTableToUse = reportSource2;
 				}
@@ -127,7 +127,7 @@ namespace Wellatix.Klex.Entities.Exhibitions
 		{
 			// Both lists share this layout; the Rank column stays empty until
 			// GetTableIncludingRanks fills it.
-			var reportSource = new DataTable("OrganizationRankingList")
+			return new DataTable("OrganizationRankingList")
 			{
 				Columns =
 				{
@@ -141,18 +141,17 @@ namespace Wellatix.Klex.Entities.Exhibitions
 					{ ratingColumnName, typeof (double) }
 				}
 			};
-			return reportSource;
 		}
 
 		private DataTable GetTableIncludingRanks(DataTable source)
 		{
 			// The sort must come before ranking, since the rank loop compares each rating only
 			// with the one just before it.
-			var orderBy = new DataView(source)
+			var sortedView = new DataView(source)
 			{
 				Sort = "Rating desc"
 			};
-			var copy = orderBy.ToTable();
+			var copy = sortedView.ToTable();
 			var previousRating = 0d;
 			var currentRank = 1;
 			var previousRank = 1;
