@@ -30,12 +30,12 @@ namespace Wellatix.Klex.Client
         /// Parent folder holding all numbered copies of one exhibition, e.g.
         /// ...\Klexpo\Exhibitions\{guid}.
         /// </summary>
-        private static string ExhibitionRootFolder2(Guid exhibitionId)
+        private static string ExhibitionRootFolder(Guid exhibitionId)
         {
             return Path.Combine(ExhibitionStorage.RootFolder, exhibitionId.ToString());
         }
 
-        private static string ExhibitionRootFolder(Guid exhibitionId, int index)
+        private static string NumberedExhibitionFolder(Guid exhibitionId, int index)
         {
             // Index is zero-padded to four digits: 7 becomes "0007".
             return Path.Combine(ExhibitionStorage.RootFolder, exhibitionId.ToString(), index.ToString().PadLeft(4,'0'));
@@ -50,7 +50,7 @@ namespace Wellatix.Klex.Client
             int num;
             try
             {
-                var existingDirectories = Directory.GetDirectories(ExhibitionRootFolder2(exhibitionId));
+                var existingDirectories = Directory.GetDirectories(ExhibitionRootFolder(exhibitionId));
                 // A folder named "0000" trims to an empty string and a non-numeric folder name
                 // fails to parse; both throw FormatException, which is not caught here.
                 num = existingDirectories.Length != 0 ? existingDirectories.Select(d => int.Parse(Path.GetFileName(d).TrimStart('0'))).Max() : 0;
@@ -62,7 +62,7 @@ namespace Wellatix.Klex.Client
 
             num++;
 
-            var path = ExhibitionRootFolder(exhibitionId, num);
+            var path = NumberedExhibitionFolder(exhibitionId, num);
             Directory.CreateDirectory(path);
             return path;
         }

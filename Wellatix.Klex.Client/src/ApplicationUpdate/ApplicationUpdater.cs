@@ -27,14 +27,14 @@ namespace Wellatix.Klex.Client.ApplicationUpdate
         {
             this.updateChecker = new UpdateChecker();
 			this.updateChecker.UpdateManifestUrl = this.updateManifestUrl;
-            this.updateChecker.Finished += this.updateChecker_UpdateStatusChanged;
+            this.updateChecker.Finished += this.UpdateChecker_Finished;
 
             this.originalSynchronizationContext = SynchronizationContext.Current;
 			Thread thread = new Thread(new ThreadStart(this.updateChecker.CheckForUpdate));
             thread.Start();
 		}
 
-        private void updateChecker_UpdateStatusChanged(object sender, System.EventArgs e)
+        private void UpdateChecker_Finished(object sender, System.EventArgs e)
         {
             if (this.updateChecker.UpdateStatus == UpdateStatus.NewVersionAvailable)
             {
@@ -101,8 +101,7 @@ namespace Wellatix.Klex.Client.ApplicationUpdate
         {
             if (e.Data != null)
             {
-                int newValue = (int)e.Data;
-                this.updateDialog.ProgressBarValue = newValue;
+                this.updateDialog.ProgressBarValue = (int)e.Data;
             }
         }     
     }

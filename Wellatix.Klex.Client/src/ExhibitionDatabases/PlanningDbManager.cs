@@ -138,13 +138,13 @@ namespace Wellatix.Klex.Client.ExhibitionDatabases
             };
         }
 
-        public async Task<PlanningDbStatus> RestoreFrom(string extractedZipPath)
+        public async Task<PlanningDbStatus> RestoreFrom(string extractedPlanningDbPath)
         {
-            PlanningDatabaseVersionStatus versionStatus = await CheckVersion(extractedZipPath);
+            PlanningDatabaseVersionStatus versionStatus = await CheckVersion(extractedPlanningDbPath);
             switch (versionStatus)
             {
                 case PlanningDatabaseVersionStatus.Matching:
-                    await MoveToTargetDirectory(extractedZipPath);
+                    await MoveToTargetDirectory(extractedPlanningDbPath);
                     return PlanningDbStatus.Usable;
                     
                 case PlanningDatabaseVersionStatus.DatabaseTooNew:
@@ -156,7 +156,7 @@ namespace Wellatix.Klex.Client.ExhibitionDatabases
                     
                 case PlanningDatabaseVersionStatus.DatabaseTooOld:
                 {
-                    ExhibitionInfo info = await exhibitionInfoAccess.GetExhibitionInfo(extractedZipPath);
+                    ExhibitionInfo info = await exhibitionInfoAccess.GetExhibitionInfo(extractedPlanningDbPath);
                     var tempPath = await DownloadToTempDirectory(info.ExhibitionId);
 
                     if (tempPath == null)

@@ -165,8 +165,7 @@ namespace Wellatix.Klex.Client.KlexWeb
 
                     response.EnsureSuccessStatusCode();
 
-                    var tokens = await ExtractTokens(response);
-                    this.Tokens = tokens;
+                    this.Tokens = await ExtractTokens(response);
 
                     // Saved only after the tokens parse, so a failed login keeps the previous
                     // username.

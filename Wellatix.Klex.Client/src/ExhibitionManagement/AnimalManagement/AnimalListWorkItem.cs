@@ -12,7 +12,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.AnimalManagement
         private DefaultCompetition selectedCompetition;
         private IAnimalListView animalListView;
 
-        public override object ImageData => ((ExhibitionWorkItem)this.Parent).ExhibitionShell.AnimalImageData;
+        public override object ImageData => this.ExhibitionWorkItem.ExhibitionShell.AnimalImageData;
 
 		public override string Caption => Translator.Instance.Captions["animals"];
 
@@ -22,8 +22,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.AnimalManagement
         {
             await base.OnActivated();
             this.animalListView = this.ViewFactory.GetAnimalListView();
-            ListViewBehaviour<Animal> animalListBehaviour =  new ListViewBehaviour<Animal>(new AnimalListViewController(this.animalListView, this.KlexClient.Shell, this.ExhibitionWorkItem.DataAccessFactory, this.KlexClient.ViewFactory.GetExhibitionViewFactory()));
-			this.animalListView.ListViewBehaviour = animalListBehaviour;
+			this.animalListView.ListViewBehaviour = new ListViewBehaviour<Animal>(new AnimalListViewController(this.animalListView, this.KlexClient.Shell, this.ExhibitionWorkItem.DataAccessFactory, this.KlexClient.ViewFactory.GetExhibitionViewFactory()));
 
             IRegistrationAccess registrationAccess = this.ExhibitionWorkItem.DataAccessFactory.GetRegistrationAccess();
 

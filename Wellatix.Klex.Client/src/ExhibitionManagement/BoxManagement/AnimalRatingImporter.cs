@@ -103,7 +103,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                             {
                                 Node colorNode = null;
                                 double? animalRatingDouble = null;
-                                var verbal = (Verbal)null;
+                                Verbal verbal = null;
                                 // Enum.Parse is case-sensitive and throws on a status name not
                                 // defined in AnimalStatus.
                                 var animalStatus = (AnimalStatus)Enum.Parse(typeof(AnimalStatus), item.Attributes["status"].InnerText);
@@ -197,7 +197,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
                                                 var verbalId = Guid.Parse(strVerbalId);
                                                 // SingleOrDefault throws if the standard contains
                                                 // two verbals with the same id.
-                                                verbal = animal.Box.Registration.Unit.Standard.Verbals.Cast<Verbal>()
+                                                verbal = animal.Box.Registration.Unit.Standard.Verbals
                                                     .SingleOrDefault(v => v.Id == verbalId);
                                                 if (verbal == null)
                                                 {

@@ -96,16 +96,14 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
             {
                 animals.Add(item);
             }
-            var animalRatingExporter = new AnimalRatingExporter(e.XmlTextWriter, animals);
-            animalRatingExporter.Export();
+            new AnimalRatingExporter(e.XmlTextWriter, animals).Export();
         }
 
         void listView_AnimalRatingImport(object sender, DataEventArgs e)
         {
             // The import searches all boxes in the list, while the export only writes
             // BoxesToWorkWith.
-            var animalRatingImporter = new AnimalRatingImporter(shell, dataAccessFactory, listView.Boxes);
-            animalRatingImporter.Import(sender, e);
+            new AnimalRatingImporter(shell, dataAccessFactory, listView.Boxes).Import(sender, e);
         }
 
         void ListView_EditClicked(object sender, EventArgs e)
@@ -146,8 +144,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
         void ListView_BoxExport(object sender, ExportEventArgs<Box> e)
         {
             // Box CSV uses ";" as the field separator.
-            BoxExporter boxExporter = new BoxExporter(e.StreamWriter, e.List, ";");
-            boxExporter.Export();
+            new BoxExporter(e.StreamWriter, e.List, ";").Export();
         }       
 
         void ListView_AssignBoxNumbersClicked(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.BoxManagement
         {
             get
             {
-                return ((ExhibitionWorkItem)Parent).ExhibitionShell.BoxListImageData;
+                return ExhibitionWorkItem.ExhibitionShell.BoxListImageData;
             }
         }
 

@@ -109,7 +109,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
                 }
                 else
                 {
-                    catalogItemView.Entity.Sort = catalog.Items.Cast<CatalogItem>().Max(ci => ci.Sort) + 1;
+                    catalogItemView.Entity.Sort = catalog.Items.Max(ci => ci.Sort) + 1;
                     catalogAccess.SaveCatalogItem(catalogItemView.Entity);
                     catalog.Items.Add(catalogItemView.Entity);
                     catalog.Items.AcceptChanges();

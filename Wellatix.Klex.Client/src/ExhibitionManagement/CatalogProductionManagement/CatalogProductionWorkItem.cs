@@ -52,7 +52,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
         {
             get
             {
-                return ((ExhibitionWorkItem)Parent).ExhibitionShell.CatalogProductionImageData;
+                return ExhibitionWorkItem.ExhibitionShell.CatalogProductionImageData;
             }
         }
 
@@ -110,12 +110,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
 
                 foreach (var language in translator.SupportedLanguages)
                 {
-                    var l = new Language
-                        {
-                            Id = language.Id,
-                            Name = translator.Captions[language.Id]
-                        };
-                    catalogProductionView.AddReportLanguage(l);
+                    catalogProductionView.AddReportLanguage(new Language { Id = language.Id, Name = translator.Captions[language.Id] });
                 }
 
                 // A new unsaved catalog has no id to look up publications with, so the last
@@ -147,12 +142,11 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
         {
             get
             {
-                var publications = publicationAccess.GetPublicationsByCatalog(catalogProductionView.Catalog.Id);
                 // The newest publication by UTC time is taken; null when the catalog has never
                 // been published.
-                var publicationsOrdered = publications.OrderByDescending(i => i.PublicationUtc);
-                var publication = publicationsOrdered.FirstOrDefault();
-                return publication;
+                return publicationAccess.GetPublicationsByCatalog(catalogProductionView.Catalog.Id)
+                    .OrderByDescending(i => i.PublicationUtc)
+                    .FirstOrDefault();
             }
         }
 
@@ -166,8 +160,8 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.CatalogProductionManagement
 
             // The token is read and passed on, but the built URL uses only the exhibition id and
             // publication id.
-            var t = authTokenStore.Get();
-            var accessToken = t.HasValue ? t.GetValueOrDefault().AccessToken : null;
+            var tokens = authTokenStore.Get();
+            var accessToken = tokens.HasValue ? tokens.GetValueOrDefault().AccessToken : null;
 
             Process.Start(ViewPublicationUrl(publication.WebPublicationId, accessToken));
         }

@@ -26,7 +26,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.ExhibitionDataManagement
         {
             get
             {
-                return ((ExhibitionWorkItem)Parent).ExhibitionShell.ExhibitionDataImageData;
+                return ExhibitionWorkItem.ExhibitionShell.ExhibitionDataImageData;
             }
         }
 
@@ -60,10 +60,10 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.ExhibitionDataManagement
             try
             {
                 // A new manager is created for each refresh, so it always uses whatever path the
-                // storage holds at click time. Only a result of 0 is treated as success; any other
+                // storage holds at click time. Only a result of Usable is treated as success; any other
                 // value leaves the shown date and client state untouched without a message.
                 var result = await createPlanningDbManager(exhibitionStorage.CurrentPlanningDbPath).RefreshExisting(ExhibitionWorkItem.Exhibition.Id);
-                if (result == 0)
+                if (result == PlanningDbStatus.Usable)
                 {
                     UpdatePlanningDatabaseDate();
                     // The date is updated before the client reset, so the view reflects the new
@@ -93,7 +93,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.ExhibitionDataManagement
 
         private void StatusButtonClicked(object sender, EventArgs e)
         {
-            var client = (KlexClient) Parent.Parent;
+            var client = KlexClient;
             // Each branch only flips the flag when the user confirms, but the update below runs
             // either way, so cancelling still writes the unchanged exhibition.
             if (exhibitionDataView.Exhibition.CanAssignBoxNumber)

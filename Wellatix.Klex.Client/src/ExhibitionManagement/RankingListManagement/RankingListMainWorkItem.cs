@@ -36,7 +36,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 			}
 		}
 
-		public override object ImageData => ((ExhibitionWorkItem)Parent).ExhibitionShell.RankingListImageData;
+		public override object ImageData => ExhibitionWorkItem.ExhibitionShell.RankingListImageData;
 		public override string Caption => Common.Translator.Instance.Captions["rankingsAndAwards"];
 		/// <summary>
 		/// The help topic depends on whether the ranking list is active.

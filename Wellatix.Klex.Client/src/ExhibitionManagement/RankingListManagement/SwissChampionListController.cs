@@ -69,8 +69,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RankingListManagement
 
 		private void SetGroups()
 		{
-			var swissChampionBreeds = swissChampionBreedAccess.GetSwissChampionBreedsByCompetition(view.SelectedCompetition.Id).ToList();
-			view.SwissChampionBreeds = swissChampionBreeds;
+			view.SwissChampionBreeds = swissChampionBreedAccess.GetSwissChampionBreedsByCompetition(view.SelectedCompetition.Id).ToList();
 		}
 
 		private void SetAnimals()

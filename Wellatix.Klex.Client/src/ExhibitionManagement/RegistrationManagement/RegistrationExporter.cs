@@ -8,8 +8,8 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
 {
     internal class RegistrationExporter : Exporter<Entities.Registration>
     {
-        public RegistrationExporter(StreamWriter streamWriter, IEnumerable<Entities.Registration> individualList, string separator)
-        :base(streamWriter, individualList, separator)
+        public RegistrationExporter(StreamWriter streamWriter, IEnumerable<Entities.Registration> registrations, string separator)
+        :base(streamWriter, registrations, separator)
         {
         }
 

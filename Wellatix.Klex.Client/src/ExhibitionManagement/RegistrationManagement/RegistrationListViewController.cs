@@ -37,7 +37,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
 
             // The colour column is shown only when at least one standard of the exhibition has a
             // colour level.
-            listView.SetColorColumnVisibility(exhibition.Standards.Cast<AnimalStandard>().Count(s => s.HasColorLevel) != 0);
+            listView.SetColorColumnVisibility(exhibition.Standards.Count(s => s.HasColorLevel) != 0);
         }
 
         private void listView_FormLetterClicked(object sender, EventArgs e)
@@ -45,8 +45,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
             IFormLetterListView formLetterListView = this.viewFactory.GetFormLetterListView();
             // The form-letter list uses the same data access, view factory and exhibition as this
             // list.
-            ListViewBehaviour<FormLetter> listViewBehaviour = new ListViewBehaviour<FormLetter>(new FormLetterListViewController(formLetterListView as IFormLetterListView, this.shell, this.dataAccessFactory, this.viewFactory, this.exhibition));
-            formLetterListView.ListViewBehaviour = listViewBehaviour;
+            formLetterListView.ListViewBehaviour = new ListViewBehaviour<FormLetter>(new FormLetterListViewController(formLetterListView, this.shell, this.dataAccessFactory, this.viewFactory, this.exhibition));
             formLetterListView.PrintItemButtonClicked += this.formLetterListView_PrintItemButtonClicked;
             // Form letters are loaded into the view's own collection before the popup is shown.
             this.dataAccessFactory.GetFormLetterAccess().FillFormLettersByExhibition(formLetterListView.Entities, this.exhibition);
@@ -84,9 +83,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
         private void listView_RegistrationExport(object sender, ExportEventArgs<Entities.Registration> e)
         {
             // Export always uses a semicolon separator.
-            string separator = ";";
-            var exporter = new RegistrationExporter(e.StreamWriter, e.List, separator);
-            exporter.Export();
+            new RegistrationExporter(e.StreamWriter, e.List, ";").Export();
         }
 
         protected override IEditView<Registration> GetEditView()

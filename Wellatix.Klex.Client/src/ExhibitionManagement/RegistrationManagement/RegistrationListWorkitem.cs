@@ -11,7 +11,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
 {
     class RegistrationListWorkItem : ExhibitionChildWorkItem
     {
-        public override object ImageData => ((ExhibitionWorkItem)this.Parent).ExhibitionShell.RegistrationListImageData;
+        public override object ImageData => this.ExhibitionWorkItem.ExhibitionShell.RegistrationListImageData;
 
         public override string Caption => Translator.Instance.Captions["registrations"];
 
@@ -31,8 +31,7 @@ namespace Wellatix.Klex.Client.ExhibitionManagement.RegistrationManagement
             var registrationListView = ViewFactory.GetRegistrationListView();
             // The controller is created before the view is filled, so its view subscriptions exist
             // before any data arrives.
-            ListViewBehaviour<Registration> listViewBehaviour = new ListViewBehaviour<Registration>(new RegistrationListViewController(registrationListView as IRegistrationListView, this.KlexClient.Shell, this.ExhibitionWorkItem.DataAccessFactory, this.KlexClient.ViewFactory.GetExhibitionViewFactory(), this.ExhibitionWorkItem.Exhibition));
-            registrationListView.ListViewBehaviour = listViewBehaviour;
+            registrationListView.ListViewBehaviour = new ListViewBehaviour<Registration>(new RegistrationListViewController(registrationListView, this.KlexClient.Shell, this.ExhibitionWorkItem.DataAccessFactory, this.KlexClient.ViewFactory.GetExhibitionViewFactory(), this.ExhibitionWorkItem.Exhibition));
             registrationListView.Exhibition = this.ExhibitionWorkItem.Exhibition;
 
             // Only DefaultCompetition entries are offered; ToList takes a copy before the view
