@@ -35,7 +35,7 @@ namespace Wellatix.Klex.UI.Wpf
             this.mailSmallAnimalSwiss.NavigateUri = new System.Uri(Translator.Instance.Captions["mailSmallAnimalsSwiss"]);
             this.supportMail3.NavigateUri = new System.Uri(Translator.Instance.Captions["supportMail3"]);
             this.supportMail4.NavigateUri = new System.Uri(Translator.Instance.Captions["supportMail4"]);
-            this.supportMail6.NavigateUri = new System.Uri(Translator.Instance.Captions["mailManufacturer"]);
+            this.manufacturerMailLink.NavigateUri = new System.Uri(Translator.Instance.Captions["mailManufacturer"]);
 
             // The whole log is read once per load. Both the stream and the reader are disposed
             // afterwards.

@@ -27,23 +27,20 @@ namespace Wellatix.Klex.UI.Wpf
         {
             this.InitializeComponent();
 
-            var deleteCommand = new ItemCommand(() =>
+            this.deleteRowButton.Command = new ItemCommand(() =>
             {
                 this.DeleteSelectedFields();
             }, this.labelRowGrid);
-            this.deleteColumnButton.Command = deleteCommand;
 
-            var upCommand = new ItemCommand(() =>
+            this.upButton.Command = new ItemCommand(() =>
             {
                 this.MoveFieldUp();
             }, this.labelRowGrid);
-            this.upButton.Command = upCommand;
 
-            var downCommand = new ItemCommand(() =>
+            this.downButton.Command = new ItemCommand(() =>
             {
                 this.MoveFieldDown();
             }, this.labelRowGrid);
-            this.downButton.Command = downCommand;
             // Preselects the first field so Add always has a field to use.
             if (this.labelRowComboBox.Items.Count > 0)
             {
@@ -185,9 +182,7 @@ namespace Wellatix.Klex.UI.Wpf
 
                 // Columns come from LabelsPerRow and rows from LabelsPerColumn, so the sheet size
                 // must be set on the report before this call.
-                var boxes = ReOrder(this.boxes, report.LabelsPerRow, report.LabelsPerColumn);
-               
-                report.DataSource = boxes;
+                report.DataSource = ReOrder(this.boxes, report.LabelsPerRow, report.LabelsPerColumn);
 
                 reportWindow.Report = report;
                 reportWindow.Show();
@@ -227,10 +222,10 @@ namespace Wellatix.Klex.UI.Wpf
 
         public static IEnumerable<Box> ReOrder(IEnumerable<Box> boxes, int columnCount, int rowCount)
         {
-            int boxCount = columnCount * rowCount;
+            int labelsPerPage = columnCount * rowCount;
             // Pads the result to whole sheets, so unused slots stay null; for example 25 boxes at
             // 24 labels per sheet give 48 slots, 23 of them empty. No boxes give an empty array.
-            int newCount = (int)(Math.Ceiling(((double)boxes.Count()) / ((double)boxCount))) * boxCount;
+            int newCount = (int)(Math.Ceiling(((double)boxes.Count()) / ((double)labelsPerPage))) * labelsPerPage;
             var result = new Box[newCount];
             int index = 0;
             foreach (var box in boxes)
@@ -253,10 +248,10 @@ namespace Wellatix.Klex.UI.Wpf
         /// <returns>The transposed position.</returns>
         public static int TransposePosition(int position, int columnCount, int rowCount)
         {
-            int boxCount = columnCount * rowCount;
+            int labelsPerPage = columnCount * rowCount;
             // Finds the start of the sheet holding the position: 25 at 24 per sheet gives offset
             // 24 and sheet position 1, while 24 stays on the first sheet with offset 0.
-            int pageOffset = ((int)Math.Ceiling(((double)position) / ((double)boxCount)) - 1) * boxCount;
+            int pageOffset = ((int)Math.Ceiling(((double)position) / ((double)labelsPerPage)) - 1) * labelsPerPage;
             int pagePosition = position - pageOffset;
             return pageOffset + BoxLabelCreator.TransposePagePosition(pagePosition, columnCount, rowCount);
         }

@@ -79,8 +79,8 @@ namespace Wellatix.Klex.UI.Wpf
         public bool CanAssignBoxNumber
         {
             // Exposes the enabled state of the assign-box-numbers button to the presenter.
-            get => this.statusButton.IsEnabled;
-            set => this.statusButton.IsEnabled = value;
+            get => this.assignBoxNumbersButton.IsEnabled;
+            set => this.assignBoxNumbersButton.IsEnabled = value;
         }
 
         /// <summary>

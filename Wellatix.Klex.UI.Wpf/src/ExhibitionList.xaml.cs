@@ -66,11 +66,11 @@ namespace Wellatix.Klex.UI.Wpf
 
         private bool FilterExhibitionList(object obj)
         {
-            IListExhibition e = obj as IListExhibition;
-            if (e == null) return false;
+            IListExhibition exhibition = obj as IListExhibition;
+            if (exhibition == null) return false;
 
             // Case-insensitive substring match, so an empty search text keeps every exhibition.
-            return e.ExhibitionName.ToUpper().Contains(this.searchTextBox.Text.ToUpper());
+            return exhibition.ExhibitionName.ToUpper().Contains(this.searchTextBox.Text.ToUpper());
         }
 
         public void RemoveFromList(Entities.Exhibition entity)

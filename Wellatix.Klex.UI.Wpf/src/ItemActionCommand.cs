@@ -30,7 +30,7 @@ namespace Wellatix.Klex.UI.Wpf
             else if (selector is DataControl)
             {
                 DataControl dataControl = (DataControl)selector;
-                dataControl.SelectionChanged += new EventHandler<SelectionChangeEventArgs>(ItemActionCommand_SelectionChanged);
+                dataControl.SelectionChanged += new EventHandler<SelectionChangeEventArgs>(DataControl_SelectionChanged);
                 this.areItemsSelected = dataControl.SelectedItem != null;
             }
             else if (selector is ISelectionControl)
@@ -52,7 +52,7 @@ namespace Wellatix.Klex.UI.Wpf
             }
         }
 
-        void ItemActionCommand_SelectionChanged(object sender, SelectionChangeEventArgs e)
+        void DataControl_SelectionChanged(object sender, SelectionChangeEventArgs e)
         {
             // An event with no added items counts as no selection. Listeners are notified only
             // when the flag flips, not on every change of the selected item.

@@ -25,7 +25,7 @@ namespace Wellatix.Klex.UI.Wpf {
             }
             else if (selector is Telerik.Windows.Controls.DataControl) {
                 var selectorInstance = (Telerik.Windows.Controls.DataControl)selector;
-                selectorInstance.SelectionChanged += ItemActionCommand_SelectionChanged;
+                selectorInstance.SelectionChanged += DataControl_SelectionChanged;
                 this.areItemsSelected = selectorInstance.SelectedItem != null;
             }
             else if (selector is ISelectionControl) {
@@ -44,7 +44,7 @@ namespace Wellatix.Klex.UI.Wpf {
             }
         }
 
-        private void ItemActionCommand_SelectionChanged(Object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e) {
+        private void DataControl_SelectionChanged(Object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e) {
             // The state is read back from the control's current selection. The event fires only when the flag
             // flips, so bound controls requery only on real transitions.
             if (this.areItemsSelected != (((Telerik.Windows.Controls.DataControl)sender).SelectedItem != null)) {

@@ -21,7 +21,7 @@ namespace Wellatix.Klex.UI.Wpf
 
             // new Uri throws if the setting is not an absolute URI.
             this.forgotPasswordHyperlink.NavigateUri = new Uri(Wellatix.Klex.Common.AppSettings.ForgotPasswordUrl);
-            this.toggleRegisterHyperlink.NavigateUri = new Uri(Wellatix.Klex.Common.AppSettings.UserRegistrationUrl);
+            this.registerHyperlink.NavigateUri = new Uri(Wellatix.Klex.Common.AppSettings.UserRegistrationUrl);
             this.Closing += this.LoginDialog_Closing;
         }
 
@@ -155,7 +155,7 @@ namespace Wellatix.Klex.UI.Wpf
             e.Handled = true;
         }
 
-        private void ToggleRegisterHyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
+        private void RegisterHyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
             Process.Start(e.Uri.ToString());
             e.Handled = true;

@@ -100,10 +100,9 @@ namespace Wellatix.Klex.UI.Wpf
 
 		private void btn_Click(object sender, RoutedEventArgs e)
 		{
-			// The button's Tag string is parsed and cast to MessageBoxResultExt, so the Tags 1–5
-			// in XAML must match the enum's numeric values. For example, "No" has Tag 3 and yields
-			// (MessageBoxResultExt)3. A non-numeric Tag throws FormatException.
-			this.Answer = (MessageBoxResultExt) Convert.ToInt32(((Button) sender).Tag.ToString());
+			// Each button's Tag holds its MessageBoxResultExt value (set with x:Static in XAML), so
+			// the Tag is unboxed directly into the answer.
+			this.Answer = (MessageBoxResultExt) ((Button) sender).Tag;
 			Close();
 		}
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
-using nweb = Wellatix.Klex.Client;
+using Wellatix.Klex.Client;
 using System.Collections.Generic;
 
 namespace Wellatix.Klex.UI.Wpf
@@ -10,13 +10,13 @@ namespace Wellatix.Klex.UI.Wpf
     /// Backs the navigation control with an observable collection, so items added, removed or
     /// cleared here show up in the control at once.
     /// </summary>
-    class NavigationAdapter : nweb.INavigationView
+    class NavigationAdapter : INavigationView
     {
-        private ObservableCollection<nweb.INavigationItem> navigationItems;
+        private ObservableCollection<INavigationItem> navigationItems;
 
         public NavigationAdapter(ItemsControl navigationControl)
         {
-            this.navigationItems = new ObservableCollection<nweb.INavigationItem>();
+            this.navigationItems = new ObservableCollection<INavigationItem>();
             // Replaces the control's items source, so items must go through this adapter rather
             // than the control itself.
             navigationControl.ItemsSource = this.navigationItems;
@@ -41,7 +41,7 @@ namespace Wellatix.Klex.UI.Wpf
         /// <summary>
         /// Removing an item that is not present does nothing.
         /// </summary>
-        public void RemoveItem(nweb.INavigationItem item)
+        public void RemoveItem(INavigationItem item)
         {
             if (this.navigationItems.Remove(item))
             {
@@ -49,13 +49,13 @@ namespace Wellatix.Klex.UI.Wpf
             }
         }
 
-        public void AddItem(nweb.INavigationItem item)
+        public void AddItem(INavigationItem item)
         {
             this.navigationItems.Add(item);
             this.OnItemAdded();
         }
 
-        public nweb.INavigationItem CreateItem()
+        public INavigationItem CreateItem()
         {
             return new NavigationItem();
         }

@@ -50,9 +50,8 @@ namespace Wellatix.Klex.UI.Wpf
             ratingEntryLog.SmallAnimalSwiss = captions["smallAnimalsSwiss"];
             ratingEntryLog.HeaderTitleLabel = captions["ratingEntryLog"];
 
-            var now = DateTime.Now;
             // The format uses the current culture, so the month name follows the UI language.
-            ratingEntryLog.DateLabel = now.ToString("d. MMMM yyyy");
+            ratingEntryLog.DateLabel = DateTime.Now.ToString("d. MMMM yyyy");
             ratingEntryLog.PageLabel = captions["page"];
             ratingEntryLog.FromLabel = captions["from"];
             ratingEntryLog.ExhibitionLabel = this.ExhibitionName;
@@ -60,15 +59,15 @@ namespace Wellatix.Klex.UI.Wpf
             // One report row per animal, not per box, so a box with no animals adds no row. The
             // status caption is looked up by the enum's name. The query is deferred and is only
             // enumerated when it is read.
-            ratingEntryLog.DataSource = DataContextTyped.RatingHistoryItems.SelectMany(i => i.Animals.Select(ii => new
+            ratingEntryLog.DataSource = DataContextTyped.RatingHistoryItems.SelectMany(historyItem => historyItem.Animals.Select(animal => new
             {
-                Number = i.BoxNumber,
-                Unit = i.UnitName,
-                Breed = i.BreedName,
-                Color = ii.ColorName,
-                Gender = ii.Gender,
-                Status = captions[ii.Status.ToString()],
-                Judgement = ii.Judgement,
+                Number = historyItem.BoxNumber,
+                Unit = historyItem.UnitName,
+                Breed = historyItem.BreedName,
+                Color = animal.ColorName,
+                Gender = animal.Gender,
+                Status = captions[animal.Status.ToString()],
+                Judgement = animal.Judgement,
             }));
             
             var reportWindow = new ReportWindow();

@@ -25,7 +25,7 @@ namespace Wellatix.Klex.UI.Wpf
             get
             {
                 // Selected when any of the registration's competitions has this competition's Id.
-                return this.registration.Competitions.Cast<RegistrationCompetition>().Count(rc => (rc.Competition.Id == this.competition.Id)) > 0;
+                return this.registration.Competitions.Count(rc => (rc.Competition.Id == this.competition.Id)) > 0;
             }
 
             set
@@ -46,7 +46,7 @@ namespace Wellatix.Klex.UI.Wpf
                     else
                     {
                         // Single throws unless exactly one entry matches.
-                        var registrationCompetitionToRemove = this.registration.Competitions.Cast<RegistrationCompetition>().Single(rc => rc.Competition.Equals(this.competition));
+                        var registrationCompetitionToRemove = this.registration.Competitions.Single(rc => rc.Competition.Equals(this.competition));
                         this.registration.Competitions.Remove(registrationCompetitionToRemove);
                         this.preservedRegistrationCompetition = registrationCompetitionToRemove;
                     }

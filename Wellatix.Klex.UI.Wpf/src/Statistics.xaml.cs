@@ -83,7 +83,6 @@ namespace Wellatix.Klex.UI.Wpf
                     .OrderBy(c => c.Name);
                 // The judge list is the same in both branches and is not narrowed by standard.
                 this.judgeCollectionContainer.Collection = this.Exhibition.Judges
-                    .Cast<Judge>()
                     .OrderBy(j => j.FullName);
             }
             else
@@ -95,7 +94,6 @@ namespace Wellatix.Klex.UI.Wpf
                     .Where(c => c.Standard.Equals(selectedStandard))
                     .OrderBy(c => c.Name);
                 this.judgeCollectionContainer.Collection = this.Exhibition.Judges
-                    .Cast<Judge>()
                     .OrderBy(j => j.FullName);
             }
 
@@ -142,12 +140,12 @@ namespace Wellatix.Klex.UI.Wpf
             {
                 var selectedJudge = (Judge) this.judgeComboBox.SelectedItem;
                 boxes = registrations
-                    .SelectMany(r => r.Boxes.Cast<Box>().Where(b => selectedJudge.Equals(b.Judge)));
+                    .SelectMany(r => r.Boxes.Where(b => selectedJudge.Equals(b.Judge)));
             }
             else
             {
                 boxes = registrations
-                    .SelectMany(r => r.Boxes.Cast<Box>());
+                    .SelectMany(r => r.Boxes);
             }
             return boxes;
         }
@@ -163,7 +161,7 @@ namespace Wellatix.Klex.UI.Wpf
             var table = this.CreateTable();
 
             var animals = this.GetBoxes()
-                .SelectMany(b => b.Animals.Cast<Animal>());
+                .SelectMany(b => b.Animals);
 
             // Captured once per refresh so every mixed row uses the same language.
             this.mixedText = Translator.Instance.Captions["mixed", language.Id];
@@ -254,7 +252,7 @@ namespace Wellatix.Klex.UI.Wpf
             row["RegistrationId"] = animal.Box.Registration.Id;
 
             var breedNameCaption =
-                animal.Box.Registration.Breed.NameCaptions.Cast<Caption>().SingleOrDefault(c => c.LanguageId == languageId);
+                animal.Box.Registration.Breed.NameCaptions.SingleOrDefault(c => c.LanguageId == languageId);
             var breedName = breedNameCaption == null ? String.Empty : breedNameCaption.Text;
             row["Breed"] = breedName;
 
@@ -272,7 +270,7 @@ namespace Wellatix.Klex.UI.Wpf
                     if (animal.Box.Registration.Node.Parent.Children.Count == 1)
                     {
                         var colorCaption =
-                            animal.Box.Registration.Node.Parent.NameCaptions.Cast<Caption>().SingleOrDefault(
+                            animal.Box.Registration.Node.Parent.NameCaptions.SingleOrDefault(
                                 c => c.LanguageId == languageId);
 
                         if (colorCaption != null)
@@ -282,7 +280,7 @@ namespace Wellatix.Klex.UI.Wpf
                     }
                     else
                     {
-                        var colorCaption = animal.Box.Registration.Node.NameCaptions.Cast<Caption>().SingleOrDefault(
+                        var colorCaption = animal.Box.Registration.Node.NameCaptions.SingleOrDefault(
                             c => c.LanguageId == languageId);
                         colorName = colorCaption == null ? String.Empty : colorCaption.Text;
                         // A missing colour caption still yields the breed name followed by a
@@ -303,7 +301,7 @@ namespace Wellatix.Klex.UI.Wpf
             else
             {
                 var nameCaption =
-                    animal.Box.Registration.Node.NameCaptions.Cast<Caption>().SingleOrDefault(c => c.LanguageId == languageId);
+                    animal.Box.Registration.Node.NameCaptions.SingleOrDefault(c => c.LanguageId == languageId);
                 if (nameCaption != null)
                 {
                     row["BreedColor"] = nameCaption.Text;
@@ -318,7 +316,7 @@ namespace Wellatix.Klex.UI.Wpf
 
             row["StandardId"] = animal.Box.Registration.Unit.Standard.Id;
             var standardNameCaption =
-                animal.Box.Registration.Unit.Standard.NameCaptions.Cast<Caption>().SingleOrDefault(c => c.LanguageId == languageId);
+                animal.Box.Registration.Unit.Standard.NameCaptions.SingleOrDefault(c => c.LanguageId == languageId);
             if (standardNameCaption != null)
             {
                 row["StandardName"] = standardNameCaption.Text;
@@ -457,7 +455,7 @@ namespace Wellatix.Klex.UI.Wpf
             };
         }
 
-        private Func<Box, bool> GetAnimalFilter()
+        private Func<Box, bool> GetBoxFilter()
         {
             if (this.selectedJudge == null)
             {

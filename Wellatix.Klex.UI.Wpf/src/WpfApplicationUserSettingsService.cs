@@ -107,8 +107,7 @@ namespace Wellatix.Klex.UI.Wpf
             // A missing or blank setting yields an empty list instead of a deserialization call.
             if (!string.IsNullOrWhiteSpace(cachedExhibitionsJson))
             {
-                var cachedExhibitions = JsonConvert.DeserializeObject<List<CacheExhibition>>(cachedExhibitionsJson);
-                return cachedExhibitions;
+                return JsonConvert.DeserializeObject<List<CacheExhibition>>(cachedExhibitionsJson);
             }
             return Enumerable.Empty<CacheExhibition>();
         }

@@ -99,12 +99,10 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                 if (comp.RankingListSplitLimit != null)
                 {
                     // The split limit is a fraction shown as a percentage, e.g. 0.25 becomes 25.
-                    var rankingListTitleLabel1 = GetMultiLanguageCaptionWithFormat("rankingList1Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard1.NameCaptions
+                    report.RankingListTitleLabel1 = GetMultiLanguageCaptionWithFormat("rankingList1Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard1.NameCaptions
                            );
-                    report.RankingListTitleLabel1 = rankingListTitleLabel1;
-                    var rankingListTitleLabel2 = GetMultiLanguageCaptionWithFormat("rankingList2Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard2.NameCaptions
+                    report.RankingListTitleLabel2 = GetMultiLanguageCaptionWithFormat("rankingList2Phrase", comp.RankingListSplitLimit.Value * 100, comp.Standard2.NameCaptions
                            );
-                    report.RankingListTitleLabel2 = rankingListTitleLabel2;
                 }
             }
 
@@ -188,10 +186,9 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             var captions = Translator.Instance.Captions;
 
             var sb = new StringBuilder();
-            var sep = Environment.NewLine;
             foreach (var languageId in this.languageIds)
             {
-                if (sb.Length > 0) sb.Append(sep);
+                if (sb.Length > 0) sb.Append(Environment.NewLine);
                 var caption = captions[captionKey, languageId];
                 if (caption != "n/a" && !string.IsNullOrEmpty(caption))
                     sb.Append(string.Format(caption, SubstituteCaptions(args, languageId)));
@@ -202,7 +199,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 
         private object[] SubstituteCaptions(object[] args, string languageId)
         {
-            var args2 = new List<object>();
+            var substitutedArgs = new List<object>();
             foreach (var arg in args)
             {
                 var captions = arg as IEnumerable<Caption>;
@@ -211,15 +208,15 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
                     // Caption lists are swapped for the entry of the current language, or null
                     // when there is none, so each language gets its own wording in its format
                     // string.
-                    args2.Add(captions.SingleOrDefault(c => c.LanguageId == languageId));
+                    substitutedArgs.Add(captions.SingleOrDefault(c => c.LanguageId == languageId));
                 }
                 else
                 {
-                    args2.Add(arg);
+                    substitutedArgs.Add(arg);
                 }
             }
 
-            return args2.ToArray();
+            return substitutedArgs.ToArray();
         }
 
 

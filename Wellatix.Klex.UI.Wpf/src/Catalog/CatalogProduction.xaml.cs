@@ -39,13 +39,10 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 			editItemCommand = new ItemCommand(OnEditItemClicked, catalogItemGrid);
 			editItemButton.Command = editItemCommand;
 
-			ICommand deleteCommand = new ItemCommand(OnDeleteItemClicked, catalogItemGrid);
-			deleteItemButton.Command = deleteCommand;
+			deleteItemButton.Command = new ItemCommand(OnDeleteItemClicked, catalogItemGrid);
 
-			ICommand moveUpCommand = new ItemCommand(() => OnMoveItemClicked(MoveDirection.Up), catalogItemGrid);
-			upButton.Command = moveUpCommand;
-			ICommand moveDownCommand = new ItemCommand(() => OnMoveItemClicked(MoveDirection.Down), catalogItemGrid);
-			downButton.Command = moveDownCommand;
+			upButton.Command = new ItemCommand(() => OnMoveItemClicked(MoveDirection.Up), catalogItemGrid);
+			downButton.Command = new ItemCommand(() => OnMoveItemClicked(MoveDirection.Down), catalogItemGrid);
 
 			this.languages = new ObservableCollection<SelectableEntityViewModel<Language>>();
 			this.languageItemsControl.ItemsSource = languages;
@@ -118,7 +115,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 				viewCatalogPublicationTextBlock.Visibility = Visibility.Hidden;
 				return;
 			}
-			lastPublishedTextBlock.Text = string.Format(publicationInfo.Date.ToString("ddd dd.MM.yyyy HH:mm:ss"));
+			lastPublishedTextBlock.Text = publicationInfo.Date.ToString("ddd dd.MM.yyyy HH:mm:ss");
 			viewCatalogPublicationTextBlock.Visibility = Visibility.Visible;
 		}
 
@@ -287,8 +284,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
 				var processor = new ReportProcessor();
 				// The whole book is rendered to PDF with an empty parameter table, and render
 				// errors come back in HasErrors.
-				var renderResult = processor.RenderReport("PDF", new InstanceReportSource { ReportDocument = reportBook }, new System.Collections.Hashtable());
-				return renderResult;
+				return processor.RenderReport("PDF", new InstanceReportSource { ReportDocument = reportBook }, new System.Collections.Hashtable());
 			});
 
 			if (result.HasErrors)

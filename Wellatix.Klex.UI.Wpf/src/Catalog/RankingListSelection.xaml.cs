@@ -23,14 +23,11 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
         public RankingListSelection()
         {
             InitializeComponent();
-            ItemCommand deleteColumnCommand = new ItemCommand(() => { this.DeleteSelectedColumn(); }, this.columnGrid);
-            this.deleteColumnButton.Command = deleteColumnCommand;
-            ItemCommand upCommand = new ItemCommand(() => { this.MoveColumnUp(); }, this.columnGrid);
-            this.upButton.Command = upCommand;
-            ItemCommand downCommand = new ItemCommand(() => { this.MoveColumnDown(); }, this.columnGrid);
-            this.downButton.Command = downCommand;
+            this.deleteColumnButton.Command = new ItemCommand(() => { this.DeleteSelectedColumn(); }, this.columnGrid);
+            this.upButton.Command = new ItemCommand(() => { this.MoveColumnUp(); }, this.columnGrid);
+            this.downButton.Command = new ItemCommand(() => { this.MoveColumnDown(); }, this.columnGrid);
             this.genderCollectionContainer.Collection = new string[] { "m", "f" };
-            this.AwardComboBox.ItemsSource = Enum.GetValues(typeof(ChampionType));
+            this.championTypeComboBox.ItemsSource = Enum.GetValues(typeof(ChampionType));
             this.detailSortComboBox.ItemsSource = Enum.GetValues(typeof(RankingListDetailSorting));
             this.certainRatingComboBox.ItemsSource = new RegistrationCompetitionCondition[] { new EqualRatingCondition(), new GreaterOrEqualRatingCondition(), new LessOrEqualRatingCondition() };
         }
@@ -394,7 +391,7 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             if (this.Entity != null && this.Entity.Competition != null)
             {
                 // Distinct lists a unit only once when several competition units share it.
-                this.unitCollectionContainer.Collection = (from cu in this.Competition.CompetitionUnits.Cast<CompetitionUnit>()
+                this.unitCollectionContainer.Collection = (from cu in this.Competition.CompetitionUnits
                                                           select cu.Unit).Distinct();
             }
         }

@@ -37,14 +37,14 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
 				this.OnCalculateRankingButtonClicked();
 			}, this.competitionGrid);
 			this.calculateRankingButton.Command = this.calculateRanksCommand;
-			this.allocateGoldCommand = new AssignAwardCommand(this.rankingGrid, new Award?(Award.Gold), new Action(this.OnGoldButtonClicked));
+			this.allocateGoldCommand = new AssignAwardCommand(this.rankingGrid, Award.Gold, this.OnGoldButtonClicked);
 			this.allocateGoldButton.Command = this.allocateGoldCommand;
-			this.allocateSilverCommand = new AssignAwardCommand(this.rankingGrid, new Award?(Award.Silver), new Action(this.OnSilverButtonClicked));
+			this.allocateSilverCommand = new AssignAwardCommand(this.rankingGrid, Award.Silver, this.OnSilverButtonClicked);
 			this.allocateSilverButton.Command = this.allocateSilverCommand;
-			this.allocateBronzeCommand = new AssignAwardCommand(this.rankingGrid, new Award?(Award.Bronze), new Action(this.OnBronzeButtonClicked));
+			this.allocateBronzeCommand = new AssignAwardCommand(this.rankingGrid, Award.Bronze, this.OnBronzeButtonClicked);
 			this.allocateBronzeButton.Command = this.allocateBronzeCommand;
 			// A null award means remove. The handler passes null as the event data.
-			this.removeAwardsCommand = new AssignAwardCommand(this.rankingGrid, new Award?(), new Action(this.OnRemoveAwardsButtonClicked));
+			this.removeAwardsCommand = new AssignAwardCommand(this.rankingGrid, null, this.OnRemoveAwardsButtonClicked);
 			this.removeAwardsButton.Command = this.removeAwardsCommand;
 			this.editCommand = new ItemCommand(delegate
 			{
@@ -66,7 +66,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
 		{
 			if (this.AllocateAwardsClicked != null)
 			{
-				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Bronze as object));
+				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Bronze));
 				this.RefreshRankingSummaryInfo();
 			}
 		}
@@ -75,7 +75,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
 		{
 			if (this.AllocateAwardsClicked != null)
 			{
-				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Silver as object));
+				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Silver));
 				this.RefreshRankingSummaryInfo();
 			}
 		}
@@ -84,7 +84,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
 		{
 			if (this.AllocateAwardsClicked != null)
 			{
-				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Gold as object));
+				this.AllocateAwardsClicked(this, new DataEventArgs(Award.Gold));
 				this.RefreshRankingSummaryInfo();
 			}
 		}
@@ -134,25 +134,25 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement
         {
             // This is the same AwardTotals instance that the header TextBlocks bind to, so setting
             // its properties updates the display. FindResource throws if the key is missing.
-            AwardTotals monitor = (AwardTotals)FindResource("awardTotals");
-            monitor.GoldCount = 0;
-            monitor.SilverCount = 0;
-            monitor.BronzeCount = 0;
+            AwardTotals awardTotals = (AwardTotals)FindResource("awardTotals");
+            awardTotals.GoldCount = 0;
+            awardTotals.SilverCount = 0;
+            awardTotals.BronzeCount = 0;
             // The totals are rebuilt from zero on every call. Only DefaultCompetition entries are
             // added, and null counts contribute nothing.
             foreach (var competition in Exhibition.Competitions.OfType<DefaultCompetition>())
             {
                 if (competition.GoldCount != null)
                 {
-                    monitor.GoldCount += competition.GoldCount.Value;
+                    awardTotals.GoldCount += competition.GoldCount.Value;
                 }
                 if (competition.SilverCount != null)
                 {
-                    monitor.SilverCount += competition.SilverCount.Value;
+                    awardTotals.SilverCount += competition.SilverCount.Value;
                 }
                 if (competition.BronzeCount != null)
                 {
-                    monitor.BronzeCount += competition.BronzeCount.Value;
+                    awardTotals.BronzeCount += competition.BronzeCount.Value;
                 }
             }
         }

@@ -41,7 +41,7 @@ internal partial class RegistrationDetail : EditWindow ,IRegistrationEditView {
          if (DataContext != value) {
             DataContext = value ;
             if (value != null) {
-               registrationBackup = ( value as Entity ).Backup();
+               registrationBackup = value.Backup();
             }
          }
       }

@@ -278,7 +278,7 @@ namespace Wellatix.Klex.UI.Wpf.Registrations
 		{
 			var report = new SalesList();
 			// Only animals with a sales price end up in the sales list.
-			report.DataSource = RegistrationsToWorkWith.SelectMany( r => r.Boxes.Cast<Box>()).SelectMany( b => b.Animals).Where( t => t.SalesPrice != null).ToList();
+			report.DataSource = RegistrationsToWorkWith.SelectMany( r => r.Boxes).SelectMany( b => b.Animals).Where( t => t.SalesPrice != null).ToList();
 			var captions = Translator.Instance.Captions;
 			report.TitleLabel = captions["animalsToSale"];
 			report.HeaderTitleLabel = captions["animalsToSale"];
@@ -461,21 +461,21 @@ namespace Wellatix.Klex.UI.Wpf.Registrations
 				// The descriptor found here is the one on FirstBox.Number. Finding it means an
 				// earlier click already added the name and box pair, so only the directions need
 				// updating.
-				var lastNameSortDescriptor = registrationGrid.SortDescriptors.FirstOrDefault(d => (d is SortDescriptor) && ((SortDescriptor)d).Member == "FirstBox.Number");
+				var boxNumberSortDescriptor = registrationGrid.SortDescriptors.FirstOrDefault(d => (d is SortDescriptor) && ((SortDescriptor)d).Member == "FirstBox.Number");
 				var direction = e.NewSortingState == SortingState.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending;
 				// The header never shows "none" here; anything but Descending is shown as
 				// Ascending.
 				var boxNumberColumnSortingState = e.NewSortingState == SortingState.Descending ? SortingState.Descending : SortingState.Ascending;
-				if (lastNameSortDescriptor == null)
+				if (boxNumberSortDescriptor == null)
 				{
-					lastNameSortDescriptor = new SortDescriptor { Member = "FirstBox.Number", SortDirection = direction };
-					var kex = new SortDescriptor { Member = "Exhibitor.Individual.FullNameReversed", SortDirection = direction};
+					boxNumberSortDescriptor = new SortDescriptor { Member = "FirstBox.Number", SortDirection = direction };
+					var fullNameSortDescriptor = new SortDescriptor { Member = "Exhibitor.Individual.FullNameReversed", SortDirection = direction};
 					// Add sorting also by the name of the exhibitor (e.g. for exhibitors sharing a last name in the continuous numbered list)
-					registrationGrid.SortDescriptors.AddRange(new ISortDescriptor[]{kex, lastNameSortDescriptor});
+					registrationGrid.SortDescriptors.AddRange(new ISortDescriptor[]{fullNameSortDescriptor, boxNumberSortDescriptor});
 				}
 				else
 				{
-					lastNameSortDescriptor.SortDirection = direction;
+					boxNumberSortDescriptor.SortDirection = direction;
 					registrationGrid.SortDescriptors.FirstOrDefault(d => ((SortDescriptor)d).Member == "Exhibitor.Individual.FullNameReversed").SortDirection = direction;	
 				}
 				// Because the sort was cancelled, the column's arrow has to be set by hand.

@@ -72,9 +72,9 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion
 
       var result = sorted.Take(3).ToList();
       AnimalViewModel firstNotSameSex;
-      int sexInvariantCulture = result.Select(a => a.Gender).Distinct().Count();
+      int distinctSexCount = result.Select(a => a.Gender).Distinct().Count();
 
-      if (sexInvariantCulture == 2)
+      if (distinctSexCount == 2)
       {
         firstNotSameSex = sorted[3];
       }

@@ -38,7 +38,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.SetRegistrationSwissChampions += (_, e) => this.SetRegistrationSwissChampions?.Invoke(this, new GenericDataEventArgs<IEnumerable<DefaultRegistrationCompetition>>(e.Data));
             viewModel.RemoveRegistrationSwissChampions += (_, e) => this.RemoveRegistrationSwissChampions?.Invoke(this, new GenericDataEventArgs<IEnumerable<DefaultRegistrationCompetition>>(e.Data));
             this.DataContext = viewModel;
-            dummyGroupName = string.Format("{0}", Translator.Instance.Captions["noGroup"]);
+            dummyGroupName = Translator.Instance.Captions["noGroup"];
         }
 
         void viewModel_AddSelectedBreedsToGroup(object sender, GenericDataEventArgs<string> e) {
@@ -118,8 +118,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             // Breeds that are in no named group go into the caption group, shown only when it has
             // at least one breed. Entries with a null or empty GroupName count as ungrouped.
             if (dummyBreeds.Any()) {
-                var dummyVm = new GroupViewModel(dummyGroupName, dummyBreeds);
-                viewModel.Items.Add(dummyVm);
+                viewModel.Items.Add(new GroupViewModel(dummyGroupName, dummyBreeds));
             }
             // Named groups follow the caption group, in the order their names first appear in
             // SwissChampionBreeds. GroupBy is case-sensitive, so "A" and "a" become two groups.
@@ -168,7 +167,7 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.FirstAnimalColor = source.Color;
             // The champion flag only counts for the selected competition. A title from another
             // competition leaves it false.
-            viewModel.IsSwissChampion = source.AnimalCompetitions.Cast<AnimalCompetition>().Any(ac => ac.Competition.Equals(SelectedCompetition) && ac.IsSwissChampion);
+            viewModel.IsSwissChampion = source.AnimalCompetitions.Any(ac => ac.Competition.Equals(SelectedCompetition) && ac.IsSwissChampion);
             if(source.Box.Registration.Breed.Standard.HasSubGroupLevel) {
                 var subGroup = source.Box.Registration.Node.GetAncestorNodeByLevel(NodeLevel.SubGroup);
                 viewModel.SubGroupName = subGroup.Name;
@@ -237,10 +236,10 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
         /// Double-click toggles expansion by hand. Rows without children are ignored.
         /// </summary>
         private void treeListViewRow_MouseDoubleClick(object sender, RoutedEventArgs e) {
-            var rtlvr = sender as TreeListViewRow;
-            if (rtlvr == null || !rtlvr.IsExpandable)
+            var row = sender as TreeListViewRow;
+            if (row == null || !row.IsExpandable)
                 return;
-            rtlvr.IsExpanded = !rtlvr.IsExpanded;
+            row.IsExpanded = !row.IsExpanded;
         }
 
         private void MoveItems(IEnumerable<BreedViewModel> droppedItems, GroupViewModel targetItem) {

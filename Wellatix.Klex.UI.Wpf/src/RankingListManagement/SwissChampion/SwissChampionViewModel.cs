@@ -304,12 +304,12 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion
 				{
 					// Only the first selected group is used, and all groups are unselected after
 					// the move.
-					GroupViewModel selectedGroup = this.vm.Items.OfType<GroupViewModel>().FirstOrDefault(i => i.IsSelected);
+					GroupViewModel selectedGroup = this.vm.Items.FirstOrDefault(i => i.IsSelected);
 
 					if (selectedGroup != null)
 					{
 						this.vm.MoveSelectedBreeds(selectedGroup.Name);
-						this.vm.Items.OfType<GroupViewModel>().ToList().ForEach(i => i.IsSelected = false);
+						this.vm.Items.ToList().ForEach(i => i.IsSelected = false);
 					}
 				}
 				else if (!string.IsNullOrEmpty(vm.NewGroupText))
