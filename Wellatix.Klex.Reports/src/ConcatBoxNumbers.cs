@@ -32,12 +32,12 @@ namespace Wellatix.Klex.Reports
         public object GetValue()
         {
             // Empty lists are dropped here because Min on an empty sequence would throw.
-            var boxSeriessToDisplay = this.boxes
+            var boxListsToDisplay = this.boxes
                 .Where(list => list != null && list.Count() > 0)
                 .OrderBy(list => list.Min(b => b.Number));
 
             var result = new StringBuilder();
-            foreach (var boxes in boxSeriessToDisplay)
+            foreach (var boxes in boxListsToDisplay)
             {
                 if (result.Length > 0)
                 {
@@ -65,13 +65,13 @@ namespace Wellatix.Klex.Reports
         public void Merge(IAggregateFunction aggregateFunction)
         {
             var other = (ConcatBoxNumbers)aggregateFunction;
-            foreach (var l in other.boxes)
+            foreach (var boxList in other.boxes)
             {
                 // Contains compares list references, so a registration already gathered from a
                 // partial result is not listed twice.
-                if (!this.boxes.Contains(l))
+                if (!this.boxes.Contains(boxList))
                 {
-                    this.boxes.Add(l);
+                    this.boxes.Add(boxList);
                 }
             }
         }

@@ -178,30 +178,29 @@ namespace Wellatix.Klex.Reports
 
             var vouchers = new System.Collections.Generic.List<CrossTabVoucher>();
 
-            // idx counts only non-empty vouchers, so skipped blanks leave no gaps in the grid.
-            var idx = 0;
+            // voucherCount counts only non-empty vouchers, so skipped blanks leave no gaps in the grid.
+            var voucherCount = 0;
             foreach (var voucher in data.Vouchers)
             {
                 if (!string.IsNullOrEmpty(voucher))
                 {
                     // Vouchers fill a two-column grid left to right: voucher k goes to column k %
                     // 2, row k / 2. Example: five vouchers land at (0,0),(1,0),(0,1),(1,1),(0,2).
-                    var col = idx % 2;
-                    var row = idx / 2;
+                    var col = voucherCount % 2;
+                    var row = voucherCount / 2;
 
-                    var ctv = new CrossTabVoucher(voucher, col, row);
-                    vouchers.Add(ctv);
-                    idx++;
+                    vouchers.Add(new CrossTabVoucher(voucher, col, row));
+                    voucherCount++;
                 }
             }
 
             // An odd count leaves the last row half full; a blank entry fills cell (1, n) so the
             // crosstab keeps two columns. The border rule on htmlTextBox1 draws no frame around
             // this blank cell.
-            if (idx % 2 == 1)
+            if (voucherCount % 2 == 1)
             {
                 // fill a grid of 2xn always.
-                vouchers.Add(new CrossTabVoucher(string.Empty, (idx % 2), (idx / 2)));
+                vouchers.Add(new CrossTabVoucher(string.Empty, (voucherCount % 2), (voucherCount / 2)));
             }
 
             // The crosstab sits inside voucherPanel, so it has to be looked up under the panel
@@ -227,9 +226,9 @@ namespace Wellatix.Klex.Reports
         {
             if (captions != null)
             {
-                foreach (Caption cap in captions)
+                foreach (Caption caption in captions)
                 {
-                    if (cap.LanguageId == language) return cap.Text;
+                    if (caption.LanguageId == language) return caption.Text;
                 }
             }
 
@@ -242,7 +241,7 @@ namespace Wellatix.Klex.Reports
         /// </summary>
         public void AddDynamicColumnsToRegistrationTable()
         {
-            var literals = new[]
+            var columnSpecs = new[]
             {
                 new { Contained = true, Header = "=Parameters.UnitLabel", Detail = "=GetLabel(Parameters.Language.Value, Fields.Unit.NameCaptions)", Width = 25.0d },
                 new { Contained = this.ContainsGender, Header = "=Parameters.GenderLabel", Detail = "=IIf(Parameters.ContainsGender.Value, Fields.AnimalGenders, \"\")", Width = 10.0d },
@@ -253,7 +252,7 @@ namespace Wellatix.Klex.Reports
             // The dynamic columns share 60.5 mm, so the table keeps the same total width however
             // many optional columns are included.
             var totalWidth = 60.5d;
-            var columns = literals.Where(c => c.Contained).ToArray();
+            var columns = columnSpecs.Where(c => c.Contained).ToArray();
             var itemsTotalWidth = columns.Sum(c => c.Width);
             // Widths are scaled so the included columns fill that space. Example: with only the
             // unit column (25) and the gender column (10), factor = 60.5 / 35 ≈ 1.73, giving about
@@ -272,10 +271,10 @@ namespace Wellatix.Klex.Reports
             var bodyColumn = new TableBodyColumn(width);
 
             // Create a column group
-            var headerBands = new TableGroup();
+            var headerGroup = new TableGroup();
 
             // Create a table cell for header
-            var textbox1 = new TextBox()
+            var headerTextBox = new TextBox()
             {
                 Value = headerExpression,
                 Size = new Telerik.Reporting.Drawing.SizeU(width, Telerik.Reporting.Drawing.Unit.Mm(6)),
@@ -284,10 +283,10 @@ namespace Wellatix.Klex.Reports
 
             // Assign the header table cell to a table column group. This way the table group will become 
             // a header table band cell.
-            headerBands.ReportItem = textbox1;
+            headerGroup.ReportItem = headerTextBox;
 
             // Create a table cell for the actual column data.
-            var textbox2 = new TextBox()
+            var detailTextBox = new TextBox()
             {
                 Value = detailExpression,
                 Size = new Telerik.Reporting.Drawing.SizeU(width, Telerik.Reporting.Drawing.Unit.Mm(6)),
@@ -301,22 +300,22 @@ namespace Wellatix.Klex.Reports
             // the whole table.
             rule.Filters.Add("= RowNumber() % 2", FilterOperator.Equal, "1");
 
-            textbox2.ConditionalFormatting.Add(rule);
+            detailTextBox.ConditionalFormatting.Add(rule);
 
 
             // Add the cells for the header and the actual data to the report.
-            this.registrationTable.Items.AddRange(new ReportItemBase[] { textbox1, textbox2 });
+            this.registrationTable.Items.AddRange(new ReportItemBase[] { headerTextBox, detailTextBox });
 
             // Add the new column the body of the table.
             this.registrationTable.Body.Columns.Add(bodyColumn);
             // The header group has to be added in the same order as the body column so the header
             // lines up with its column.
-            this.registrationTable.ColumnGroups.Add(headerBands);
+            this.registrationTable.ColumnGroups.Add(headerGroup);
 
-            ((TableCellContainer)this.registrationTable.Body).SetCellContent(
+            this.registrationTable.Body.SetCellContent(
                     0,
                     this.registrationTable.Body.Columns.Count - 1,
-                    textbox2);
+                    detailTextBox);
         }
 
         private void InitializeComponent()

@@ -11,29 +11,17 @@ namespace Wellatix.Klex.Reports
     {
         public static string JoinNonNullOrEmpty(string separator, string string1, string string2)
         {
-            var strings = new[]
-                              {
-                                  string1, string2
-                              };
-            return JoinNonNullOrEmpty(separator, strings);
+            return JoinNonNullOrEmpty(separator, new[] { string1, string2 });
         }
 
         public static string JoinNonNullOrEmpty(string separator, string string1, string string2, string string3)
         {
-            var strings = new[]
-                              {
-                                  string1, string2, string3
-                              };
-            return JoinNonNullOrEmpty(separator, strings);
+            return JoinNonNullOrEmpty(separator, new[] { string1, string2, string3 });
         }
 
         public static string JoinNonNullOrEmpty(string separator, string string1, string string2, string string3, string string4)
         {
-            var strings = new[]
-                              {
-                                  string1, string2, string3, string4
-                              };
-            return JoinNonNullOrEmpty(separator, strings);
+            return JoinNonNullOrEmpty(separator, new[] { string1, string2, string3, string4 });
         }
 
         private static string JoinNonNullOrEmpty(string separator, IEnumerable<string> strings)
@@ -63,8 +51,7 @@ namespace Wellatix.Klex.Reports
         /// </summary>
         public static T ExtractRawData<T>(object fields) 
         {
-            var dataObject = (IDataObject)fields;
-            return (T)dataObject.RawData;
+            return (T)((IDataObject)fields).RawData;
         }
 
         public static string GetOrganizationList(IEnumerable organizations)

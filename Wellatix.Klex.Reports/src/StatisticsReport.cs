@@ -221,13 +221,13 @@ namespace Wellatix.Klex.Reports
 
             group.Groupings.Add("JudgeId");
 
-            var organizationName = new TextBox();
+            var judgeName = new TextBox();
             // First() is used because the judge's name is taken from the first record of the
             // group, which is keyed by JudgeId.
-            organizationName.Value = "=First(Fields.JudgeName)";
-            organizationName.Width = this.firstColumnWidth;
-            organizationName.Height = Unit.Mm(1);
-            group.GroupHeader.Items.Add(organizationName);
+            judgeName.Value = "=First(Fields.JudgeName)";
+            judgeName.Width = this.firstColumnWidth;
+            judgeName.Height = Unit.Mm(1);
+            group.GroupHeader.Items.Add(judgeName);
             group.GroupHeader.PageBreak = PageBreak.Before;
         }
 

@@ -18,12 +18,10 @@ namespace Wellatix.Klex.Reports.Catalog
 
         internal override ReportItem GetDetailItem(RankingList report, RankingListColumnDefinition columnDefinition)
         {
-            var result = new TextBox
+            return new TextBox
             {
                 Width = GetWidth(columnDefinition), Value = "=Fields.Registration.AnimalGenders"
             };
-            
-            return result;
         }
     }
 }

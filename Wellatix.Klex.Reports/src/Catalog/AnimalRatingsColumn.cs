@@ -28,8 +28,8 @@ namespace Wellatix.Klex.Reports.Catalog
             var animalRatingsRankingListColumn = (AnimalRatingsRankingListColumn) columnDefinition;
             // Each sub-column gets an equal share of the column width, e.g. 30 mm over 3
             // sub-columns gives 10 mm per rating.
-            var ratingColumnWidth = columnDefinition.ReportColumnWidth / animalRatingsRankingListColumn.SubColumnCount;
-            this.ratingColumnWidth = new Unit(ratingColumnWidth, UnitType.Mm);
+            var ratingColumnWidthMm = columnDefinition.ReportColumnWidth / animalRatingsRankingListColumn.SubColumnCount;
+            this.ratingColumnWidth = new Unit(ratingColumnWidthMm, UnitType.Mm);
 
             var crosstab = new Crosstab();
             var ratingTextBox = new TextBox
@@ -41,11 +41,11 @@ namespace Wellatix.Klex.Reports.Catalog
             };
             // Strikeout is driven per cell by the DisplayStrikeout field set while binding the
             // data.
-            var decorationStyle = new FormattingRule();
-            decorationStyle.Filters.Add(new Telerik.Reporting.Filter("=Fields.DisplayStrikeout",
+            var strikeoutRule = new FormattingRule();
+            strikeoutRule.Filters.Add(new Telerik.Reporting.Filter("=Fields.DisplayStrikeout",
                 FilterOperator.Equal, "True"));
-            decorationStyle.Style.Font.Strikeout = true;
-            ratingTextBox.ConditionalFormatting.Add(decorationStyle);
+            strikeoutRule.Style.Font.Strikeout = true;
+            ratingTextBox.ConditionalFormatting.Add(strikeoutRule);
             // Fixed height and width keep every rating cell the same size so the grid lines up row
             // by row.
             ratingTextBox.CanShrink = false;
@@ -113,8 +113,7 @@ namespace Wellatix.Klex.Reports.Catalog
             var rating = registrationCompetition.CalculateRatingValue();
             foreach (var animal in registrationCompetition.Registration.Boxes.SelectMany(b => b.Animals))
             {
-                var animalRating = animal.Judgement;
-                var ratingText = animal.Judgement == null ? string.Empty : animalRating.ToString();
+                var ratingText = animal.Judgement == null ? string.Empty : animal.Judgement.ToString();
                 string text;
                 bool displayStrikeout = false;
                 switch (animal.Status)

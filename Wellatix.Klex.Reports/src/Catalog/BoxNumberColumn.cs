@@ -19,14 +19,12 @@ namespace Wellatix.Klex.Reports.Catalog
 
         internal override ReportItem GetDetailItem(RankingList report, RankingListColumnDefinition columnDefinition)
         {
-            var result = new TextBox
+            return new TextBox
             {
                 Width = GetWidth(columnDefinition),
                 Value = "=Wellatix.Klex.Reports.Catalog.BoxNumberColumn.GetBoxNumberText(Fields.Registration)",
                 Style = {TextAlign = HorizontalAlign.Right}
             };
-            
-            return result;
         }
 
         /// <summary>

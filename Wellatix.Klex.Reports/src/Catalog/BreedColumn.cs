@@ -18,13 +18,11 @@ namespace Wellatix.Klex.Reports.Catalog
 
         internal override ReportItem GetDetailItem(RankingList report, RankingListColumnDefinition columnDefinition)
         {
-            var result = new TextBox
+            return new TextBox
             {
                 Width = GetWidth(columnDefinition),
                 Value = "=GetLabel(Parameters.LanguageList, Fields.Registration.Breed.NameCaptions)"
             };
-
-            return result;
         }
     }
 }

@@ -18,11 +18,10 @@ namespace Wellatix.Klex.Reports.Catalog
 
         internal override ReportItem GetDetailItem(RankingList report, RankingListColumnDefinition columnDefinition)
         {
-            var result = new TextBox
+            return new TextBox
             {
                 Width = GetWidth(columnDefinition), Value = "=Fields.Registration.Individual.FullNameReversed"
             };
-            return result;
         }
     }
 }

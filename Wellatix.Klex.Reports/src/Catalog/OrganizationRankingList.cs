@@ -458,7 +458,7 @@ namespace Wellatix.Klex.Reports.Catalog
                 Unit headerTextBoxMiddleAndRightWidth = this.Width.Multiply(middleAndRightHeaderWidthFraction);
                 // The right column starts where the middle column ends, which is the left width
                 // plus one middle width.
-                Unit leftCenterChange = headerTextBoxMiddleAndRightWidth.Add(headerTextBoxLeftWidth);
+                Unit rightColumnLeft = headerTextBoxMiddleAndRightWidth.Add(headerTextBoxLeftWidth);
 
                 headerTextBoxLeft1.Width = headerTextBoxLeftWidth;
                 headerTextBoxLeft2.Width = headerTextBoxLeftWidth;
@@ -481,12 +481,12 @@ namespace Wellatix.Klex.Reports.Catalog
                 headerTextBoxMiddle4.Width = headerTextBoxMiddleAndRightWidth;
                 headerTextBoxMiddle5.Width = headerTextBoxMiddleAndRightWidth;         
                 
-                headerTextBoxRight0.Left = leftCenterChange;
-                headerTextBoxRight1.Left = leftCenterChange;
-                headerTextBoxRight2.Left = leftCenterChange;
-                headerTextBoxRight3.Left = leftCenterChange;
-                headerTextBoxRight4.Left = leftCenterChange;
-                headerTextBoxRight5.Left = leftCenterChange;
+                headerTextBoxRight0.Left = rightColumnLeft;
+                headerTextBoxRight1.Left = rightColumnLeft;
+                headerTextBoxRight2.Left = rightColumnLeft;
+                headerTextBoxRight3.Left = rightColumnLeft;
+                headerTextBoxRight4.Left = rightColumnLeft;
+                headerTextBoxRight5.Left = rightColumnLeft;
                 headerTextBoxRight0.Width = headerTextBoxMiddleAndRightWidth;
                 headerTextBoxRight1.Width = headerTextBoxMiddleAndRightWidth;
                 headerTextBoxRight2.Width = headerTextBoxMiddleAndRightWidth;
@@ -495,7 +495,7 @@ namespace Wellatix.Klex.Reports.Catalog
                 headerTextBoxRight5.Width = headerTextBoxMiddleAndRightWidth;
                 // Each panel is widened to the end of the right column so its child boxes are not
                 // clipped.
-                Unit panelWidth = leftCenterChange.Add(headerTextBoxMiddleAndRightWidth);
+                Unit panelWidth = rightColumnLeft.Add(headerTextBoxMiddleAndRightWidth);
                 panel1.Width = panelWidth;
                 panel2.Width = panelWidth;
                 panel3.Width = panelWidth;

@@ -120,13 +120,13 @@ namespace Wellatix.Klex.Reports.Catalog
             group.GroupHeader.KeepTogether = true;
             group.GroupHeader.PrintOnEveryPage = true;
 
-            Panel p = new Panel();
-            p.Items.Add(groupItem);
-            p.Width = this.Width;
+            Panel groupPanel = new Panel();
+            groupPanel.Items.Add(groupItem);
+            groupPanel.Width = this.Width;
 
             // Zero height lets the header grow to fit its panel rather than adding fixed space.
             group.GroupHeader.Height = Unit.Mm(0);
-            group.GroupHeader.Items.Add(p);
+            group.GroupHeader.Items.Add(groupPanel);
 
             group.GroupFooter = new GroupFooterSection();
             group.GroupFooter.Visible = false;
@@ -256,15 +256,15 @@ namespace Wellatix.Klex.Reports.Catalog
             swissChampionTextBox.Top = Unit.Mm(1);
             swissChampionTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.Items.Add(textBoxUnitName);
-            p.Items.Add(textBoxBreedName);
-            p.Items.Add(swissChampionTextBox);
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.Items.Add(textBoxUnitName);
+            groupPanel.Items.Add(textBoxBreedName);
+            groupPanel.Items.Add(swissChampionTextBox);
 
-            AddGroup(p, new string[] { "Registration.Unit.Sort", "Registration.Breed.SortPath" }, new string[] { "Registration" });
+            AddGroup(groupPanel, new string[] { "Registration.Unit.Sort", "Registration.Breed.SortPath" }, new string[] { "Registration" });
 
-            SetGroupStyle(p);
+            SetGroupStyle(groupPanel);
         }
 
 
@@ -298,19 +298,19 @@ namespace Wellatix.Klex.Reports.Catalog
             swissChampionTextBox.Top = Unit.Mm(1);
             swissChampionTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.Items.Add(unitTextBox);
-            p.Items.Add(judgeTextBox);
-            p.Items.Add(swissChampionTextBox);
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.Items.Add(unitTextBox);
+            groupPanel.Items.Add(judgeTextBox);
+            groupPanel.Items.Add(swissChampionTextBox);
 
             // The judge expression is also a grouping key, so a single-boxed unit splits into one
             // group per judge; other units get a null key and stay together.
-            AddGroup(p,
+            AddGroup(groupPanel,
                 new string[] { "Registration.Unit.Sort", "Registration.Node.SortPath", "=iif(Registration.Unit.IsSingleBoxed, Registration.FirstBox.Judge.FullName, null)" },
                 new string[] { string.Empty });
 
-            SetGroupStyle(p);
+            SetGroupStyle(groupPanel);
         }
 
 
@@ -331,9 +331,9 @@ namespace Wellatix.Klex.Reports.Catalog
             breedColorTextBox.Height = Unit.Mm(1);
             breedColorTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.Items.Add(unitTextBox);
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.Items.Add(unitTextBox);
 
             // The reference rating caption and value sit at the right edge, and the breed-color
             // text shrinks to end where the caption begins.
@@ -362,8 +362,8 @@ namespace Wellatix.Klex.Reports.Catalog
 
                 referenceRatingCaptionTextBox.Left = referenceRatingTextBox.Left.Subtract(referenceRatingCaptionTextBox.Width);
 
-                p.Items.Add(referenceRatingCaptionTextBox);
-                p.Items.Add(referenceRatingTextBox);
+                groupPanel.Items.Add(referenceRatingCaptionTextBox);
+                groupPanel.Items.Add(referenceRatingTextBox);
 
                 // Breed-color width is what lies between the unit column and the caption, i.e.
                 // report width minus 25, 20 and 15 mm, scaled by the paper size.
@@ -374,7 +374,7 @@ namespace Wellatix.Klex.Reports.Catalog
                 breedColorTextBox.Width = Width.Subtract(unitTextBox.Width);
             }
 
-            p.Items.Add(breedColorTextBox);
+            groupPanel.Items.Add(breedColorTextBox);
 
             TextBox swissChampionTextBox = new TextBox();
             swissChampionTextBox.Value = "=GetSwissChampionLabel(Parameters.LanguageList, Fields.Registration.Breed, Fields.Competition, true, ReportDefinition)";
@@ -384,11 +384,11 @@ namespace Wellatix.Klex.Reports.Catalog
             swissChampionTextBox.Top = Unit.Mm(1);
             swissChampionTextBox.Height = Unit.Mm(1);
             swissChampionTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
-            p.Items.Add(swissChampionTextBox);
+            groupPanel.Items.Add(swissChampionTextBox);
 
-            AddGroup(p, new string[] { "=Fields.Registration.Unit.Sort", "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
+            AddGroup(groupPanel, new string[] { "=Fields.Registration.Unit.Sort", "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
 
-            SetGroupStyle(p);
+            SetGroupStyle(groupPanel);
         }
 
         /// <summary>
@@ -411,14 +411,14 @@ namespace Wellatix.Klex.Reports.Catalog
             swissChampionTextBox.Height = Unit.Mm(1);
             swissChampionTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.Items.Add(textBoxBreedColorName);
-            p.Items.Add(swissChampionTextBox);
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.Items.Add(textBoxBreedColorName);
+            groupPanel.Items.Add(swissChampionTextBox);
 
-            AddGroup(p, new string[] { "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
+            AddGroup(groupPanel, new string[] { "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
 
-            SetGroupStyle(p);
+            SetGroupStyle(groupPanel);
         }
 
         private const string pictureBoxName = "pictureBox";
@@ -450,46 +450,46 @@ namespace Wellatix.Klex.Reports.Catalog
             // 159.2 mm leaves 107.2 mm for godfather, Swiss champion and champion entries.
             Unit detailsLeft = pictureBox.Width.Add(Unit.Mm(2));
 
-            TextBox godfatherTextBox = new TextBox();
-            godfatherTextBox.Height = Unit.Mm(1);
-            godfatherTextBox.Left = detailsLeft;
-            godfatherTextBox.Top = pictureBox.Top;
-            godfatherTextBox.Width = Width.Subtract(godfatherTextBox.Left);
+            TextBox godfatherTitleTextBox = new TextBox();
+            godfatherTitleTextBox.Height = Unit.Mm(1);
+            godfatherTitleTextBox.Left = detailsLeft;
+            godfatherTitleTextBox.Top = pictureBox.Top;
+            godfatherTitleTextBox.Width = Width.Subtract(godfatherTitleTextBox.Left);
             // Both godfather boxes share a rule that hides them when the breed has no godfather.
-            godfatherTextBox.Value = GodfatherLabelList + ":";
-            godfatherTextBox.ConditionalFormatting.Add(GetHasGodfatherRule());
-            godfatherTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
+            godfatherTitleTextBox.Value = GodfatherLabelList + ":";
+            godfatherTitleTextBox.ConditionalFormatting.Add(GetHasGodfatherRule());
+            godfatherTitleTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
             TextBox godfatherValueTextBox = new TextBox();
             godfatherValueTextBox.Name = "godfatherTextBox";
             godfatherValueTextBox.Height = Unit.Mm(1);
             godfatherValueTextBox.Left = detailsLeft;
-            godfatherValueTextBox.Top = godfatherTextBox.Top.Add(godfatherTextBox.Height);
+            godfatherValueTextBox.Top = godfatherTitleTextBox.Top.Add(godfatherTitleTextBox.Height);
             godfatherValueTextBox.Width = Width.Subtract(godfatherValueTextBox.Left);
             godfatherValueTextBox.Value = "=Fields.Registration.Breed.Godfather";
             godfatherValueTextBox.Style.Font.Bold = false;
             godfatherValueTextBox.ConditionalFormatting.Add(GetHasGodfatherRule());
             godfatherValueTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
-            TextBox swissChampionTextBox = new TextBox();
-            swissChampionTextBox.Name = "swissChampionTitleTextBox";
-            swissChampionTextBox.Height = Unit.Mm(1);
-            swissChampionTextBox.Left = detailsLeft;
+            TextBox swissChampionTitleTextBox = new TextBox();
+            swissChampionTitleTextBox.Name = "swissChampionTitleTextBox";
+            swissChampionTitleTextBox.Height = Unit.Mm(1);
+            swissChampionTitleTextBox.Left = detailsLeft;
             // Each block is stacked under the one before it with a 2 mm gap; the binding handler
             // relies on these tops to close gaps.
-            swissChampionTextBox.Top = godfatherValueTextBox.Top.Add(godfatherValueTextBox.Height).Add(Unit.Mm(2));
-            swissChampionTextBox.Width = Width.Subtract(swissChampionTextBox.Left);
+            swissChampionTitleTextBox.Top = godfatherValueTextBox.Top.Add(godfatherValueTextBox.Height).Add(Unit.Mm(2));
+            swissChampionTitleTextBox.Width = Width.Subtract(swissChampionTitleTextBox.Left);
             // The title is built as a literal inside the expression, so a label containing a
             // double quote would break the expression.
-            swissChampionTextBox.Value = "=iif(HasSwissChampions(Fields.Registration.Breed, ReportDefinition), \""
+            swissChampionTitleTextBox.Value = "=iif(HasSwissChampions(Fields.Registration.Breed, ReportDefinition), \""
                 + SwissChampionLabelList + ":\", \"\")";
-            swissChampionTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
+            swissChampionTitleTextBox.Style.Padding.Left = paperSize.LeftTextBoxPadding;
 
             TextBox swissChampionValueTextBox = new TextBox();
             swissChampionValueTextBox.Name = "swissChampionTextBox";
             swissChampionValueTextBox.Height = Unit.Mm(1);
             swissChampionValueTextBox.Left = detailsLeft;
-            swissChampionValueTextBox.Top = swissChampionTextBox.Top.Add(swissChampionTextBox.Height);
+            swissChampionValueTextBox.Top = swissChampionTitleTextBox.Top.Add(swissChampionTitleTextBox.Height);
             swissChampionValueTextBox.Width = Width.Subtract(swissChampionValueTextBox.Left);
             swissChampionValueTextBox.Value = "=GetSwissChampionLabel(Parameters.LanguageList, Fields.Registration.Breed, Fields.Competition, false, ReportDefinition)";
             swissChampionValueTextBox.Style.Font.Bold = false;
@@ -509,20 +509,20 @@ namespace Wellatix.Klex.Reports.Catalog
             championTable.Left = detailsLeft;
             championTable.Style.Font.Bold = false;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.ItemDataBinding += breedImageGroupPanel_ItemDataBinding;
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.ItemDataBinding += breedImageGroupPanel_ItemDataBinding;
 
             // Width is set again after the details are laid out; it still equals the report width.
             textBoxBreedName.Width = Width;
 
-            p.Items.Add(pictureBox);
-            p.Items.Add(godfatherTextBox);
-            p.Items.Add(godfatherValueTextBox);
-            p.Items.Add(swissChampionTextBox);
-            p.Items.Add(swissChampionValueTextBox);
-            p.Items.Add(breedChampionTitleTextBox);
-            p.Items.Add(championTable);
+            groupPanel.Items.Add(pictureBox);
+            groupPanel.Items.Add(godfatherTitleTextBox);
+            groupPanel.Items.Add(godfatherValueTextBox);
+            groupPanel.Items.Add(swissChampionTitleTextBox);
+            groupPanel.Items.Add(swissChampionValueTextBox);
+            groupPanel.Items.Add(breedChampionTitleTextBox);
+            groupPanel.Items.Add(championTable);
 
             // The breed image layout uses two groups on the same breed key: the first holds only
             // the name and repeats on every page, and the second holds the image and champion
@@ -532,7 +532,7 @@ namespace Wellatix.Klex.Reports.Catalog
             // same breed share one level of styling.
             SetGroupStyle(textBoxBreedName, false);
 
-            Group group = AddGroup(p, new string[] { "=Fields.Registration.Breed.SortPath" }, new string[] { "=Fields.Registration" });
+            Group group = AddGroup(groupPanel, new string[] { "=Fields.Registration.Breed.SortPath" }, new string[] { "=Fields.Registration" });
             // Styles the name text box again and advances the index; the detail panel itself is
             // left unstyled.
             SetGroupStyle(textBoxBreedName, true);
@@ -650,8 +650,8 @@ namespace Wellatix.Klex.Reports.Catalog
                 Unit top = swissChampionValueTextBox.Top;
                 swissChampionValueTextBox.Visible = false;
 
-                Processing.TextBox swissChampionTextBox = (Processing.TextBox)Processing.ElementTreeHelper.GetChildByName(panel, swissChampionTitleTextBoxName);
-                swissChampionTextBox.Visible = false;
+                Processing.TextBox swissChampionTitleTextBox = (Processing.TextBox)Processing.ElementTreeHelper.GetChildByName(panel, swissChampionTitleTextBoxName);
+                swissChampionTitleTextBox.Visible = false;
 
                 Processing.TextBox breedChampionTitleTextBox = (Processing.TextBox)Processing.ElementTreeHelper.GetChildByName(panel, textBoxNameBreedChampionTitle);
 
@@ -699,23 +699,22 @@ namespace Wellatix.Klex.Reports.Catalog
             championTable.Top = championTitleTextBox.Top.Add(championTitleTextBox.Height);
             championTable.Style.Font.Bold = false;
 
-            Panel p = new Panel();
-            p.Width = Width;
-            p.ItemDataBinding += colorGroupPanel_ItemDataBinding;
+            Panel groupPanel = new Panel();
+            groupPanel.Width = Width;
+            groupPanel.ItemDataBinding += colorGroupPanel_ItemDataBinding;
 
-            p.Items.Add(textBoxColorName);
-            p.Items.Add(championPanel);
+            groupPanel.Items.Add(textBoxColorName);
+            groupPanel.Items.Add(championPanel);
             championPanel.Items.Add(championTitleTextBox);
             championPanel.Items.Add(championTable);
 
-            Group group = AddGroup(p, new string[] { "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
-            SetGroupStyle(p);
+            Group group = AddGroup(groupPanel, new string[] { "=Fields.Registration.Node.SortPath" }, new string[] { "=Fields.Registration" });
+            SetGroupStyle(groupPanel);
 
             // Header rows for dummy colors are hidden entirely, matching GetColorLabel, which
             // returns null for them.
             FormattingRule rule = new FormattingRule();
-            Filter filter = new Filter("=Registration.Node.IsDummyColor", FilterOperator.Equal, "=true");
-            rule.Filters.Add(filter);
+            rule.Filters.Add(new Filter("=Registration.Node.IsDummyColor", FilterOperator.Equal, "=true"));
             rule.Style.Visible = false;
             group.GroupHeader.ConditionalFormatting.Add(rule);
             group.GroupHeader.PrintOnEveryPage = false;
@@ -955,7 +954,7 @@ namespace Wellatix.Klex.Reports.Catalog
             // Each column starts at the sum of all earlier column widths plus 1 mm per earlier
             // column; for example, the third column after widths of 10 and 30 mm sits at 2 + 40 =
             // 42 mm.
-            Unit left = Unit.Mm(columnCount).Add(this.totalColumnWith);
+            Unit left = Unit.Mm(columnCount * columnSpacing).Add(this.totalColumnWith);
 
             ReportItem detailItem = column.GetDetailItem(this, columnDefinition);
 
@@ -994,9 +993,7 @@ namespace Wellatix.Klex.Reports.Catalog
 
             // Width is counted even when the column supplies no detail or header item, so later
             // columns still shift right.
-            Unit width = column.GetWidth(columnDefinition);
-            
-            totalColumnWith = totalColumnWith.Add(width);
+            totalColumnWith = totalColumnWith.Add(column.GetWidth(columnDefinition));
             columnCount++;
         }
 
@@ -1010,7 +1007,7 @@ namespace Wellatix.Klex.Reports.Catalog
             {
                 // Parameter getters throw a NullReferenceException when the value is unset, so
                 // each must be assigned before it is read.
-                return ((object)this.ReportParameters["LanguageList"].Value).ToString();
+                return this.ReportParameters["LanguageList"].Value.ToString();
             }
             set
             {
@@ -1023,7 +1020,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["MixedLabelList"].Value).ToString();
+                return this.ReportParameters["MixedLabelList"].Value.ToString();
             }
             set
             {
@@ -1035,7 +1032,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["JudgeLabelList"].Value).ToString();
+                return this.ReportParameters["JudgeLabelList"].Value.ToString();
             }
             set
             {
@@ -1047,7 +1044,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["YoungBreederList"].Value).ToString();
+                return this.ReportParameters["YoungBreederList"].Value.ToString();
             }
             set
             {
@@ -1059,7 +1056,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["BreedChampionLabelList"].Value).ToString();
+                return this.ReportParameters["BreedChampionLabelList"].Value.ToString();
             }
             set
             {
@@ -1071,7 +1068,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["ColorChampionLabelList"].Value).ToString();
+                return this.ReportParameters["ColorChampionLabelList"].Value.ToString();
             }
             set
             {
@@ -1083,7 +1080,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["GodfatherLabelList"].Value).ToString();
+                return this.ReportParameters["GodfatherLabelList"].Value.ToString();
             }
             set
             {
@@ -1095,7 +1092,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["SwissChampionLabelList"].Value).ToString();
+                return this.ReportParameters["SwissChampionLabelList"].Value.ToString();
             }
             set
             {
@@ -1107,7 +1104,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["Title"].Value).ToString();
+                return this.ReportParameters["Title"].Value.ToString();
             }
             set
             {
@@ -1284,7 +1281,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["Footer"].Value).ToString();
+                return this.ReportParameters["Footer"].Value.ToString();
             }
             set
             {
@@ -1296,7 +1293,7 @@ namespace Wellatix.Klex.Reports.Catalog
         {
             get
             {
-                return ((object)this.ReportParameters["SmallAnimalsSwiss"].Value).ToString();
+                return this.ReportParameters["SmallAnimalsSwiss"].Value.ToString();
             }
             set
             {

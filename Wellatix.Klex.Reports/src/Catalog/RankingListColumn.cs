@@ -32,13 +32,13 @@ namespace Wellatix.Klex.Reports.Catalog
                 var height = Unit.Mm(3);
                 // Each caption sits below the previous ones plus 0.5 mm per earlier caption, e.g.
                 // the third starts at 2 * 3 mm + 2 * 0.5 mm = 7 mm.
-                var off = Unit.Mm(count * headerTextBoxSpacing).Add(top);
-                var header1 = new TextBox {Value = header, Width = GetWidth(columnDefinition), Height = height, Top = off};
+                var headerTop = Unit.Mm(count * headerTextBoxSpacing).Add(top);
+                var headerTextBox = new TextBox {Value = header, Width = GetWidth(columnDefinition), Height = height, Top = headerTop};
                 top = top.Add(height);
-                panel.Items.Add(header1);
+                panel.Items.Add(headerTextBox);
                 
                 // The panel grows to the bottom of the last caption added.
-                panel.Height = off.Add(height);
+                panel.Height = headerTop.Add(height);
                 count++;
             }
 

@@ -258,13 +258,13 @@ namespace Wellatix.Klex.Reports.Labels
         private Unit FieldWidth => Width.Subtract(Unit.Mm(labelMarginLeft)).Subtract(Unit.Mm(labelMarginRight));
 
         /// <summary>
-        /// Top = totalFieldHeight + fieldCount × 1.5 mm + 1.5 mm. Example: third field (count 2)
+        /// Top = totalFieldHeight + fieldIndex × 1.5 mm + 1.5 mm. Example: third field (count 2)
         /// with totalFieldHeight 0 gives 4.5 mm.
         /// </summary>
         private Unit GetFieldTop(int fieldIndex)
         {
             return
-                totalFieldHeight.Add(Unit.Mm(fieldCount * fieldVerticalSpacing))
+                totalFieldHeight.Add(Unit.Mm(fieldIndex * fieldVerticalSpacing))
                     .Add(Unit.Mm(labelMarginTop));
         }
 

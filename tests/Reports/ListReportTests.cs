@@ -11,7 +11,7 @@ namespace Wellatix.Klex.Tests.Reports
     /// <summary>
     /// The lists 006 prints from its views, fed as their callers feed them.
     /// </summary>
-    public class MissingReportsTests
+    public class ListReportTests
     {
         private readonly SampleShow show = new SampleShow();
 
