@@ -255,10 +255,7 @@ namespace Wellatix.Klex.BasicDataAccess
             {
                 command.Transaction = transaction;
 
-                // The entries marked as removed are deleted first, then any entries still held
-                // for this animal.
-                this.DeleteAnimalCompetitions(animal, transaction);
-
+                // Every entry of this animal is deleted, those marked as removed among them.
                 using (var entriesCommand = this.db.GetSqlStringCommand("DELETE FROM AnimalCompetition WHERE AnimalId = " + this.animalIdParameter))
                 {
                     this.db.AddInParameter(entriesCommand, this.animalIdParameter, DbType.Int64, animal.Id);
