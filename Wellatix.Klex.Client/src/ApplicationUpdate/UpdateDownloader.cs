@@ -37,8 +37,6 @@ namespace Wellatix.Klex.Client.ApplicationUpdate
 		{
 			try
 			{
-				this.originalSynchronizationContext = SynchronizationContext.Current;
-
                 this.webClient = new WebClient();
                 this.webClient.DownloadProgressChanged += this.Webclient_DownloadProgressChanged;
                 this.webClient.DownloadFileCompleted += this.WebClient_DownloadFileCompleted;
