@@ -56,10 +56,14 @@ namespace Wellatix.Klex.Tests.Client
                 view.SelectedCatalogItem = view.Catalog.Items[0];
                 view.EditItemClicked += Raise.Event();
                 itemViews.Last().Entity.Description = "Deckblatt";
+                // The A5 radio button is checked, and its group then unchecks A4.
+                itemViews.Last().Entity.IsPaperSizeA5 = true;
+                itemViews.Last().Entity.IsPaperSizeA4 = false;
                 itemViews.Last().SaveClicked += Raise.Event();
 
                 var items = Reload(databases).Items;
                 Assert.Equal("Deckblatt 1, Rangliste 2", string.Join(", ", items.Select(i => (i.Description ?? ((RankingListCatalogItem)i).Title) + " " + i.Sort)));
+                Assert.Equal("A5", items[0].PaperSize);
                 var saved = Assert.IsType<DefaultCompetitionRankingListCatalogItem>(items[1]);
                 Assert.Equal("Aussteller 1, Punkte 2 4", string.Join(", ", saved.Columns.Select(c => (c.Name + " " + c.Sort + " " + (c as AnimalRatingsRankingListColumn)?.SubColumnCount).Trim())));
             }

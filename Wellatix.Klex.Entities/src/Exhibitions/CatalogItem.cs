@@ -100,15 +100,15 @@ namespace Wellatix.Klex.Entities.Exhibitions
     {
       // The comparison ignores case. A null PaperSize throws here.
       get { return this.PaperSize.ToUpper() == "A4"; }
-      // The assigned value is ignored. Setting false still selects A4.
-      set { this.PaperSize = "A4"; }
+      // Only true selects A4; the radio group assigns false when A5 is chosen.
+      set { if (value) this.PaperSize = "A4"; }
     }
 
     public bool IsPaperSizeA5
     {
       get { return this.PaperSize.ToUpper() == "A5"; }
-      // As with A4, any assignment selects A5.
-      set { this.PaperSize = "A5"; }
+      // As with A4, only true selects A5.
+      set { if (value) this.PaperSize = "A5"; }
     }
 
 
