@@ -472,6 +472,8 @@ namespace Wellatix.Klex.BasicDataAccess
 				rankingList.RatingCondition = condition;
 			}
 
+			rankingList.StartRank = (int?)DataUtil.GetValue<long?>(reader, "StartRank");
+			rankingList.EndRank = (int?)DataUtil.GetValue<long?>(reader, "EndRank");
 			rankingList.Gender = DataUtil.GetValue<string>(reader, "Gender");
 			// The enum is stored as its integer value.
 			rankingList.ShowChampionType = (ChampionType)DataUtil.LongAsInt(reader, "ShowChampionType");

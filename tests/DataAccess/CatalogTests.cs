@@ -22,7 +22,7 @@ namespace Wellatix.Klex.Tests.DataAccess
                 var rankingList = new DefaultCompetitionRankingListCatalogItem
                 {
                     Catalog = catalog, Competition = competition, Title = "Rangliste Neuseeländer", Sort = 2,
-                    Node = competition.Standard.FindNode(SampleId("B1", 2)), HasColorGroup = true,
+                    Node = competition.Standard.FindNode(SampleId("B1", 2)), HasColorGroup = true, StartRank = 1, EndRank = 3,
                 };
                 var ratings = new AnimalRatingsRankingListColumn { Code = AnimalRatingsRankingListColumn.RatingRankingListColumnCode, Name = "Punkte", Sort = 1, SubColumnCount = 4 };
                 rankingList.Columns.Add(ratings);
@@ -42,7 +42,7 @@ namespace Wellatix.Klex.Tests.DataAccess
                 Assert.Equal("de;fr", string.Join(";", reloaded.Languages));
                 Assert.Equal("Titelseite", Assert.IsType<EmptyPageCatalogItem>(reloaded.Items[0]).Description);
                 var list = Assert.IsType<DefaultCompetitionRankingListCatalogItem>(reloaded.Items[1]);
-                Assert.Equal(("Rangliste Neuseeländer", SampleId("B1", 2), true), (list.Title, list.Node.Id, list.HasColorGroup));
+                Assert.Equal(("Rangliste Neuseeländer", SampleId("B1", 2), true, 1, 3), (list.Title, list.Node.Id, list.HasColorGroup, list.StartRank, list.EndRank));
                 Assert.Equal("Punkte 5, Aussteller", string.Join(", ", list.Columns.Select(c => (c.Name + " " + (c as AnimalRatingsRankingListColumn)?.SubColumnCount).Trim())));
                 Assert.Equal(file.LinkedFileId, access.GetCatalogLinks(catalog.Id).Single().LinkedFileId);
             }
