@@ -1112,16 +1112,18 @@ namespace Wellatix.Klex.BasicDataAccess
 			{
 				connection.Open();
 
-				IDataReader reader = this.db.ExecuteReader(selectCommand);
-				while (reader.Read())
+				using (IDataReader reader = this.db.ExecuteReader(selectCommand))
 				{
-					yield return new WebCatalogFile()
+					while (reader.Read())
 					{
-						Id = DataUtil.LongAsInt(reader, 0),
-						CatalogId = DataUtil.LongAsInt(reader, 1),
-						LinkedFileId = reader.GetGuid(2),
-						FileUploadedUtc = DataUtil.StringAsDateTime(reader, 3)
-					};
+						yield return new WebCatalogFile()
+						{
+							Id = DataUtil.LongAsInt(reader, 0),
+							CatalogId = DataUtil.LongAsInt(reader, 1),
+							LinkedFileId = reader.GetGuid(2),
+							FileUploadedUtc = DataUtil.StringAsDateTime(reader, 3)
+						};
+					}
 				}
 			}
 		}
