@@ -131,8 +131,8 @@ LEFT JOIN NodeCaption nc ON n.NodeId = nc.NodeId";
 				query.Conditions.Add("AnimalStandardId = " + this.standardIdParameter);
 
 				// Rows of one node stay together, which the loop below relies on when it merges
-				// caption rows into the previous node.
-				string sql = query.ToString() + " ORDER BY ParentNodeId, Sort";
+				// caption rows into the previous node; NodeId keeps siblings of equal Sort apart.
+				string sql = query.ToString() + " ORDER BY ParentNodeId, Sort, NodeId";
 
 				DataTable table = new DataTable();
 
@@ -158,8 +158,8 @@ LEFT JOIN NodeCaption nc ON n.NodeId = nc.NodeId";
 			}
 			DataRowView[] nodes = nodeCache.DefaultView.FindRows(parent.Id);
 			// The view is sorted only by ParentNodeId, so siblings are ordered by Sort here. Rows
-			// of one node share a Sort value, so its caption rows are expected to stay next to
-			// each other.
+			// of one node share a Sort value, and the stable ordering keeps the query's NodeId
+			// order within it, so its caption rows stay next to each other.
 			foreach (DataRowView nodeRow in nodes.OrderBy(dr => dr.Row["Sort"]))
 			{
 				// A row whose NodeId equals the previous node's is another caption of it. For rows
@@ -188,7 +188,8 @@ LEFT JOIN NodeCaption nc ON n.NodeId = nc.NodeId";
 			SqlQuery query = this.GetSqlQuery();
 			query.Conditions.Add("AnimalStandardId = " + this.standardIdParameter + " and ParentNodeId is null");
 
-			String sql = query.ToString() + " ORDER BY Sort";
+			// NodeId keeps the caption rows of roots with equal Sort together.
+			String sql = query.ToString() + " ORDER BY Sort, NodeId";
 
 			using (DbCommand cmd = db.GetSqlStringCommand(sql))
 			{
