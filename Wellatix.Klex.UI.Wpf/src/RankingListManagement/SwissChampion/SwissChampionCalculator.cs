@@ -32,6 +32,14 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion
           .GroupBy(i => i.First().Breed)
           .Select(g => g.First());
 
+      // Earlier candidates of the group lose their flag, rank and highlight before it is ranked anew.
+      foreach (T item in itemsOfBreedGroup)
+      {
+        item.IsSwissChampionCandidate = false;
+        item.Rank = null;
+        item.Unhighlight();
+      }
+
       var highestRank = 0;
       var currentRank = 0;
       double? bestScore = null;

@@ -170,11 +170,11 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.IsSwissChampion = source.AnimalCompetitions.Any(ac => ac.Competition.Equals(SelectedCompetition) && ac.IsSwissChampion);
             if(source.Box.Registration.Breed.Standard.HasSubGroupLevel) {
                 var subGroup = source.Box.Registration.Node.GetAncestorNodeByLevel(NodeLevel.SubGroup);
-                viewModel.SubGroupName = subGroup.Name;
+                viewModel.SubGroupName = subGroup?.Name;
             }
             if(source.Box.Registration.Breed.Standard.HasBreedSizeLevel) {
                 var breedSize = source.Box.Registration.Node.GetAncestorNodeByLevel(NodeLevel.BreedSize);
-                viewModel.BreedSizeName = breedSize.Name;
+                viewModel.BreedSizeName = breedSize?.Name;
             }
             return viewModel;
         }
@@ -202,11 +202,11 @@ namespace Wellatix.Klex.UI.Wpf.RankingListManagement.SwissChampion {
             viewModel.IsSwissChampion = source.IsSwissChampion;
             if (source.Registration.Breed.Standard.HasSubGroupLevel) {
                 var subGroup = source.Registration.Node.GetAncestorNodeByLevel(NodeLevel.SubGroup);
-                viewModel.SubGroupName = subGroup.Name;
+                viewModel.SubGroupName = subGroup?.Name;
             }
             if (source.Registration.Breed.Standard.HasBreedSizeLevel) {
                 var breedSize = source.Registration.Node.GetAncestorNodeByLevel(NodeLevel.BreedSize);
-                viewModel.BreedSizeName = breedSize.Name;
+                viewModel.BreedSizeName = breedSize?.Name;
             }
             return viewModel;
         }
