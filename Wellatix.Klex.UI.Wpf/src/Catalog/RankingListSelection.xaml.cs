@@ -90,6 +90,10 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             set
             {
                 this.DataContext = value;
+                if (value == null)
+                {
+                    return;
+                }
                 System.ComponentModel.ICollectionView view = CollectionViewSource.GetDefaultView(value.Columns);
                 foreach (RankingListColumnDefinition column in view)
                 {
