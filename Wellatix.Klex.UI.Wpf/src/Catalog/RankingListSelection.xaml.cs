@@ -90,27 +90,23 @@ namespace Wellatix.Klex.UI.Wpf.Catalog
             set
             {
                 this.DataContext = value;
-                if (value == null)
-                {
-                    return;
-                }
-                System.ComponentModel.ICollectionView view = CollectionViewSource.GetDefaultView(value.Columns);
-                foreach (RankingListColumnDefinition column in view)
-                {
-                    // TmpName is the editable caption shown in the grid. With no saved Name it
-                    // falls back to the caption keyed by Code plus "Header", so a column with Code
-                    // "X" shows caption "XHeader".
-                    column.TmpName = column.Name;
-                    if (column.TmpName == null)
-                    {
-                        column.TmpName = Translator.Instance.Captions[column.Code + "Header"];
-                    }
-                }
-                // The grid shows the columns in Sort order through this default view. Moving a
-                // column up or down swaps Sort values rather than list positions.
-                view.SortDescriptions.Add(new System.ComponentModel.SortDescription("Sort", System.ComponentModel.ListSortDirection.Ascending));
                 if (value != null)
                 {
+                    System.ComponentModel.ICollectionView view = CollectionViewSource.GetDefaultView(value.Columns);
+                    foreach (RankingListColumnDefinition column in view)
+                    {
+                        // TmpName is the editable caption shown in the grid. With no saved Name it
+                        // falls back to the caption keyed by Code plus "Header", so a column with Code
+                        // "X" shows caption "XHeader".
+                        column.TmpName = column.Name;
+                        if (column.TmpName == null)
+                        {
+                            column.TmpName = Translator.Instance.Captions[column.Code + "Header"];
+                        }
+                    }
+                    // The grid shows the columns in Sort order through this default view. Moving a
+                    // column up or down swaps Sort values rather than list positions.
+                    view.SortDescriptions.Add(new System.ComponentModel.SortDescription("Sort", System.ComponentModel.ListSortDirection.Ascending));
                     this.FillTreeView(value.Catalog.Exhibition);
                     this.SetCategoryComboBoxSource(value.Catalog.Exhibition);
                     // Checking a radio button runs its Checked handler. allRanks clears StartRank
